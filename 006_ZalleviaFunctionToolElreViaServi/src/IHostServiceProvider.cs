@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace Zallevia.FunctionTool.ElreViaService
+{
+    public interface IHostServiceProvider
+    {
+		Task<IEnumerable<TService>> GetServicesAsync<TService>();
+    }
+}

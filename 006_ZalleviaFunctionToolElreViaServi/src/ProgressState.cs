@@ -1,0 +1,4 @@
+namespace Zallevia.FunctionTool.ElreViaService
+{
+    internal enum ProgressState { Running, Canceled, Finished }
+}

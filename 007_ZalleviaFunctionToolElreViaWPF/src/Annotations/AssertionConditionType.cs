@@ -1,0 +1,8 @@
+namespace Zallevia.FunctionTool.ElreViaWPF.Annotations {
+    public enum AssertionConditionType {
+        IS_TRUE = 0,
+        IS_FALSE = 1,
+        IS_NULL = 2,
+        IS_NOT_NULL = 3
+    }
+}

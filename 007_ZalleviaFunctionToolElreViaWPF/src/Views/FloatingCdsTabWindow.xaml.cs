@@ -1,0 +1,12 @@
+using Zallevia.CustomWindow;
+
+namespace Zallevia.FunctionTool.ElreViaWPF.Views
+{
+    public partial class FloatingCdsTabWindow : ZalleviaMainWindow
+    {
+        public FloatingCdsTabWindow()
+        {
+            InitializeComponent();
+        }
+    }
+}

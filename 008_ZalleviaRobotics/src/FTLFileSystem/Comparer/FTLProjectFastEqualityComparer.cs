@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Zallevia.Robotics.FTLFileSystem.Comparer
+{
+    public class FTLProjectFastEqualityComparer : IEqualityComparer<FTLProject>
+    {
+        private readonly FTLFileFastEqualityComparer _fileFastComparer;
+        private readonly FTLProgramFastEqualityComparer _ftlProgramFastComparer;
+
+        public FTLProjectFastEqualityComparer()
+        {
+            _fileFastComparer = new FTLFileFastEqualityComparer();
+            _ftlProgramFastComparer = new FTLProgramFastEqualityComparer();
+        }
+
+        public bool Equals(FTLProject dir1, FTLProject dir2)
+        {
+            if (dir1 == null && dir2 == null)
+            {
+                return true;
+            }
+            if (dir1 == null | dir2 == null)
+            {
+                return false;
+            }
+            if (ReferenceEquals(dir1, dir2))
+            {
+                return true;
+            }
+            if (!dir1.Path.Equals(dir2.Path, System.StringComparison.InvariantCultureIgnoreCase))
+            {
+                return false;
+            }
+            if (dir1.FTLPrograms.Count != dir2.FTLPrograms.Count)
+            {
+                return false;
+            }
+            if (!_fileFastComparer.Equals(dir1.FTLProjectVariables, dir2.FTLProjectVariables))
+            {
+                return false;
+            }
+            if (dir1.FTLPrograms.Intersect(dir2.FTLPrograms, _ftlProgramFastComparer).ToList().Count != dir1.FTLPrograms.Count)
+            {
+                return false;
+            }
+            return true;
+        }
+
+        public int GetHashCode(FTLProject dir)
+        {
+            return dir.Path != null ? dir.Path.GetHashCode() : 0;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+using _3S.ElreVia.Core;
+using Zallevia.Robotics.FTLFileSystem;
+
+namespace Zallevia.Robotics.FTLFileSystem
+{
+}

@@ -1,0 +1,9 @@
+namespace Zallevia.Robotics.FTLSync
+{
+    public enum CompareMode
+    {
+        Fast,
+        Full,
+        SelectedObject,
+    }
+}

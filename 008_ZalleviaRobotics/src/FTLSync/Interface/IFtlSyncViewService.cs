@@ -1,0 +1,9 @@
+using System;
+
+namespace Zallevia.Robotics.FTLSync.Interface
+{
+    public interface IFTLSyncViewService
+    {
+        void ShowSyncView(int projectHandle, Guid elreviaObjectGuid, CompareMode compareMode);
+    }
+}

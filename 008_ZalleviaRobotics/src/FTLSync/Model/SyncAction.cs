@@ -1,0 +1,9 @@
+namespace Zallevia.Robotics.FTLSync.Model
+{
+    public enum SyncAction
+    {
+        None,
+        ToLocal,
+        ToTarget,
+    }
+}

@@ -1,0 +1,5 @@
+using _3S.ElreVia.Core.Objects;
+
+namespace Zallevia.Robotics
+{
+}

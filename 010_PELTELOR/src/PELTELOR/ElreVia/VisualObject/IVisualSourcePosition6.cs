@@ -1,0 +1,18 @@
+using PELTELOR.ElreVia.Core.Components;
+
+namespace PELTELOR.ElreVia.VisualObject {
+	[ReleasedInterface]
+	public interface IVisualSourcePosition6 : IVisualSourcePosition5 {
+		#region Linien-SourcePositions
+		#region [0x01] SubValues
+		bool IsSubValueConversion
+		{
+			get;
+			set;
+		}
+
+		#endregion
+		#endregion
+
+	}
+}

@@ -1,0 +1,31 @@
+using PELTELOR.ElreVia.Core.Components;
+
+namespace PELTELOR.ElreVia.VisualObject {
+	/// <summary>
+	/// Interface for setting additional position information inside the format string of a range object (<see cref="IElementRange"/>).
+	/// This position has to be derived from <see cref="IVisualSourcePosition"/> or any other derived interface.
+	/// </summary>
+	[ReleasedInterface]
+	public interface IVisualSourcePosition7 : IVisualSourcePosition6 {
+		bool VisuManagerTextlistPosition
+		{
+			get;
+			set;
+		}
+		bool IsTextlistFontPosition
+		{
+			get;
+			set;
+		}
+
+		bool IsTextlistSizePosition
+		{
+			get;
+			set;
+		}
+
+		void SetElementSpecificPosition(ushort usPosition);
+		bool IsElementSpecificPosition(out ushort usPosition);
+
+	}
+}

@@ -1,0 +1,36 @@
+using PELTELOR.ElreVia.Core.Components;
+
+namespace PELTELOR.ElreVia.VisualObject
+{
+	/// <summary>
+	/// Interface providing all informations about a target-font
+	/// </summary>
+	/// <remarks>
+	/// An object supporting this interface does never support sequences. So calling any methods on an instance of an implementing object queried from a sequence has exactly the same
+	/// effect as if calling the method on the object containing the sequence. 
+	/// Even querying this interface only acts upon a sequence in that way, that the first element within a sequence is assumed and returned when querying this interface.	
+	/// </remarks>
+	[ReleasedInterface]
+	public interface IVisualTargetFont
+	{
+		/// <summary>
+		/// Name of this target font
+		/// </summary>
+		string FontName{get;}
+
+		/// <summary>
+		/// Name of a matching windows (true-type-) font of this target font
+		/// </summary>
+		string WindowsMatchingFontName{get;}
+
+		/// <summary>
+		/// Comma separated list of supported sizes for this font
+		/// </summary>
+		string Sizes{get;}
+
+		/// <summary>
+		/// Supported styles of this font (bold and sized can be coded as well.)
+		/// </summary>
+		string Styles{get;}
+	}
+}

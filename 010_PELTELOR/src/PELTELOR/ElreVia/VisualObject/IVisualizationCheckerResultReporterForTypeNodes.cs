@@ -1,0 +1,10 @@
+using PELTELOR.ElreVia.Core.Components;
+using PELTELOR.ElreVia.VisualElem;
+
+namespace PELTELOR.ElreVia.VisualObject {
+	[ReleasedInterface]
+	public interface IVisualizationCheckerResultReporterForTypeNodes
+	{
+		bool TypeNodeFound (IVisualizationElementReference elemRef, ITypeNode node);
+	}
+}

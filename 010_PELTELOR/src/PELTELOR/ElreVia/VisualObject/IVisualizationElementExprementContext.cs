@@ -1,0 +1,16 @@
+using PELTELOR.ElreVia.Core.Components;
+using PELTELOR.ElreVia.Core.LanguageModel;
+using PELTELOR.ElreVia.Core.Objects;
+
+namespace PELTELOR.ElreVia.VisualObject
+{
+	[ReleasedInterface]
+	public interface IVisualizationElementExprementContext :
+		IVisualizationExprementContext
+	{
+		IVisualizationElementReference ElementReference
+		{
+			get;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+using PELTELOR.ElreVia.Core.Components;
+using PELTELOR.ElreVia.Core.Objects;
+
+namespace PELTELOR.ElreVia.VisualObject {
+	[ReleasedInterface]
+	public interface IVisualizationReferenceSearcher {
+		IVisualObjectId[] GetReferencedVisualizations(int nProjectHandle, Guid gdApplication, int nProjectHandleStartVisu, Guid gdStartVisu);
+	}
+}

@@ -1,0 +1,15 @@
+using PELTELOR.ElreVia.Core.Components;
+using PELTELOR.ElreVia.VisualElem;
+
+namespace PELTELOR.ElreVia.VisualObject
+{
+	[ReleasedInterface]
+	public interface IVisualizationSubElementReference :
+		IVisualizationElementReference
+	{
+		string SubElementInstanceName
+		{
+			get;
+		}
+	}
+}

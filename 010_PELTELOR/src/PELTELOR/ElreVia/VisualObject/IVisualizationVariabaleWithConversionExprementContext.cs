@@ -1,0 +1,26 @@
+using PELTELOR.ElreVia.Core.Components;
+using PELTELOR.ElreVia.Core.LanguageModel;
+using PELTELOR.ElreVia.VisualElem;
+
+namespace PELTELOR.ElreVia.VisualObject
+{
+	[ReleasedInterface]
+	public interface IVisualizationVariabaleWithConversionExprementContext :
+		IVisualizationExprementContext
+	{
+		long TypeNodeId
+		{
+			get;
+		}
+
+		IVariableWithConversion VarWithConversion
+		{
+			get;
+		}
+
+		IVisualizationElementReference ElementReference
+		{
+			get;
+		}
+	}
+}

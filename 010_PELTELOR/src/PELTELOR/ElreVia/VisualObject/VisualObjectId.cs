@@ -1,0 +1,35 @@
+using System;
+using PELTELOR.ElreVia.Core;
+using PELTELOR.ElreVia.Core.Components;
+
+namespace PELTELOR.ElreVia.VisualObject
+{
+	/// <summary>
+	/// Contains information to identify a VisualObject.
+	/// </summary>
+	/// <remarks>
+	/// This interface is the 'transient' counterpart of the persistent VisuManagerObject.
+	/// Compared to the VisuManagerObject, the information isn't part of the actual VisuManagerObject.
+	/// </remarks>
+	[ReleasedInterface]
+	public interface IVisualObjectIdentification
+	{
+		Guid ObjectGuid { get; set; }
+		string LibraryDisplayName { get; set; }
+
+		void Clear();
+	}
+
+	[ReleasedInterface]
+	public interface IVisualObjectIdentification2 : IVisualObjectIdentification
+	{
+		string ObjectName { get; set; }
+	}
+
+	[ReleasedInterface]
+	public interface IVisualObjectId
+	{
+		int ProjectHandle { get; }
+		Guid VisualObject { get; }
+	}
+}

@@ -1,0 +1,19 @@
+/*
+ * Verification outcomes for a zip archive; powers of two, so several can combine.
+ */
+using System;
+
+namespace PELTELOR.ElreVia.Utilities
+{
+    [Flags]
+    public enum EAuthZipArchiveVerificationState
+    {
+        Undefined = 0,
+        Corrupted = 1,
+        Verified = 2,
+        Expired = 4,
+        SelfSigned = 8,
+        Timestamped = 16,
+        TSACertificateExpired = 32,
+    }
+}

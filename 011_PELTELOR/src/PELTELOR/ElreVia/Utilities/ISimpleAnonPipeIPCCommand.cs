@@ -1,0 +1,12 @@
+/*
+ * A pipe command that executes with a BinaryWriter and an execution context.
+ */
+using System.IO;
+
+namespace PELTELOR.ElreVia.Utilities
+{
+    public interface ISimpleAnonPipeIPCCommand
+    {
+        void Execute(BinaryWriter writer, SimpleAnonPipeIPCExecutionContextBase executionContext);
+    }
+}

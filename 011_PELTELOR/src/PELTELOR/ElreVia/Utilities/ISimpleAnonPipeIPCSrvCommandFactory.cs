@@ -1,0 +1,12 @@
+/*
+ * Builds a pipe command chosen by a numeric tag and the reader's data.
+ */
+using System.IO;
+
+namespace PELTELOR.ElreVia.Utilities
+{
+    public interface ISimpleAnonPipeIPCSrvCommandFactory
+    {
+        ISimpleAnonPipeIPCCommand CreateCommand(uint tag, BinaryReader reader);
+    }
+}

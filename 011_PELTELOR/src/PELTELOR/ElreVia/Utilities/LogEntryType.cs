@@ -1,0 +1,15 @@
+/*
+ * Severity levels for log entries: informational, warning and error.
+ */
+using System.Runtime.CompilerServices;
+using System.Resources;
+
+namespace PELTELOR.ElreVia.Utilities
+{
+	internal enum LogEntryType
+	{
+		Info,
+		Warning,
+		Error
+	}
+}

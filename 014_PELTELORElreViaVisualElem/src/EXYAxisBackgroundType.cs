@@ -1,0 +1,21 @@
+using PELTELOR.ElreVia.Core.Components;
+using PELTELOR.ElreVia.Core;
+
+namespace PELTELOR.ElreVia.VisualElem
+{
+	/// <summary>
+	/// Defines the background type for the x-/y-Axis(BACKTYPE_PLAIN, BACKTYPE_GRADIENT, BACKTYPE_IMAGE, BACKTYPE_TRANSPCOLOR).
+	/// </summary>
+	[ReleasedEnum]
+	public enum EXYAxisBackgroundType
+	{
+		[ReleasedEnumMember]
+		BACKTYPE_PLAIN,
+		[ReleasedEnumMember]
+		BACKTYPE_GRADIENT,
+		[ReleasedEnumMember]
+		BACKTYPE_IMAGE,
+		[ReleasedEnumMember]
+		BACKTYPE_TRANSPCOLOR
+	}
+}

@@ -1,0 +1,24 @@
+using PELTELOR.ElreVia.Core.Components;
+using PELTELOR.ElreVia.Core;
+
+
+namespace PELTELOR.ElreVia.VisualElem
+{
+	/// <summary>
+	/// Defines the background image style for x-axis and y-axis
+	/// </summary>
+	[ReleasedEnum]
+	[TypeGuid("{FFAB70A3-AD80-42ef-BA9D-D1E69705E1C2}")]
+	[StorageVersion("3.5.10.0")]
+	public enum EXYBackgroundImageStyle
+	{
+		[ReleasedEnumMember]
+		BIS_ScaleToFit = 0,
+		[ReleasedEnumMember]
+		BIS_ResizeElementToMatchImage,
+		[ReleasedEnumMember]
+		BIS_CropAndCenter,
+		[ReleasedEnumMember]
+		BIS_EveryTimeTheSame
+	}
+}

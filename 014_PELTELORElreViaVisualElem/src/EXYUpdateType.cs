@@ -1,0 +1,19 @@
+using PELTELOR.ElreVia.Core.Components;
+using PELTELOR.ElreVia.Core;
+
+namespace PELTELOR.ElreVia.VisualElem
+{
+	/// <summary>
+	/// Defines the update type for packets(NONE, BY_COMMAND,BY_VARIABLE).
+	/// </summary>
+	[ReleasedEnum]
+	public enum EXYUpdateType
+	{
+		[ReleasedEnumMember]
+		NONE,
+		[ReleasedEnumMember]
+		BY_COMMAND,
+		[ReleasedEnumMember]
+		BY_VARIABLE
+	}
+}

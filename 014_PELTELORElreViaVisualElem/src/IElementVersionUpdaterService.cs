@@ -1,0 +1,10 @@
+namespace PELTELOR.ElreVia.VisualElem
+{
+	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IElementVersionUpdaterService 
+	{
+
+		bool IsToUpdate(System.Version oldVisuProfileVersion, System.Version newVisuProfileVersion);
+	}
+
+}

@@ -1,0 +1,26 @@
+namespace PELTELOR.ElreVia.VisualElem
+{
+	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IFontDescription
+	{
+		string Name
+		{
+			get;
+		}
+
+		System.Drawing.FontStyle Style
+		{
+			get;
+		}
+
+		int Size
+		{
+			get;
+		}
+
+		object Color
+		{
+			get;
+		}
+	}
+}

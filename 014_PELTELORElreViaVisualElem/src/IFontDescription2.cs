@@ -1,0 +1,10 @@
+namespace PELTELOR.ElreVia.VisualElem
+{
+	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IFontDescription2 : IFontDescription 
+	{
+		void SetColor(object objColor);
+		
+		void SetFontProperties(string stFontName, System.Drawing.FontStyle fontstyle, int iFontSize);
+	}
+}

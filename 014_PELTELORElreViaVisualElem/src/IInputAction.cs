@@ -1,0 +1,19 @@
+namespace PELTELOR.ElreVia.VisualElem
+{
+	using System.Windows.Forms;
+	using PELTELOR.ElreVia.Core.Objects;
+	
+
+	/// <summary>
+	/// Summary description for IInputAction.
+	/// </summary>
+	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[PELTELOR.ElreVia.Core.Components.TypeGuidAttribute("{69265815-BA9D-4bec-BFCB-427FB9172844}")]
+	public interface IInputAction : IGenericObject
+	{
+		void Load(Control control, IVisualElem elem);
+		void Save(Control control);
+		string GenerateSTCode(IInputCodeGenerationData data);
+	}
+
+}

@@ -1,0 +1,12 @@
+namespace PELTELOR.ElreVia.VisualElem
+{
+	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IInputAction4
+	{
+		System.Collections.Generic.IEnumerable<IInputCodeSnippet> STSnippets
+		{
+			get;
+		}
+		bool SetSnippetValue(string stSnippet, byte btTag);
+	}
+}

@@ -1,0 +1,10 @@
+namespace PELTELOR.ElreVia.VisualElem
+{
+	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IInputActionControl
+	{
+		void InitializeBounds(System.Drawing.Rectangle nodeBounds, System.Drawing.Rectangle viewBounds);
+		void SetPositionOffset(long lPositionOffset, System.Windows.Forms.Control control);
+		long GetPositionOffset(System.Windows.Forms.Control control);
+	}
+}

@@ -1,0 +1,9 @@
+namespace PELTELOR.ElreVia.VisualElem
+{
+
+	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IInputActionCreator
+	{
+		IInputAction CreateInputAction();
+	}
+}

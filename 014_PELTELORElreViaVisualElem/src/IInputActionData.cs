@@ -1,0 +1,34 @@
+namespace PELTELOR.ElreVia.VisualElem
+{
+	/// <summary>
+	/// Data structure holding an instance of IInputAction and an instance of IVisualElem
+	/// The VisualElem could be null.
+	/// </summary>
+	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IInputActionData
+	{
+		IInputAction InputAction
+		{
+			get;
+			set; 
+		}
+
+		IVisualElem VisualElem
+		{
+			get;
+			set; 
+		}
+
+		int EventNr
+		{
+			get;
+			set;
+		}
+
+		int ActionNr
+		{
+			get;
+			set;
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace PELTELOR.ElreVia.VisualElem
+{
+	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IInputActionFactory3 : IInputActionFactory2
+	{
+		bool IsCompatibleWith(System.Collections.Generic.IEnumerable<IInputAction> inputActions);
+	}
+}

@@ -1,0 +1,24 @@
+namespace PELTELOR.ElreVia.VisualElem
+{
+	using System;
+	using PELTELOR.ElreVia.LanguageModelUtilities;
+	using PELTELOR.ElreVia.Refactoring;
+
+	/// <summary>
+	/// The implementor will take part in refactoring
+	/// </summary>
+	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IInputActionSupportsGenericRefactoring
+	{
+		/// <summary>
+		/// Tell InputAction implementor to refactor
+		/// </summary>
+		/// <param name="refactoringHelper3">Interface for calculation of source positions</param>
+		/// <param name="refactoringEvent">RefactoringEvent in case user previewed refactoring</param>
+		/// <param name="crossReferences">new crossReferences in case user previewed refactoring, there may still be changes not listed here because the implementor would rename several times</param>
+		/// <param name="objectGuid">The guidId of the object to refactor, the VisuElem guidId to refactor</param>
+		/// <param name="node">The node to refactor</param>
+		/// <returns>successful</returns>
+		bool Refactor(IRefactoringHelper3 refactoringHelper3, RefactoringExecutionPerformerEventArgs refactoringEvent, ICrossRefCollection crossReferences, Guid objectGuid, ICrossReferenceNode node);
+	}
+}

@@ -1,0 +1,30 @@
+namespace PELTELOR.ElreVia.VisualElem
+{
+	/// <summary>
+	/// Summary description for IInputConfiguration.
+	/// </summary>
+	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IInputConfiguration
+	{
+		IInputEvent[] InputEvents
+		{
+			get;
+		}
+
+		IComplexInput[] ComplexInputs
+		{ 
+			get; 
+		}
+	
+		bool StandardInputhandling
+		{
+			get;
+		}
+	}
+
+	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute]
+	public interface IInputConfiguration2: IInputConfiguration
+	{
+		void SetInputActions(IInputEvent intputEvent, System.Collections.Generic.IEnumerable<IInputAction> inputActions);
+	}
+}

@@ -1,0 +1,44 @@
+namespace PELTELOR.ElreVia.VisualElem
+{
+	using PELTELOR.ElreVia.Core.Objects;
+
+	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface ILineCreator : IVisualElemCreator, IRectangularElementCreator, ITextElementCreator, IColoredElementCreator, IAnimatedElementCreator, IAnimatedTextElementCreator, IAnimatedColoredElementCreator
+	{
+		int LineWidth
+		{
+			get; 
+			set; 
+		}
+	
+		VisuEnumPenStyle LineStyle
+		{
+			get;
+			set;
+		}
+
+		bool FromTopLeft
+		{
+			get;
+			set;
+		}
+
+		string LineWidthExpression
+		{
+			get;
+			set;
+		}
+	
+		string LineStyleExpression
+		{
+			get;
+			set;
+		}
+
+		string FromTopLeftExpression
+		{
+			get;
+			set;
+		}
+	}
+}

@@ -1,0 +1,19 @@
+namespace PELTELOR.ElreVia.VisualElem
+{
+	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface INamedFontDescription : IFontDescription
+	{
+		// A string identifying the font (e.g. a GUID) 
+		string Identifier
+		{
+			get;
+		}
+
+
+
+		string LocalizedName
+		{
+			get;
+		}
+	}
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Drawing;
+using System.Drawing.Text;
+
+namespace PELTELOR.ElreVia.VisualElem
+{
+	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface INamedStyleElementFactory
+	{
+		INamedStyleColor CreateColorInstance(Color c, string stCanonicalName);
+		INamedStyleFont CreateFontInstance(string stStyleEntryName, string stFontName, int iFontSize, FontStyle fontStyle, Object color);
+	}
+}

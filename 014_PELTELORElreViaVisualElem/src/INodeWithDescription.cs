@@ -1,0 +1,16 @@
+namespace PELTELOR.ElreVia.VisualElem
+{
+	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface INodeWithDescription
+	{
+		string DescriptionTextId
+		{
+			get;
+		}
+
+		bool UseParentDescription
+		{
+			get;
+		}
+	}
+}

@@ -1,0 +1,67 @@
+using PELTELOR.ElreVia.PropertyView;
+using PELTELOR.ElreVia.Core.Objects;
+
+
+namespace PELTELOR.ElreVia.VisualElem
+{
+	/// <summary>
+	/// Summary description for IPieElementCreator.
+	/// </summary>
+	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IPieCreator : IVisualElemCreator, IRectangularElementCreator, ITextElementCreator2, ITextElementCreator, IBorderedElementCreator2, IBorderedElementCreator, IColoredElementCreator2, IColoredElementCreator, IFilledElementCreator, IAnimatedElementCreator, IAnimatedTextElementCreator, IAnimatedBorderedElementCreator, IAnimatedColoredElementCreator, IAnimatedFilledElementCreator
+	{
+		short BeginAngle
+		{
+			get; 
+			set; 
+		}
+	
+		short EndAngle
+		{
+			get; 
+			set; 
+		}
+
+		string BeginAngleVariable
+		{
+			get; 
+			set; 
+		}
+
+		string EndAngleVariable
+		{
+			get; 
+			set; 
+		}
+
+		bool OnlyCircleLine
+		{
+			get; 
+			set; 
+		}
+
+		string AbsoluteMovementX
+		{
+			get;
+			set;
+		}
+
+		string AbsoluteMovementY
+		{
+			get;
+			set;
+		}
+
+		string AbsoluteMovementScaling
+		{
+			get;
+			set;
+		}
+
+		string AbsoluteMovementInteriorRotation
+		{
+			get;
+			set;
+		}
+	}
+}

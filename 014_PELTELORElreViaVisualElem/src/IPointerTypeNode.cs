@@ -1,0 +1,17 @@
+namespace PELTELOR.ElreVia.VisualElem
+{
+	/// <summary>
+	/// A pointer type node.
+	/// </summary>
+	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IPointerTypeNode : ITypeNode, System.Collections.IEnumerable
+	{
+		/// <summary>
+		/// True if the pointer points to an animation.
+		/// </summary>
+		bool IsPointerToAnimation
+		{
+			get;
+		}
+	}
+}

@@ -1,0 +1,27 @@
+namespace PELTELOR.ElreVia.VisualElem
+{
+	using System.Drawing;
+
+	/// <summary>
+	/// Interface mit dem die Position eines rechteckigen VisualElements beim Erstellen
+	/// festgelegt wird. Schnittstellenspezifisch für einen IVisualElemCreator.
+	/// </summary>
+	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IRectangularElementCreator 
+	{
+		/// <summary>
+		/// Setzt die Position des rechteckigen Elements auf die angegebenen Koordinaten.
+		/// </summary>
+		Rectangle Position
+		{
+			get;
+			set;
+		}
+
+		Point Center
+		{
+			get;
+			set;
+		}
+	}
+}

@@ -1,0 +1,22 @@
+using System.Windows.Forms;
+using PELTELOR.ElreVia.Core.Components;
+using System;
+
+namespace PELTELOR.ElreVia.VisualElem
+{
+	/// <summary>
+	/// Specifies the trace config dialog outside visu, e.g. for TargetVisu-Editor used, which is only for trend visu element used
+	/// </summary>
+	[ReleasedInterfaceAttribute]
+	public interface ITraceConfigDialog2 : ITraceConfigDialog
+	{
+		/// <summary>
+		/// Initializes the dialog with necessary data to work with.
+		/// </summary>
+		/// <param name="iProjectHandle">handle to a handle</param>
+		/// <param name="gdApplication">GUID to the application in which this script exists</param>
+		/// <param name="gdVisualization">GUID of the visualization hosting the trend element</param>
+		/// <param name="traceMgrPacket">Packet used for the property configuration.</param>
+		void Initialize(int iProjectHandle, Guid gdApplication, Guid gdVisualization, ITraceMgrPacket traceMgrPacket);
+	}
+}

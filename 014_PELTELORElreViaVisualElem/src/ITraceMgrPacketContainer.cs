@@ -1,0 +1,27 @@
+using PELTELOR.ElreVia.Core.Components;
+
+namespace PELTELOR.ElreVia.VisualElem
+{
+	/// <summary>
+	/// This interfaces serves as an exchange interfaces between the packet diff provider and the generic snippet context
+	/// </summary>
+	/// <remarks>
+	/// When change this class, then check whether applying the CRC aspects is necessary
+	/// </remarks>
+	[ReleasedInterfaceAttribute]
+	public interface ITraceMgrPacketContainer
+	{
+		/// <summary>
+		/// A packet
+		/// </summary>
+		ITraceMgrPacket Packet 
+		{ get; set; }
+
+		/// <summary>
+		/// the element, containing the packet
+		/// </summary>
+		IVisualElem Element 
+		{ get; set; }
+
+	}
+}

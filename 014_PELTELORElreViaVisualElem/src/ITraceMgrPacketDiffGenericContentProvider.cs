@@ -1,0 +1,23 @@
+using PELTELOR.ElreVia.Core.Components;
+using PELTELOR.ElreVia.Core.Objects;
+using PELTELOR.ElreVia.ProjectCompare;
+
+namespace PELTELOR.ElreVia.VisualElem
+{
+	/// <summary>
+	/// This interface can be used to obtain a trace packet of a trace visu element. 
+	/// </summary>
+	/// <remarks>
+	/// This interface is implemented by the target visu object information object
+	/// 
+	/// When change this class, then check whether applying the CRC aspects is necessary
+	/// </remarks>
+	[ReleasedInterfaceAttribute]
+	public interface ITraceMgrPacketDiffGenericContentProvider : IDiffGenericContentProviderBase
+	{
+		/// <summary>
+		/// Gets a packet
+		/// </summary>
+		ITraceMgrPacket GetPacket(IObject modifiableObject);
+	}
+}

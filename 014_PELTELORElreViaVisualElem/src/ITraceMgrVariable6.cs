@@ -1,0 +1,17 @@
+using PELTELOR.ElreVia.Core.Components;
+
+namespace PELTELOR.ElreVia.VisualElem
+{
+	/// <summary>
+	/// Specifies a variable
+	/// </summary>
+	[ReleasedInterfaceAttribute]
+	public interface ITraceMgrVariable6 : ITraceMgrVariable5
+	{
+		/// <summary>
+		/// Gets or sets a text that is displayed in the trend visu.
+		/// </summary>
+		string DescriptionText
+		{ get; set; }
+	}
+}

@@ -1,0 +1,21 @@
+using PELTELOR.ElreVia.Core.Components;
+using PELTELOR.ElreVia.ProjectCompare;
+
+namespace PELTELOR.ElreVia.VisualElem
+{
+	/// <summary>
+	/// A Diff Generic Snippet context that displays the content of an array of trace variables.
+	/// </summary>
+	/// <remarks>
+	/// When change this class, then check whether applying the CRC aspects is necessary
+	/// </remarks>
+	[ReleasedInterfaceAttribute]
+	public interface ITraceMgrVariableDiffGenericSnippetContext2 : ITraceMgrVariableDiffGenericSnippetContext
+	{
+		/// <summary>
+		/// ElemID, containing the variables
+		/// </summary>
+		int ElemID
+		{ get; set; }
+	}
+}

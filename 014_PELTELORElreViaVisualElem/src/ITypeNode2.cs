@@ -1,0 +1,17 @@
+using PELTELOR.ElreVia.Core.Components;
+
+namespace PELTELOR.ElreVia.VisualElem
+{
+	/// <summary>
+	/// sets new crc-id-numbers for node tree of elements.
+	/// Avoids singleton pattern. 
+	/// </summary>
+	[ReleasedInterfaceAttribute]
+	public interface ITypeNode2
+	{
+		/// <summary>
+		/// Sets the new CRC-id-numbers for the node tree.
+		/// </summary>
+		void UpdateCRCIdNumber();
+	}
+}

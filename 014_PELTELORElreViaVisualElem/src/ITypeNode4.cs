@@ -1,0 +1,18 @@
+using PELTELOR.ElreVia.Core.Components;
+
+namespace PELTELOR.ElreVia.VisualElem
+{
+	/// <summary>
+	/// New interface to identify control name, combined classes, resource text
+	/// Provides new property for member type attributes.
+	/// </summary>
+	[ReleasedInterfaceAttribute]
+	public interface ITypeNode4 : ITypeNode3
+	{
+		/// <summary>
+		/// With the identifier, it can found the control id, combine classes, resource text id
+		/// </summary>
+		string ElementId
+		{ get; }
+	}
+}

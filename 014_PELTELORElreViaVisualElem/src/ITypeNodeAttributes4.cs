@@ -1,0 +1,13 @@
+using PELTELOR.ElreVia.Core.Components;
+
+namespace PELTELOR.ElreVia.VisualElem
+{
+	/// <summary>
+	/// Collection of attributes of a visual type node
+	/// </summary>
+	[ReleasedInterfaceAttribute]
+	public interface ITypeNodeAttributes4 : ITypeNodeAttributes3
+	{
+		void AddAttribute (string attribute, string value);
+	}
+}

@@ -1,0 +1,17 @@
+using PELTELOR.ElreVia.Core.Components;
+using PELTELOR.ElreVia.Core.LanguageModel;
+
+namespace PELTELOR.ElreVia.VisualElem
+{
+	/// <summary>
+	/// Node tree generator interface that allows a call with enhanced parameters
+	/// </summary>
+	[ReleasedInterfaceAttribute]
+	public interface ITypeNodeTreeGenerator2 : ITypeNodeTreeGenerator
+	{
+		/// <summary>
+		/// Generates a node tree 
+		/// </summary>
+		ITypeNodeTree Generate(ISignature sign , ISignatureProvider signProvider, IElementIdProvider elementIdProvider);
+	}
+}

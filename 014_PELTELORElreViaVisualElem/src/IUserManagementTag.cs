@@ -1,0 +1,18 @@
+using System;
+using PELTELOR.ElreVia.Core.Components;
+
+namespace PELTELOR.ElreVia.VisualElem
+{
+	/// <summary>
+	/// Tag marking the owner of a user management
+	/// </summary>
+	[ReleasedInterfaceAttribute]
+	public interface IUserManagementTag
+	{
+		/// <summary>
+		/// Guid of the owning object
+		/// </summary>
+		Guid OwnerGuid
+		{ get; set; }
+	}
+}

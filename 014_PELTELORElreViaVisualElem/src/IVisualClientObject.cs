@@ -1,0 +1,32 @@
+using PELTELOR.ElreVia.Core.Components;
+
+namespace PELTELOR.ElreVia.VisualElem
+{
+	/// <summary>
+	/// Access to the <see cref="IClientObjectConfiguration"/>
+	/// </summary>
+	[ReleasedInterfaceAttribute]
+	public interface IVisualClientObject
+	{
+		/// <summary>
+		/// Gets the configuration
+		/// </summary>
+		/// <value>The configuration.</value>
+		IClientObjectConfiguration ClientObjectConfiguration
+		{ get;}
+	}
+
+	/// <summary>
+	/// Access to the <see cref="IClientObjectConfiguration"/>
+	/// </summary>
+	[ReleasedInterfaceAttribute]
+	public interface IVisualClientObject2 : IVisualClientObject
+	{
+		/// <summary>
+		/// Gets the configuration
+		/// </summary>
+		/// <value>The configuration.</value>
+		new IClientObjectConfiguration ClientObjectConfiguration
+		{ get; set; }
+	}
+}

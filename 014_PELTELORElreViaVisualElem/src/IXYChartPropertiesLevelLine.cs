@@ -1,0 +1,22 @@
+using PELTELOR.ElreVia.Core.Components;
+
+
+namespace PELTELOR.ElreVia.VisualElem
+{
+	[ReleasedInterface]
+	public interface IXYChartPropertiesLevelLine
+	{
+		bool LineUseValue { get; set; }
+		double LineValue { get; set; }
+		EPenStyle LineStyle { get; set; }
+		byte LineWidth { get; set; }
+		bool LineUseColor { get; set; }
+		INamedStyleColor StyleColor { get; set; }
+		string LabelID{ get; set; }
+		int LabelRotation{ get; set; }
+		XYChart.IXYNamedFontDescription LabelFont{ get; set; }
+		EXYLvLLabelPosition LabelPosition{ get; set; }
+		bool IsErrorPresent();
+		IXYChartPropertiesLevelLine CloneInterface();
+	}
+}

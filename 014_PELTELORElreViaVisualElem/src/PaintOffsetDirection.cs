@@ -1,0 +1,18 @@
+using PELTELOR.ElreVia.Core.Components;
+
+namespace PELTELOR.ElreVia.VisualElem
+{
+	public enum PaintOffsetDirection : uint
+	{
+		[ReleasedEnumMember]
+		None=0x0,
+		[ReleasedEnumMember]
+		Top=0x1,
+		[ReleasedEnumMember]
+		Left=0x2,
+		[ReleasedEnumMember]
+		Right=0x4,
+		[ReleasedEnumMember]
+		Bottom=0x8
+	}
+}

@@ -1,0 +1,16 @@
+using PELTELOR.ElreVia.Core.Components;
+
+namespace PELTELOR.ElreVia.VisualElem
+{
+	/// <summary>
+	/// Holds well-known special event names for special events (i.e. which do not correspond to common system input event names).
+	/// </summary>
+	[ReleasedClass]
+	public static class SpecialInputEventNames
+	{
+		/// <summary>
+		/// Key event, which can be triggered by hotkeys.
+		/// </summary>
+		public const string KeyEvent = "KeyEvent";
+	}
+}

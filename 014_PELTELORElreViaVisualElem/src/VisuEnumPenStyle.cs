@@ -1,0 +1,20 @@
+using PELTELOR.ElreVia.Core.Components;
+
+namespace PELTELOR.ElreVia.VisualElem
+{
+	public enum VisuEnumPenStyle
+	{
+		[ReleasedEnumMember]
+		PS_SOLID,
+		[ReleasedEnumMember]
+		PS_DASH,
+		[ReleasedEnumMember]
+		PS_DOT,
+		[ReleasedEnumMember]
+		PS_DASHDOT,
+		[ReleasedEnumMember]
+		PS_DASHDOTDOT,
+		[ReleasedEnumMember]
+		PS_HOLLOW
+	}
+}

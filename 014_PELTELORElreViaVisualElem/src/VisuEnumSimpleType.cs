@@ -1,0 +1,18 @@
+using PELTELOR.ElreVia.Core.Components;
+using PELTELOR.ElreVia.Core;
+
+namespace PELTELOR.ElreVia.VisualElem
+{
+	/// <summary>
+	/// Defines the simple element type: VISU_ST_RECTANGLE, VISU_ST_ROUNDRECT, VISU_ST_CIRCLE
+	/// </summary>
+	public enum VisuEnumSimpleType
+	{
+		[ReleasedEnumMember]
+		VISU_ST_RECTANGLE,
+		[ReleasedEnumMember]
+		VISU_ST_ROUNDRECT,
+		[ReleasedEnumMember]
+		VISU_ST_CIRCLE
+	}
+}

@@ -1,0 +1,20 @@
+using System;
+
+namespace PELTELOR.ElreVia.VisualElem
+{
+    [PELTELOR.ElreVia.Core.Components.ReleasedClass]
+    public class VisualElementChangedEventArgs : EventArgs
+    {
+        public VisualElementChangedEventArgs(ITypeNode[] changedNodes)
+        {
+            m_ChangedNodes = changedNodes;
+        }
+
+        public ITypeNode[] ChangedNodes
+        {
+            get { return m_ChangedNodes; }
+        }
+
+        private ITypeNode[] m_ChangedNodes = null;
+    }
+}

@@ -1,0 +1,19 @@
+using PELTELOR.ElreVia.Core.Components;
+
+namespace PELTELOR.ElreVia.PackageManagement
+{
+	/// <summary>
+	/// Provides access to post-installation parameters of type <c>OpenProjectAfterInstall</c>.
+	/// </summary>
+	/// <remarks>
+	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// </remarks>
+	[ReleasedInterface]
+	public interface IOpenProjectPostInstallAction : IPostInstallAction
+	{
+		/// <summary>
+		/// The Id of the file item.
+		/// </summary>
+		int? FileItemId { get; }
+	}
+}

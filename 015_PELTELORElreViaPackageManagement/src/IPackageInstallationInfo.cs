@@ -1,0 +1,31 @@
+using System;
+using System.Drawing;
+using PELTELOR.ElreVia.Core.Components;
+
+namespace PELTELOR.ElreVia.PackageManagement
+{
+	/// <summary>
+	/// <para type="description">
+	/// A package archive has been defined. In addition to the
+	/// basic features the content table (p.i. the install info)
+	/// is available now. 
+	/// </para>
+	/// <para type="description">
+	///		The install info is a read only object to provide 
+	///		general information. It is useful for a UI client. 
+	/// </para>
+	/// </summary>
+	[ReleasedInterface]
+	public interface IPackageInstallationInfo
+	{
+		Guid Id { get; }
+		Version Version { get; }
+		ILocalizedString Name { get; }
+		ILocalizedString Vendor { get; }
+		ILocalizedString Copyright { get; }
+		ILocalizedString Description { get; }
+		Icon Icon { get; }
+		Version RequiredInstallerVersion { get; }
+		DateTime Timestamp { get; }
+	}
+}

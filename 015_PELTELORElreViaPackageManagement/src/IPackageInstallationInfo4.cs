@@ -1,0 +1,24 @@
+using PELTELOR.ElreVia.Core.Components;
+
+namespace PELTELOR.ElreVia.PackageManagement
+{
+	/// <summary>
+	/// <para type="description">
+	/// A package archive has been defined. In addition to the
+	/// basic features the content table (p.i. the install info)
+	/// is available now. 
+	/// </para>
+	/// <para type="description">
+	///		The install info is a read only object to provide 
+	///		general information. It is useful for a UI client. 
+	/// </para>
+	/// </summary>
+	[ReleasedInterface]
+	public interface IPackageInstallationInfo4 : IPackageInstallationInfo3
+	{
+		/// <summary>
+		/// Get the build of the IDE which is needed to install this package.
+		/// </summary>
+		string Build { get; }
+	}
+}

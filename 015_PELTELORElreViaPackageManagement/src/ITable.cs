@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+
+using PELTELOR.ElreVia.Core.Components;
+
+namespace PELTELOR.ElreVia.PackageManagement
+{
+	[ReleasedInterface]
+	public interface ITable
+	{
+		void SetNeutralString(string stId, string stValue);
+		void SetLocalizedString(string stId, System.Globalization.CultureInfo culture, string stText);
+		void DeleteString(string stId, System.Globalization.CultureInfo culture);
+		Dictionary<string, string> GetStringByCulture(System.Globalization.CultureInfo ci);
+		string[] GetIdList();
+		System.Globalization.CultureInfo[] GetDefinedLanguages();
+		void DeleteLanguage(System.Globalization.CultureInfo culture);
+		string GetNeutralString(string stId);
+		string GetLocalizedString(string stId, System.Globalization.CultureInfo culture);
+		Dictionary<System.Globalization.CultureInfo, string> GetLocalizations(string stId);
+		void DeleteEntry(string stId);
+
+		event ItemChangedEventHandler ItemChanged;
+	}
+}

@@ -1,0 +1,16 @@
+using System;
+
+using PELTELOR.ElreVia.Core.Components;
+
+namespace PELTELOR.ElreVia.PackageManagement
+{
+	[ReleasedInterface]
+	public interface IVisualizationExtensionItem2 : IVisualizationExtensionItem
+	{
+		string Repository { get; set; }
+		string Company { get; set; }
+		Version Version { get; set; }
+		string Name { get; set; }
+		IPath Path { get; set; }
+	}
+}

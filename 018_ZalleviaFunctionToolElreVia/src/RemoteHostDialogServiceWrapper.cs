@@ -1,0 +1,114 @@
+using System;
+using System.Threading.Tasks;
+using Zallevia.FunctionTool.ElreViaService;
+using Zallevia.SuiteUI.Contract;
+using Zallevia.SuiteUI.Contract.Dialog;
+using Zallevia.ToolSuite.SDK.Threading;
+
+namespace Zallevia.FunctionTool.ElreVia
+{
+    public class RemoteHostDialogServiceWrapper : RemoteObjectWrapper, IHostDialogService2
+    {
+        private IHostDialogService2 _hostDialogService = null;
+
+        public RemoteHostDialogServiceWrapper(IHostDialogService2 hostDialogService)
+        {
+            _hostDialogService = hostDialogService;
+            if (_hostDialogService is not null)
+            {
+               _hostDialogService.DialogOpening += _hostDialogService_DialogOpening;
+                _hostDialogService.DialogClosed += _hostDialogService_DialogClosed;
+            }
+        }
+
+        private void _hostDialogService_DialogClosed(object sender, EventArgs e)
+        {
+            DialogClosed?.Invoke(this, EventArgs.Empty);
+        }
+
+        private void _hostDialogService_DialogOpening(object sender, EventArgs e)
+        {
+            DialogOpening?.Invoke(this, EventArgs.Empty);
+        }
+
+        protected override void OnRemoteObjectUnreachable()
+        {
+            _hostDialogService = null;
+        }
+
+        public void Dispose()
+        {
+            SafeInvoke(() =>
+            {
+                _hostDialogService?.Dispose();
+            });
+        }
+
+        public Task ShowCustomDialogAsync(ICustomDialog customDialog)
+        {
+            return SafeInvoke<Task>(() =>
+            {
+                return _hostDialogService?.ShowCustomDialogAsync(customDialog);
+            }, null);
+        }
+
+        public event EventHandler DialogOpening;
+        public event EventHandler DialogClosed;
+
+        public Task<int> ShowMessageDialogAsync(string text, string caption, DialogIcon icon, params DialogButton[] buttons)
+        {
+            return SafeInvoke<Task<int>>(() =>
+            {
+                return _hostDialogService?.ShowMessageDialogAsync(text, caption, icon, buttons);
+            }, null);
+        }
+
+        public Task<DialogResult> ShowOpenFileDialogAsync(IFileDialog openFileDialog)
+        {
+            return SafeInvoke<Task<DialogResult>>(() =>
+            {
+                return _hostDialogService?.ShowOpenFileDialogAsync(openFileDialog);
+            }, null);
+        }
+
+        public Task<DialogResult> ShowSaveFileDialogAsync(IFileDialog saveFileDialog)
+        {
+            return SafeInvoke<Task<DialogResult>>(() =>
+            {
+                return _hostDialogService?.ShowSaveFileDialogAsync(saveFileDialog);
+            }, null);
+        }
+
+        public Task<DialogResult> ShowFolderBrowserDialogAsync(IFolderBrowserDialog folderBrowserDialog)
+        {
+            return SafeInvoke<Task<DialogResult>>(() =>
+            {
+                return _hostDialogService?.ShowFolderBrowserDialogAsync(folderBrowserDialog);
+            }, null);
+        }
+
+        public Task ShowProgressDialogAsync(IProgressDialog progressDialog)
+        {
+            return SafeInvoke<Task>(() =>
+            {
+                return _hostDialogService?.ShowProgressDialogAsync(progressDialog);
+            }, null);
+        }
+
+        public Task ShowOverlayPageAsync(ViewReference view)
+        {
+            return SafeInvoke<Task>(() =>
+            {
+                return _hostDialogService?.ShowOverlayPageAsync(view);
+            }, null);
+        }
+
+        public Task HideOverlayPageAsync()
+        {
+            return SafeInvoke<Task>(() =>
+            {
+                return _hostDialogService?.HideOverlayPageAsync();
+            }, null);
+        }
+    }
+}
