@@ -1,9 +1,9 @@
 using System;
 using System.Drawing;
 using System.ComponentModel;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
     /// <summary>
     /// Different characteristics of nodes

@@ -1,7 +1,7 @@
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.Core;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.Core;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	/// <summary>
 	/// Defines the chart type per curve.

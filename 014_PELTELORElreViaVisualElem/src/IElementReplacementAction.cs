@@ -1,7 +1,7 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IElementReplacementAction : PELTELOR.ElreVia.Core.Objects.IUndoableAction
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IElementReplacementAction : _3S.ElreVia.Core.Objects.IUndoableAction
 	{
 		int CountReplacements
 		{
@@ -9,7 +9,7 @@ namespace PELTELOR.ElreVia.VisualElem
 		}
 
 
-		void Initialize(PELTELOR.ElreVia.Core.Objects.IMetaObject moVisu, System.Collections.Generic.ICollection<IVisualElem> collElemsToDelete, System.Collections.Generic.ICollection<IVisualElem> collElemsToInsert);
+		void Initialize(_3S.ElreVia.Core.Objects.IMetaObject moVisu, System.Collections.Generic.ICollection<IVisualElem> collElemsToDelete, System.Collections.Generic.ICollection<IVisualElem> collElemsToInsert);
 	}
 
 }

@@ -1,7 +1,7 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IEnumValue2 : PELTELOR.ElreVia.VisualElem.IEnumValue
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IEnumValue2 : _3S.ElreVia.VisualElem.IEnumValue
 	{
 		string VisibilityAttributeValue
 		{

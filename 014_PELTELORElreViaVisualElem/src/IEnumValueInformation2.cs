@@ -1,7 +1,7 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IEnumValueInformation2 : PELTELOR.ElreVia.VisualElem.IEnumValueInformation
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IEnumValueInformation2 : _3S.ElreVia.VisualElem.IEnumValueInformation
 	{
 		string DynamicEnumMemberVisibilityCheckerTypeGuid
 		{

@@ -1,7 +1,7 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IFontDesc : PELTELOR.ElreVia.Core.Objects.IGenericObject, PELTELOR.ElreVia.Core.Objects.IArchivable, System.ICloneable, System.IComparable
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IFontDesc : _3S.ElreVia.Core.Objects.IGenericObject, _3S.ElreVia.Core.Objects.IArchivable, System.ICloneable, System.IComparable
 	{
 		string Name
 		{

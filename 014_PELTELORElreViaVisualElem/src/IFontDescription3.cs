@@ -1,7 +1,7 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IFontDescription3 : PELTELOR.ElreVia.VisualElem.IFontDescription2
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IFontDescription3 : _3S.ElreVia.VisualElem.IFontDescription2
 	{
 		double DoubleFontSize
 		{

@@ -1,7 +1,7 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	// interface for controls that allow the selection of a font
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IFontPicker
 	{
 		// the initialization must not be part of the constructor, because they anyway get constructed through the CreateControl() method which

@@ -1,7 +1,7 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IFontPicker2 : PELTELOR.ElreVia.VisualElem.IFontPicker
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IFontPicker2 : _3S.ElreVia.VisualElem.IFontPicker
 	{
 		string ToolTip
 		{

@@ -1,9 +1,9 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	/// <summary>
 	/// Summary description for IFrameCreator.
 	/// </summary>
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IFrameCreator : IVisualElemCreator, IClippingElementCreator, IScalingElementCreator, 
 		IRectangularElementCreator, IBorderedElementCreator, ITextElementCreator, IAnimatedElementCreator, IAnimatedTextElementCreator,
 		IAnimatedBorderedElementCreator, IAnimatedColoredElementCreator
@@ -18,7 +18,7 @@ namespace PELTELOR.ElreVia.VisualElem
 
 	}
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IFrameCreator2 : IFrameCreator
 	{
 		string SwitchFrameVariable

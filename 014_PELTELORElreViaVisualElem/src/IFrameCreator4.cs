@@ -1,7 +1,7 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IFrameCreator4 : PELTELOR.ElreVia.VisualElem.IFrameCreator3, PELTELOR.ElreVia.VisualElem.IFrameCreator2, IFrameCreator
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IFrameCreator4 : _3S.ElreVia.VisualElem.IFrameCreator3, _3S.ElreVia.VisualElem.IFrameCreator2, IFrameCreator
 	{
 		void SetVisualizationParameter(int iIndex, string stParameterName, string stValue);
 	}

@@ -1,9 +1,9 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	/// <summary>
 	/// creator for an input action that selects frames of sub visualizations
 	/// </summary>
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IFrameSelectionChangeInputActionCreator : IInputActionCreator
 	{
 		FrameSelectionType Type
@@ -25,7 +25,7 @@ namespace PELTELOR.ElreVia.VisualElem
 		}
 	}
 	
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IFrameSelectionChangeInputActionCreator2 : IFrameSelectionChangeInputActionCreator
 	{
 		IStepLocalFrameSelectionChange StepLocalConfiguration
@@ -36,7 +36,7 @@ namespace PELTELOR.ElreVia.VisualElem
 
 	}
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IGlobalFrameSelectionChange
 	{
 		GlobalAssignType Type

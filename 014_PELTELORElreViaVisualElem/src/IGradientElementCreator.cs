@@ -1,9 +1,9 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-	using PELTELOR.ElreVia.PropertyView;
+	using _3S.ElreVia.PropertyView;
 
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IGradientElementCreator
 	{
 		bool UseGradient

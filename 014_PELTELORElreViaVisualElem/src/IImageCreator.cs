@@ -1,9 +1,9 @@
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	using System.Drawing;
-	using PELTELOR.ElreVia.Core.Objects;
+	using _3S.ElreVia.Core.Objects;
 	
 
 	[ReleasedInterface()]

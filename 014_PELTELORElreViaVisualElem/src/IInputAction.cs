@@ -1,14 +1,14 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	using System.Windows.Forms;
-	using PELTELOR.ElreVia.Core.Objects;
+	using _3S.ElreVia.Core.Objects;
 	
 
 	/// <summary>
 	/// Summary description for IInputAction.
 	/// </summary>
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	[PELTELOR.ElreVia.Core.Components.TypeGuidAttribute("{69265815-BA9D-4bec-BFCB-427FB9172844}")]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.TypeGuidAttribute("{69265815-BA9D-4bec-BFCB-427FB9172844}")]
 	public interface IInputAction : IGenericObject
 	{
 		void Load(Control control, IVisualElem elem);

@@ -1,6 +1,6 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IInputActionConsistencyCheckResult
 	{
 		string Message
@@ -8,7 +8,7 @@ namespace PELTELOR.ElreVia.VisualElem
 			get;
 		}
 
-		PELTELOR.ElreVia.Core.Messages.Severity Severity
+		_3S.ElreVia.Core.Messages.Severity Severity
 		{
 			get;
 		}

@@ -1,10 +1,10 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	/// <summary>
 	/// Data structure holding an instance of IInputAction and an instance of IVisualElem
 	/// The VisualElem could be null.
 	/// </summary>
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IInputActionData
 	{
 		IInputAction InputAction

@@ -1,21 +1,21 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-	using PELTELOR.ElreVia;
-	using PELTELOR.ElreVia.Core;
-	using PELTELOR.ElreVia.Core.Control;
-	using PELTELOR.ElreVia.Core.Objects;
-	using PELTELOR.ElreVia.Core.Platform;
-	using PELTELOR.ElreVia.Core.Text;
-	using PELTELOR.ElreVia.Core.Utilities;
-	using PELTELOR.ElreVia.Core.Views;
-	using PELTELOR.ElreVia.ProjectCompare;
-	using PELTELOR.ElreVia.VisualPaintCommands;
+	using _3S.ElreVia;
+	using _3S.ElreVia.Core;
+	using _3S.ElreVia.Core.Control;
+	using _3S.ElreVia.Core.Objects;
+	using _3S.ElreVia.Core.Platform;
+	using _3S.ElreVia.Core.Text;
+	using _3S.ElreVia.Core.Utilities;
+	using _3S.ElreVia.Core.Views;
+	using _3S.ElreVia.ProjectCompare;
+	using _3S.ElreVia.VisualPaintCommands;
 
 	/// <summary>
 	/// Gives interface to access Diff nodes for InputActions 
 	/// </summary>
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute]
-	public interface IInputActionDiffGenericNode : PELTELOR.ElreVia.ProjectCompare.IDiffGenericListMemberNode, PELTELOR.ElreVia.ProjectCompare.IDiffGenericNode
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute]
+	public interface IInputActionDiffGenericNode : _3S.ElreVia.ProjectCompare.IDiffGenericListMemberNode, _3S.ElreVia.ProjectCompare.IDiffGenericNode
 	{
 		IInputAction InputAction 
 		{

@@ -1,10 +1,10 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	using System.Drawing;
 	using System.Windows.Forms;
     
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IInputActionFactory
 	{
 		string Name

@@ -1,13 +1,13 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-	using PELTELOR.ElreVia.ProjectCompare;
+	using _3S.ElreVia.ProjectCompare;
 
 	
 	/// <summary>
 	/// An interface that must be impleted by input action factories that display the STHotkey Diff Snippets
 	/// </summary>
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute]		
-	public interface IInputActionFromHotkeysDiffSnippetProvider: PELTELOR.ElreVia.ProjectCompare.IDiffGenericSnippetProvider
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute]		
+	public interface IInputActionFromHotkeysDiffSnippetProvider: _3S.ElreVia.ProjectCompare.IDiffGenericSnippetProvider
 	{
 		void Initialize(object hotkeysProvider);
 	}	

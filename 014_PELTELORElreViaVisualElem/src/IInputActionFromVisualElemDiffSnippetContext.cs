@@ -1,11 +1,11 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	/// <summary>
 	/// Presents an interface to get all information about a context for which the diff engine creates VisualElement InputActions
 	/// </summary>
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute]
 
-	public interface IInputActionFromVisualElemDiffSnippetContext : PELTELOR.ElreVia.ProjectCompare.IDiffGenericSnippetContext
+	public interface IInputActionFromVisualElemDiffSnippetContext : _3S.ElreVia.ProjectCompare.IDiffGenericSnippetContext
 	{
 		int ElementId
 		{

@@ -1,7 +1,7 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute]
-	public interface IInputActionFromVisualElemDiffSnippetContext2 : IInputActionFromVisualElemDiffSnippetContext, PELTELOR.ElreVia.ProjectCompare.IDiffGenericSnippetContext
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute]
+	public interface IInputActionFromVisualElemDiffSnippetContext2 : IInputActionFromVisualElemDiffSnippetContext, _3S.ElreVia.ProjectCompare.IDiffGenericSnippetContext
 	{
 		int ParentElementId
 		{

@@ -1,8 +1,8 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IInputActionHasDeclaration4
 	{
-	   PELTELOR.ElreVia.VisualElem.IVariableToDeclare[] GetFbVariablesToDeclare(int nProjectHandle, System.Guid gdOwningObject, PELTELOR.ElreVia.VisualElem.IVisualElem optionalElem);
+	   _3S.ElreVia.VisualElem.IVariableToDeclare[] GetFbVariablesToDeclare(int nProjectHandle, System.Guid gdOwningObject, _3S.ElreVia.VisualElem.IVisualElem optionalElem);
 	}
 }

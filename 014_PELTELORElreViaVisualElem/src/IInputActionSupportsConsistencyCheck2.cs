@@ -1,7 +1,7 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IInputActionSupportsConsistencyCheck2 : PELTELOR.ElreVia.VisualElem.IInputActionSupportsConsistencyCheck
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IInputActionSupportsConsistencyCheck2 : _3S.ElreVia.VisualElem.IInputActionSupportsConsistencyCheck
 	{
 		IInputActionConsistencyCheckResult CheckConsistencyWithOtherEvents(System.Collections.Generic.IEnumerable<IInputEvent> otherEvents, int iActionNr, long lPosition);
 	}

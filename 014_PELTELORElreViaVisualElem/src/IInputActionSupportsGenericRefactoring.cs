@@ -1,13 +1,13 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	using System;
-	using PELTELOR.ElreVia.LanguageModelUtilities;
-	using PELTELOR.ElreVia.Refactoring;
+	using _3S.ElreVia.LanguageModelUtilities;
+	using _3S.ElreVia.Refactoring;
 
 	/// <summary>
 	/// The implementor will take part in refactoring
 	/// </summary>
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IInputActionSupportsGenericRefactoring
 	{
 		/// <summary>

@@ -1,12 +1,12 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-	using PELTELOR.ElreVia.LanguageModelUtilities;
-	using PELTELOR.ElreVia.Refactoring;
+	using _3S.ElreVia.LanguageModelUtilities;
+	using _3S.ElreVia.Refactoring;
 
 	/// <summary>
 	/// Interface for InputActions that support Refactoring
 	/// </summary>
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IInputActionSupportsRefactoring
 	{
 		/// <summary>

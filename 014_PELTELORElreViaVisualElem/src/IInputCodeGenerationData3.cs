@@ -1,7 +1,7 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute]
-	public interface IInputCodeGenerationData3 : IInputCodeGenerationData2, PELTELOR.ElreVia.VisualElem.IInputCodeGenerationData
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute]
+	public interface IInputCodeGenerationData3 : IInputCodeGenerationData2, _3S.ElreVia.VisualElem.IInputCodeGenerationData
 	{
 		bool GenerateSingletonCode
 		{

@@ -1,10 +1,10 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	/// <summary>
 	/// Additionally contains ProjectHandle and OwningObject, required for correct CodeGeneration at ST/FBD Code locations
 	/// </summary>
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute]
-	public interface IInputCodeGenerationData5 : IInputCodeGenerationData4, PELTELOR.ElreVia.VisualElem.IInputCodeGenerationData3, PELTELOR.ElreVia.VisualElem.IInputCodeGenerationData2, PELTELOR.ElreVia.VisualElem.IInputCodeGenerationData
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute]
+	public interface IInputCodeGenerationData5 : IInputCodeGenerationData4, _3S.ElreVia.VisualElem.IInputCodeGenerationData3, _3S.ElreVia.VisualElem.IInputCodeGenerationData2, _3S.ElreVia.VisualElem.IInputCodeGenerationData
 	{
 		int ProjectHandle
 		{

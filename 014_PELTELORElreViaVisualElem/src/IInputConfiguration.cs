@@ -1,9 +1,9 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	/// <summary>
 	/// Summary description for IInputConfiguration.
 	/// </summary>
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IInputConfiguration
 	{
 		IInputEvent[] InputEvents
@@ -22,7 +22,7 @@ namespace PELTELOR.ElreVia.VisualElem
 		}
 	}
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute]
 	public interface IInputConfiguration2: IInputConfiguration
 	{
 		void SetInputActions(IInputEvent intputEvent, System.Collections.Generic.IEnumerable<IInputAction> inputActions);

@@ -1,10 +1,10 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	/// <summary>
 	/// Summary description for IInputEvent.
 	/// </summary>
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterface()]
+	[_3S.ElreVia.Core.Components.ReleasedInterface()]
 	public interface IInputEvent
 	{
 		IInputAction[] Actions

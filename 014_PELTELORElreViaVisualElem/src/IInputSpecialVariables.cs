@@ -1,6 +1,6 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterface()]
+	[_3S.ElreVia.Core.Components.ReleasedInterface()]
 	public interface IInputSpecialVariables
 	{
 		string ElementNumberVariable

@@ -1,11 +1,11 @@
-using PELTELOR.ElreVia.Core.Objects;
+using _3S.ElreVia.Core.Objects;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	/// <summary>
 	/// Summary description for ILamp.
 	/// </summary>
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface ILampCreator : IBooleanElementCreator, IScalingElementCreator, IVisualElemCreator
 	{
 		VisuEnumBackgroundImage BackgroundImage

@@ -1,8 +1,8 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-	using PELTELOR.ElreVia.Core.Objects;
+	using _3S.ElreVia.Core.Objects;
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface ILineCreator : IVisualElemCreator, IRectangularElementCreator, ITextElementCreator, IColoredElementCreator, IAnimatedElementCreator, IAnimatedTextElementCreator, IAnimatedColoredElementCreator
 	{
 		int LineWidth

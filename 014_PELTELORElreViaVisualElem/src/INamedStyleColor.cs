@@ -1,4 +1,4 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	using System.Drawing;
 
@@ -10,14 +10,14 @@ namespace PELTELOR.ElreVia.VisualElem
 	///		resolved by an other color
 	///		resolved by its fallback color 
 	/// </summary>
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface INamedStyleColor : PELTELOR.ElreVia.VisualElem.INamedStyleObject
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface INamedStyleColor : _3S.ElreVia.VisualElem.INamedStyleObject
 	{
 		// return the original color of the Color
 		Color OriginalColor { get; }
 	}
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface INamedStyleColor2 : INamedStyleColor, INamedStyleObject
 	{
 		void SetCanonicalName(string stCanonincalName);

@@ -2,9 +2,9 @@ using System;
 using System.Drawing;
 using System.Drawing.Text;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface INamedStyleElementFactory
 	{
 		INamedStyleColor CreateColorInstance(Color c, string stCanonicalName);

@@ -1,14 +1,14 @@
 using System;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface INamedStyleFont : INamedStyleObject
 	{
 		Object FontColor {get;}
 	}
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface INamedStyleFont2 : INamedStyleFont, INamedStyleObject
 	{
 		void SetFontColor(Object objColor);

@@ -1,13 +1,13 @@
-using PELTELOR.ElreVia.PropertyView;
-using PELTELOR.ElreVia.Core.Objects;
+using _3S.ElreVia.PropertyView;
+using _3S.ElreVia.Core.Objects;
 
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	/// <summary>
 	/// Summary description for IPieElementCreator.
 	/// </summary>
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IPieCreator : IVisualElemCreator, IRectangularElementCreator, ITextElementCreator2, ITextElementCreator, IBorderedElementCreator2, IBorderedElementCreator, IColoredElementCreator2, IColoredElementCreator, IFilledElementCreator, IAnimatedElementCreator, IAnimatedTextElementCreator, IAnimatedBorderedElementCreator, IAnimatedColoredElementCreator, IAnimatedFilledElementCreator
 	{
 		short BeginAngle

@@ -1,4 +1,4 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	using System.Drawing;
 
@@ -6,7 +6,7 @@ namespace PELTELOR.ElreVia.VisualElem
 	/// Interface mit dem die Position eines rechteckigen VisualElements beim Erstellen
 	/// festgelegt wird. Schnittstellenspezifisch für einen IVisualElemCreator.
 	/// </summary>
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IRectangularElementCreator 
 	{
 		/// <summary>

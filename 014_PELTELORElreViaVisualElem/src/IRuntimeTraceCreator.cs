@@ -1,12 +1,12 @@
 using System.Drawing;
-using PELTELOR.ElreVia.Core.Objects;
-using PELTELOR.ElreVia;
-using PELTELOR.ElreVia.Core;
-using PELTELOR.ElreVia.Core.LanguageModel;
+using _3S.ElreVia.Core.Objects;
+using _3S.ElreVia;
+using _3S.ElreVia.Core;
+using _3S.ElreVia.Core.LanguageModel;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IRuntimeTraceCreator : IVisualElemCreator
 	{
 		Rectangle Position

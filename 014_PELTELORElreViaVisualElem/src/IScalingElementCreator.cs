@@ -1,11 +1,11 @@
-using PELTELOR.ElreVia.Core.Objects;
+using _3S.ElreVia.Core.Objects;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	/// <summary>
 	/// Summary description for IScalingElementCreator.
 	/// </summary>
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IScalingElementCreator
 	{
 		VisuEnumIsotropicType ScaleType
@@ -15,7 +15,7 @@ namespace PELTELOR.ElreVia.VisualElem
 		}
 	}
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IScalingElementCreator2: IScalingElementCreator
 	{
 		VisuEnumIsotropicTypeExtended ScaleTypeExtended

@@ -1,11 +1,11 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-	using PELTELOR.ElreVia.Core.LanguageModel;
+	using _3S.ElreVia.Core.LanguageModel;
 
 	/// <summary>
 	/// Provides information about a system
 	/// </summary>
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface ISignatureProvider
 	{
 		/// <summary>

@@ -1,10 +1,10 @@
 using System;
-using PELTELOR.ElreVia.Core.Objects;
+using _3S.ElreVia.Core.Objects;
 
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface ISimpleElemCreator : IVisualElemCreator, IRectangularElementCreator, ITextElementCreator, IBorderedElementCreator, IColoredElementCreator, IFilledElementCreator, IAnimatedElementCreator, IAnimatedRectangularElementCreator, IAnimatedTextElementCreator, IAnimatedBorderedElementCreator, IAnimatedColoredElementCreator, IAnimatedFilledElementCreator
 	{
 		VisuEnumSimpleType Type

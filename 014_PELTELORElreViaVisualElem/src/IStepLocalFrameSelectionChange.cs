@@ -1,8 +1,8 @@
 using System;
 using System.Runtime.InteropServices;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	/// <summary>
 	/// Describes a change of the selection within a frame element

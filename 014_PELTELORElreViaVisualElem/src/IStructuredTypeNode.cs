@@ -1,11 +1,11 @@
 using System.Collections;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	/// <summary>
 	/// Node containing static structured visualization data. 
-	/// This node type will replace PELTELOR.ElreVia.CmpVisualization.CVClassNode in the object assistant property page.
+	/// This node type will replace _3S.ElreVia.CmpVisualization.CVClassNode in the object assistant property page.
 	/// In addition, this node is also used for the tree for visualization element member enabling.
 	/// </summary>
 	[ReleasedInterfaceAttribute]

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.VisualStyles;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.VisualStyles;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	/// <summary>
 	/// Interface for the <b>StyleColorSelectionControl</b> which represents the Color Selection Button to choose a specified style color.
@@ -25,7 +25,7 @@ namespace PELTELOR.ElreVia.VisualElem
 		void SetStyleColors(ICollection<IVisualizationStyleEntry> styleColors);
 
 		/// <summary>
-		/// Gets the <see cref="PELTELOR.ElreVia.VisualElem.INamedStyleColor"/> selected in the StyleColorSelectionControl.
+		/// Gets the <see cref="_3S.ElreVia.VisualElem.INamedStyleColor"/> selected in the StyleColorSelectionControl.
 		/// </summary>
 		INamedStyleColor SelectedNamedColor
 		{ get; }

@@ -1,12 +1,12 @@
-using PELTELOR.ElreVia.OnlineExpressionInterpreter;
+using _3S.ElreVia.OnlineExpressionInterpreter;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	/// <summary>
 	/// Delegate interface for the visu element 'TableComplex', eg. TableComplexGridElem
 	/// Interface is used to make decisions external the presentation library
 	/// </summary>
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute]
 	public interface ITableComplexElementDelegate
 	{
 		/// <summary>
@@ -28,8 +28,8 @@ namespace PELTELOR.ElreVia.VisualElem
 
 		/// <summary>
 		/// Returns a new template structured node
-		/// which has the same identifier (eg. PELTELOR.ElreVia.Vis.TableComplexGrid.Refresh) as tnColumn
-		/// and is from the same library version (real local used identifier eg. PELTELOR.ElreVia.Vis.1.ElreVia_V3.KeyRect).
+		/// which has the same identifier (eg. _3S.ElreVia.Vis.TableComplexGrid.Refresh) as tnColumn
+		/// and is from the same library version (real local used identifier eg. _3S.ElreVia.Vis.1.ElreVia_V3.KeyRect).
 		/// </summary>
 		/// <param name="columnNode">One of 'GetColumnCount" child nodes of node-tree.</param>
 		IStructuredTypeNode GetTemplateNode(ITypeNode columnNode);
@@ -41,7 +41,7 @@ namespace PELTELOR.ElreVia.VisualElem
 		/// </summary>
 		/// <param name="stPath">Path which represents the node, eg. "Display1.FirstLevel".
 		/// This path corresponds to the node path representation that is available over , eg. the member 'Refresh' should
-		/// get the path representation of "PELTELOR.ElreVia.Vis.TableComplexGrid.Refresh".CRCIDNumber.</param>
+		/// get the path representation of "_3S.ElreVia.Vis.TableComplexGrid.Refresh".CRCIDNumber.</param>
 		/// <returns>CRCIDNumber of the string referenced by stPath.</returns>
 		long CalculateCRCId( string stPath);
 

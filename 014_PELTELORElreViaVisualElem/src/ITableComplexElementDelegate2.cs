@@ -1,8 +1,8 @@
 using System;
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.OnlineExpressionInterpreter;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.OnlineExpressionInterpreter;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	/// <summary>
 	/// Delegate interface for the visu element 'TableComplex', eg. TableComplexGridElem

@@ -1,10 +1,10 @@
 using System;
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.Core;
-using PELTELOR.ElreVia.TraceObject;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.Core;
+using _3S.ElreVia.TraceObject;
 
 
-namespace PELTELOR.ElreVia.VisualElem 
+namespace _3S.ElreVia.VisualElem 
 {
 	/// <summary>
 	/// Delegate interface for the visu element 'TableComplex', eg. TableComplexGridElem

@@ -1,8 +1,8 @@
 using System.Windows.Forms;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Components;
 using System;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	/// <summary>
 	/// Specifies the trace config dialog outside visu, e.g. for TargetVisu-Editor used, which is only for trend visu element used

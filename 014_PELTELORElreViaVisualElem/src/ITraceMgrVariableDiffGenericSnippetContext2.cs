@@ -1,7 +1,7 @@
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.ProjectCompare;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.ProjectCompare;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	/// <summary>
 	/// A Diff Generic Snippet context that displays the content of an array of trace variables.

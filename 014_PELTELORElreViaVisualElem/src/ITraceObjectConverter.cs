@@ -1,8 +1,8 @@
 using System;
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.TraceObject;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.TraceObject;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
     /// <summary>
     /// Converts trace objects to trace packets

@@ -1,8 +1,8 @@
 using System.Windows.Forms;
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.Core.Objects;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Objects;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	/// <summary>
 	/// 	Specifies the TrendChartStorage configuration dialog, which is only for the use of configuring

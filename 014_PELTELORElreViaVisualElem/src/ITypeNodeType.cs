@@ -1,12 +1,12 @@
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.Core.LanguageModel;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.Core.LanguageModel;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	/// <summary>
 	/// Data type informations for a type node
 	/// </summary>
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterface]
+	[_3S.ElreVia.Core.Components.ReleasedInterface]
 	public interface ITypeNodeType
 	{
 		/// <summary>

@@ -1,6 +1,6 @@
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
     /// <summary>
     /// Describes a visualization's access group and whether or not the groups members are allowed to operate the current visualization.

@@ -2,13 +2,13 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
-using PELTELOR.ElreVia.Core;
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.Core.LanguageModel;
-using PELTELOR.ElreVia.Core.Objects;
-using PELTELOR.ElreVia.VisualPaintCommands;
+using _3S.ElreVia.Core;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.Core.LanguageModel;
+using _3S.ElreVia.Core.Objects;
+using _3S.ElreVia.VisualPaintCommands;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	/// <summary>
 	/// Visual interface for VisualElems
@@ -239,7 +239,7 @@ namespace PELTELOR.ElreVia.VisualElem
 
 		/// <summary>
 		/// Gets or sets the offline draw commands for this element (Will become obsolete and be provided by
-		/// <see cref="PELTELOR.ElreVia.VisualPaintCommands.IVisuElementBehavior"/>
+		/// <see cref="_3S.ElreVia.VisualPaintCommands.IVisuElementBehavior"/>
 		/// </summary>
 		[Obsolete("This property is obsolete and should no longer be used. Editors that want to display visualization elements have to derive those paintcommands on the fly and not use stored information.")]
 		IOfflinePaintCommandStream OfflinePaintCommands

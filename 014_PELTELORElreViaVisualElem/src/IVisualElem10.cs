@@ -1,10 +1,10 @@
-using PELTELOR.ElreVia.Core;
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.Core.LanguageModel;
-using PELTELOR.ElreVia.Core.Objects;
-using PELTELOR.ElreVia.VisualPaintCommands;
+using _3S.ElreVia.Core;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.Core.LanguageModel;
+using _3S.ElreVia.Core.Objects;
+using _3S.ElreVia.VisualPaintCommands;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	// VisualElem deeper interface that supports the GetMemberList() mechanism.
 	[ReleasedInterfaceAttribute]

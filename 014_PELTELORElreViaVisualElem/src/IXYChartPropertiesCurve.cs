@@ -1,8 +1,8 @@
 using System;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Components;
 
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	/// <summary>
 	/// This is the interface of the XY Chart "Curve" Object. It delivers access to the properies of one curve of an XY Chart. 

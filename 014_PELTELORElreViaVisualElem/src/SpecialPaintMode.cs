@@ -1,7 +1,7 @@
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Components;
 using System;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	[Flags]
 	public enum SpecialPaintMode

@@ -8,21 +8,21 @@ using System.Windows.Forms;
 
 using System.Collections.Generic;
 
-using PELTELOR.ElreVia;
-using PELTELOR.ElreVia.Core;
-using PELTELOR.ElreVia.Core.Objects;
-using PELTELOR.ElreVia.Core.LanguageModel;
+using _3S.ElreVia;
+using _3S.ElreVia.Core;
+using _3S.ElreVia.Core.Objects;
+using _3S.ElreVia.Core.LanguageModel;
 
-using PELTELOR.ElreVia.LanguageModelUtilities;
-using PELTELOR.ElreVia.PropertyView;
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.InputAssistant;
-using PELTELOR.ElreVia.ProjectCompare;
-using PELTELOR.ElreVia.TraceConfigInterface;
-using PELTELOR.ElreVia.VisualElem;
-using PELTELOR.ElreVia.VisualStyles;
+using _3S.ElreVia.LanguageModelUtilities;
+using _3S.ElreVia.PropertyView;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.InputAssistant;
+using _3S.ElreVia.ProjectCompare;
+using _3S.ElreVia.TraceConfigInterface;
+using _3S.ElreVia.VisualElem;
+using _3S.ElreVia.VisualStyles;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
 	#region IVisualElemInitData
 	/// <summary>

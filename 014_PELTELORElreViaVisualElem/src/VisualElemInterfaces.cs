@@ -1,20 +1,20 @@
 using System;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-	using PELTELOR.ElreVia.VisualPaintCommands;
+	using _3S.ElreVia.VisualPaintCommands;
 	using System.Drawing;
 	using System.Collections.Generic;	
 	using System.Windows.Forms;
-	using PELTELOR.ElreVia.PropertyView;
-	using PELTELOR.ElreVia.Core.LanguageModel;
-	using PELTELOR.ElreVia.Core;
-	using PELTELOR.ElreVia.Core.Objects;
-	using PELTELOR.ElreVia.Core.Views;
-	using PELTELOR.ElreVia.Core.Jobs;
-	using PELTELOR.ElreVia.Core.Online;
-	using PELTELOR.ElreVia.Core.Components;
-	using PELTELOR.ElreVia.InputAssistant;
+	using _3S.ElreVia.PropertyView;
+	using _3S.ElreVia.Core.LanguageModel;
+	using _3S.ElreVia.Core;
+	using _3S.ElreVia.Core.Objects;
+	using _3S.ElreVia.Core.Views;
+	using _3S.ElreVia.Core.Jobs;
+	using _3S.ElreVia.Core.Online;
+	using _3S.ElreVia.Core.Components;
+	using _3S.ElreVia.InputAssistant;
 
     #region EXYEnumForConversion
     public enum EXYEnumForConversion
@@ -2393,7 +2393,7 @@ namespace PELTELOR.ElreVia.VisualElem
     /// can use for such a purpose the implementation of the actionfactory in its same role as flyweight object 
     /// containing all state information about the visu element. In order to link the actionfactory to the right object,
     /// the implementation of <see cref="IActionFactoryAdditional"/> in conjunction with the richter implementation of 
-    /// <see cref="IActionFactoryAdditional2"/> in <see cref="PELTELOR.ElreVia.VisuElems.EditorCoreAddon"/> are used.
+    /// <see cref="IActionFactoryAdditional2"/> in <see cref="_3S.ElreVia.VisuElems.EditorCoreAddon"/> are used.
     /// </remarks>
     [ReleasedInterface]
     public interface IActionFactoryAdditional

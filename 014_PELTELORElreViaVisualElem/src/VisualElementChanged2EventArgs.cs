@@ -1,6 +1,6 @@
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-    [PELTELOR.ElreVia.Core.Components.ReleasedClass]
+    [_3S.ElreVia.Core.Components.ReleasedClass]
     public class VisualElementChanged2EventArgs : VisualElementChangedEventArgs
     {
         public VisualElementChanged2EventArgs(ITypeNode[] changedNodes, bool resizeOnly = false) : base(changedNodes)

@@ -1,8 +1,8 @@
 using System;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-    [PELTELOR.ElreVia.Core.Components.ReleasedClass]
+    [_3S.ElreVia.Core.Components.ReleasedClass]
     public class VisualElementChangedEventArgs : EventArgs
     {
         public VisualElementChangedEventArgs(ITypeNode[] changedNodes)

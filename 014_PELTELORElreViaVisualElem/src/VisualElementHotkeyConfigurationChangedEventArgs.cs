@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.VisualElem
+namespace _3S.ElreVia.VisualElem
 {
-    [PELTELOR.ElreVia.Core.Components.ReleasedClass]
+    [_3S.ElreVia.Core.Components.ReleasedClass]
     public class VisualElementHotkeyConfigurationChangedEventArgs : EventArgs
     {
         private string _stKeyName = null;

@@ -1,13 +1,13 @@
 using System;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.PackageManagement
+namespace _3S.ElreVia.PackageManagement
 {
 	/// <summary>
 	/// This interface is used for items that are checked during an installation simulation.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface ICheckDuringSimulationItem : IItem
@@ -33,7 +33,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This extends the <see cref="ICheckDuringSimulationItem"/> interface by the option protection indication.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface ICheckDuringSimulationItem2 : ICheckDuringSimulationItem

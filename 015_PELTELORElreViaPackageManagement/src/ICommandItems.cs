@@ -1,14 +1,14 @@
 using System;
 using System.Windows.Forms;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.PackageManagement
+namespace _3S.ElreVia.PackageManagement
 {
 	/// <summary>
 	/// Represents a <c>Package.xml</c> entry adding a command.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IAddCommandItem : IItem
@@ -35,7 +35,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This extends the <see cref="IAddMenuCommandItem"/> interface by the <see cref="InsertionPath2"/> field.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IAddMenuCommandItem2 : IAddMenuCommandItem, IAddCommandItem, IItemRequiresTargetProfile, IItemRequiresMultipleCalls
@@ -50,7 +50,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// Represents a <c>Package.xml</c> entry adding a view.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IAddViewItem : IItem
@@ -65,7 +65,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// Represents a <c>Package.xml</c> entry assigning a shortcut to a command.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IAssignShortcutItem : IItem, IItemRequiresTargetProfile, IItemRequiresMultipleCalls
@@ -84,7 +84,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// Represents a <c>Package.xml</c> entry referring to a command configuration file.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface ICommandConfigurationItem : IItem

@@ -1,13 +1,13 @@
 using System.Drawing;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.PackageManagement
+namespace _3S.ElreVia.PackageManagement
 {
 	/// <summary>
 	/// Represents a component of a package.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IComponent
@@ -62,7 +62,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This extends the <see cref="IComponent"/> interface by the <see cref="ProfileSelectionList"/> field.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IComponent2 : IComponent
@@ -77,7 +77,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This extends the <see cref="IComponent2"/> interface by the <see cref="Package"/> field.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IComponent3 : IComponent2
@@ -92,7 +92,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This extends the <see cref="IComponent4"/> interface by the <see cref="PostInstallActions"/> field.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IComponent5 : IComponent4, IComponent3, IPackageDesignEntity

@@ -1,13 +1,13 @@
 using System;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.PackageManagement
+namespace _3S.ElreVia.PackageManagement
 {
 	/// <summary>
 	/// This interface is used for items that have to check environment prerequisites before they are processed.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IItemRequiresEnvironmentPrerequisites
@@ -23,7 +23,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This extends the <see cref="IItemRequiresEnvironmentPrerequisites"/> interface by a context-related check.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IItemRequiresEnvironmentPrerequisites2 : IItemRequiresEnvironmentPrerequisites
@@ -40,7 +40,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This interface is used for items that are processed once per call data value.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IItemRequiresMultipleCalls
@@ -56,7 +56,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This interface is used for items that are installed into a target directory.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IItemRequiresTargetDirectory

@@ -1,15 +1,15 @@
 using System;
 using System.Resources;
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.Core;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.Core;
 
-namespace PELTELOR.ElreVia.PackageManagement
+namespace _3S.ElreVia.PackageManagement
 {
 	/// <summary>
 	/// Represents a <c>Package.xml</c> dependency entry designating minimum profile dependencies.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IMinimumProfileDependency : IDependency
@@ -25,7 +25,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// Represents a <c>Package.xml</c> dependency entry designating minimum plug-in version dependencies.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IMinimumPlugInVersionDependency : IDependency
@@ -46,7 +46,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// Represents a <c>Package.xml</c> dependency entry designating maximum plug-in version dependencies.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IMaximumPlugInVersionDependency : IDependency

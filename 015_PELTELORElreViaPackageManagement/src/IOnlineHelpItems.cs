@@ -1,14 +1,14 @@
 using System.Globalization;
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.Core;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.Core;
 
-namespace PELTELOR.ElreVia.PackageManagement
+namespace _3S.ElreVia.PackageManagement
 {
 	/// <summary>
 	/// Represents a <c>Package.xml</c> entry referring to an <em>Online Help</em> topic file.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IOnlineHelpFileItem : IItem
@@ -30,7 +30,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// Represents a <c>Package.xml</c> entry referring to an <em>Online Help</em> merge file.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IOnlineHelpMergeItem : IItem, IItemRequiresTargetProfile
@@ -46,7 +46,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// Represents a <c>Package.xml</c> entry referring to an <em>Online Help</em> structure file.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IOnlineHelpStructureItem : IItem, IItemRequiresTargetProfile

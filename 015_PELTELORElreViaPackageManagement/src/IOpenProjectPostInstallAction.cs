@@ -1,12 +1,12 @@
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.PackageManagement
+namespace _3S.ElreVia.PackageManagement
 {
 	/// <summary>
 	/// Provides access to post-installation parameters of type <c>OpenProjectAfterInstall</c>.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IOpenProjectPostInstallAction : IPostInstallAction

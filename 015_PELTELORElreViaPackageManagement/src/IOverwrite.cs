@@ -1,7 +1,7 @@
 using System;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.PackageManagement
+namespace _3S.ElreVia.PackageManagement
 {
 	/// <summary>
 	/// This interface is used to specify the file overwrite behavior of package file items.

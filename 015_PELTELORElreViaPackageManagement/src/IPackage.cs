@@ -3,16 +3,16 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Security.Permissions;
-using PELTELOR.ElreVia.Core;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.PackageManagement
+namespace _3S.ElreVia.PackageManagement
 {
 	/// <summary>
 	/// This is the main interface representing a package.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IPackage
@@ -117,7 +117,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// Extends the <see cref="IPackage"/> interface by <see cref="IPackage2.ReadMe">ReadMe</see> field.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IPackage2 : IPackage
@@ -133,7 +133,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// Extends the <see cref="IPackage2"/> interface by <see cref="IPackage3.StoreInfo">StoreInfo</see> field.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IPackage3 : IPackage2
@@ -158,7 +158,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// Extends the <see cref="IPackage3"/> interface by <see cref="IPackage4.BaseDirectory">BaseDirectory</see> field.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IPackage4 : IPackage3, IPackageDesignEntity
@@ -174,7 +174,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// Extends the <see cref="IPackage4"/> interface by <see cref="IPackage5.Build">Build</see> field.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IPackage5 : IPackage4
@@ -190,7 +190,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// Extends the <see cref="IPackage5"/> interface by <see cref="IPackage6.Is64BitCompatible">Is64BitCompatible</see> field.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IPackage6 : IPackage5
@@ -206,7 +206,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// Extends the <see cref="IPackage6"/> interface by additional packages.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IPackage7 : IPackage6

@@ -1,15 +1,15 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.PackageManagement
+namespace _3S.ElreVia.PackageManagement
 {
 	/// <summary>
 	/// This interface is used for package design objects that contain other objects.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IContainerObject
@@ -28,7 +28,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// Creates package design elements.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IElementFactory
@@ -63,7 +63,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This extends the <see cref="IElementFactory"/> interface by the <see cref="Enabled"/> field.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IElementFactory2 : IElementFactory
@@ -78,7 +78,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This interface is used for package design objects carrying an annotation.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IHasAnnotation
@@ -93,7 +93,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// Provides the services used when designing a package.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IPackageDesignContext
@@ -124,7 +124,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This interface is used for entities of the package design.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IPackageDesignEntity

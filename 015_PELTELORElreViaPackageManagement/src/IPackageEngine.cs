@@ -4,17 +4,17 @@ using System.IO;
 using System.Security.Permissions;
 using System.Windows.Forms;
 using System.Diagnostics.CodeAnalysis;
-using PELTELOR.ElreVia.Core;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core;
+using _3S.ElreVia.Core.Components;
 
 
-namespace PELTELOR.ElreVia.PackageManagement
+namespace _3S.ElreVia.PackageManagement
 {
 	/// <summary>
 	/// This is the interface of the engine that provides the package installation service.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IPackageEngine
@@ -85,7 +85,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This extends the <see cref="IPackageEngine"/> interface by a <see cref="SimulateInstall">SimulateInstall</see> method.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IPackageEngine2 : IPackageEngine
@@ -103,7 +103,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This extends the <see cref="IPackageEngine2"/> interface by a <see cref="AutomaticUpdateSearch">AutomaticUpdateSearch</see> method, used when installing store packages.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IPackageEngine3 : IPackageEngine2
@@ -164,7 +164,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This extends the <see cref="IPackageEngine3"/> interface by a <see cref="CreatePackageWizardWorkingDir">CreatePackageWizardWorkingDir</see> method, used in the PackageDesigner.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IPackageEngine4 : IPackageEngine3
@@ -201,7 +201,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This extends the <see cref="IPackageEngine4"/> interface by methods necessary for init the installer runtime.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IPackageEngine5 : IPackageEngine4
@@ -255,7 +255,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This extends the <see cref="IPackageEngine5"/> interface by methods necessary for the development of the package installer.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IPackageEngine6 : IPackageEngine5
@@ -297,7 +297,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This extends the <see cref="IPackageEngine6"/> interface by methods necessary for the development of the second ElreVia Installer.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IPackageEngine7 : IPackageEngine6, IPackageEngine5, IPackageEngine4, IPackageEngine3, IPackageEngine2, IPackageEngine
@@ -326,7 +326,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This extends the <see cref="IPackageEngine7"/> interface by methods necessary for the localization of the second ElreVia Installer.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IPackageEngine8 : IPackageEngine7, IPackageEngine6, IPackageEngine5, IPackageEngine4, IPackageEngine3, IPackageEngine2, IPackageEngine
@@ -345,7 +345,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This extends the <see cref="IPackageEngine8"/> interface by methods necessary to retrieve data related to import operations.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IPackageEngine9 : IPackageEngine8, IPackageEngine7, IPackageEngine6, IPackageEngine5, IPackageEngine4, IPackageEngine3, IPackageEngine2, IPackageEngine

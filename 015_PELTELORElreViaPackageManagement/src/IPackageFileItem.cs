@@ -1,15 +1,15 @@
 using System.Security.Permissions;
-using PELTELOR.ElreVia.Core;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.PackageManagement
+namespace _3S.ElreVia.PackageManagement
 {
 	/// <summary>
 	/// This interface is used for files that are referenced by any installation <c>Item</c>.
 	/// </summary>
 	/// <seealso cref="IItem.GetSourceChecksum">GetSourceChecksum</seealso>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IFileBasedItem : IItem
@@ -25,7 +25,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This interface is used for <c>FileItem</c>s, which are files that specify the <see cref="IComponent">component</see> affiliation for their target directory.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IFileItem : IItem, IItemRequiresTargetDirectory
@@ -49,7 +49,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This extends the <see cref="IFileItem">IFileItem</see> interface by the <see cref="IgnoreArchiveFolder">IgnoreArchiveFolder</see> field.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IFileItem2 : IFileItem
@@ -65,7 +65,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This extends the <see cref="IFileItem2">IFileItem2</see> interface by the <em>Overwrite</em> field.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IFileItem3 : IFileItem2
@@ -81,7 +81,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This extends the <see cref="IFileItem3">IFileItem3</see> interface by the <see cref="TargetFolder">TargetFolder</see> field.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IFileItem4 : IFileItem3, IPackageDesignEntity
@@ -97,7 +97,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This extends the <see cref="IFileItem4">IFileItem4</see> interface by the <see cref="Id">Id</see> field and the method <see cref="GetTargetPath"/>
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IFileItem5 : IFileItem4
@@ -122,7 +122,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// </summary>
 	/// <seealso cref="IItem.GetSourceChecksum">GetSourceChecksum</seealso>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IFolderItem : IItem, IItemRequiresTargetDirectory
@@ -152,7 +152,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This extends the <see cref="IFolderItem">IFolderItem</see> interface by the <see cref="TargetFolder">TargetFolder</see> field.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface IFolderItem2 : IFolderItem

@@ -1,15 +1,15 @@
 using System.Globalization;
 using System.Resources;
-using PELTELOR.ElreVia.Core;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.PackageManagement
+namespace _3S.ElreVia.PackageManagement
 {
 	/// <summary>
 	/// This interface represents a <c>LocalizedString</c> package declaration, containing culture-dependent alternatives as attributes.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface ILocalizedString
@@ -41,7 +41,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This extends the <see cref="ILocalizedString"/> interface by the <see cref="ILocalizedString2.Id">Id</see> field.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface ILocalizedString2 : ILocalizedString
@@ -57,7 +57,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This interface represents a localized path package declaration, containing culture-dependent alternatives.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface ILocalizedPath
@@ -90,7 +90,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// This extends the <see cref="ILocalizedPath"/> interface by the <see cref="ILocalizedPath2.Id">Id</see> field.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute"/>.
 	/// </remarks>
 	[ReleasedInterface]
 	public interface ILocalizedPath2 : ILocalizedPath

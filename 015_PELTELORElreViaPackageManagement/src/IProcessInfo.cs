@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.PackageManagement
+namespace _3S.ElreVia.PackageManagement
 {
 	[ReleasedInterface]
 	public interface IProcessInfo

@@ -1,8 +1,8 @@
 using System.Globalization;
 
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.PackageManagement
+namespace _3S.ElreVia.PackageManagement
 {
 	/// <summary>
 	/// <para type="include" file="PackageManager/API/IResourceFileItem.cs" path="doc/class[@name='IResourceFileItem']/description/*"/>

@@ -1,9 +1,9 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Security.Permissions;
-using PELTELOR.ElreVia.Core;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.PackageManagement
+namespace _3S.ElreVia.PackageManagement
 {
 	/// <summary>
 	/// Extends the <see cref="IExternalCode"/> interface by keeping a path in sync with any project archival relations.

@@ -1,13 +1,13 @@
 using System;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.PackageManagement
+namespace _3S.ElreVia.PackageManagement
 {
 	/// <summary>
 	/// Arguments for the <see cref="IExternalCode2.PathChanged"/> event.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedClassAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedClassAttribute"/>.
 	/// </remarks>
 	[ReleasedClass]
 	public class PathChangedEventArgs : EventArgs
@@ -33,7 +33,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// Represents the arguments for the <see cref="PackageInstallationContext.ComponentProgress"/> event.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedClassAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedClassAttribute"/>.
 	/// </remarks>
 	[ReleasedClass]
     public class ComponentProgressEventArgs : System.ComponentModel.CancelEventArgs
@@ -84,7 +84,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// Represents the parameters for an event registered at <see cref="PackageInstallationContext.ItemProgress"/>.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedClassAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedClassAttribute"/>.
 	/// </remarks>
 	[ReleasedClass]
 	public class ItemProgressEventArgs : System.ComponentModel.CancelEventArgs
@@ -146,7 +146,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// Represents the parameters for an event registered at <see cref="PackageInstallationContext.PostInstallActionProgress"/>.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedClassAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedClassAttribute"/>.
 	/// </remarks>
 	[ReleasedClass]
 	public class PostInstallActionProgressEventArgs : System.ComponentModel.CancelEventArgs
@@ -233,7 +233,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// <see cref="PackageInstallationContext.LogItemUninstalled"/>event.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedClassAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedClassAttribute"/>.
 	/// </remarks>
 	[ReleasedClass]
 	public class LogItemEventArgs : EventArgs
@@ -273,7 +273,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	///  Represents the parameters of a <see cref="PackageInstallationContext.LogItemInfo"/>event.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedClassAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedClassAttribute"/>.
 	/// </remarks>
 	[ReleasedClass]
 	public class LogItemInfoEventArgs : EventArgs
@@ -335,7 +335,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	///  Represents the parameters of a <see cref="PackageInstallationContext.LogItemException"/>event.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedClassAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedClassAttribute"/>.
 	/// </remarks>
 	[ReleasedClass]
 	public class LogItemExceptionEventArgs : System.ComponentModel.CancelEventArgs
@@ -375,7 +375,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	///  Represents the parameters of a <see cref="PackageInstallationContext.LogHandledItemException"/>event.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedClassAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedClassAttribute"/>.
 	/// </remarks>
 	[ReleasedClass]
 	public class LogHandledItemExceptionEventArgs : System.ComponentModel.CancelEventArgs
@@ -422,7 +422,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// Represents exception that is thrown if a component requirement is not fulfilled.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedClassAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedClassAttribute"/>.
 	/// </remarks>
     [ReleasedClass]
     public abstract class ComponentRequirementNotFulfilledException : System.ApplicationException
@@ -455,7 +455,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// Represents the exit conditions of <see cref="IExternalCallItem.Installation"/> and <see cref="IExternalCallItem.Uninstallation"/>.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedEnumAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedEnumAttribute"/>.
 	/// </remarks>
 	public enum ExitSeverity
 	{
@@ -480,7 +480,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// Designates the category of an <see cref="IElementFactory"/>.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedEnumAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedEnumAttribute"/>.
 	/// </remarks>
 	public enum FactoryCategory
 	{
@@ -519,7 +519,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// Represents the execution mode of <see cref="IPackageEngine.Install"/>, <see cref="IPackageEngine.Uninstall"/> and the respective startup actions.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedEnumAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedEnumAttribute"/>.
 	/// </remarks>
 	public enum ExecutionMode
 	{
@@ -539,7 +539,7 @@ namespace PELTELOR.ElreVia.PackageManagement
 	/// Designates the type of customization selection to use.
 	/// </summary>
 	/// <remarks>
-	/// For details about the release process, see <see cref="N:PELTELOR.ElreVia.Core.Components.ReleasedEnumAttribute"/>.
+	/// For details about the release process, see <see cref="N:_3S.ElreVia.Core.Components.ReleasedEnumAttribute"/>.
 	/// </remarks>
 	public enum CustomizationSelectionMode
 	{

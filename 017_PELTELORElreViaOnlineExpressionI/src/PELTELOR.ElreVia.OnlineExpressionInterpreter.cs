@@ -1,9 +1,9 @@
 using System;
-using PELTELOR.ElreVia.Core.Online;
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.Core.LanguageModel;
-using PELTELOR.ElreVia.Core.Customization;
-namespace PELTELOR.ElreVia.OnlineExpressionInterpreter
+using _3S.ElreVia.Core.Online;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.Core.LanguageModel;
+using _3S.ElreVia.Core.Customization;
+namespace _3S.ElreVia.OnlineExpressionInterpreter
 {    
 	#region interfaces
 	
@@ -332,7 +332,7 @@ namespace PELTELOR.ElreVia.OnlineExpressionInterpreter
 	[ReleasedInterface]
 	public interface IOnlineExpression3 : IOnlineExpression2, IOnlineExpression
 	{
-		void SetOnlineVarRef(string stVariable, PELTELOR.ElreVia.Core.Online.IOnlineVarRef onlineVar);
+		void SetOnlineVarRef(string stVariable, _3S.ElreVia.Core.Online.IOnlineVarRef onlineVar);
 	}
 
 	#endregion

@@ -1,6 +1,6 @@
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.VisualObject {
+namespace _3S.ElreVia.VisualObject {
 	/// <summary>
 	/// An instance of this enumeration is used to determine, which type any given <see cref="IVisualObject">visualization property</see> has.
 	/// By the term "usage type", the object is allowed to be used as a visualization, as a dialog or as a numeric keypad.

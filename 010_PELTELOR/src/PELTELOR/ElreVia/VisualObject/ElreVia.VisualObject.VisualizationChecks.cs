@@ -1,8 +1,8 @@
 using System;
 
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.VisualObject
+namespace _3S.ElreVia.VisualObject
 {
 	/// <summary>
 	/// Enumeration to configure a visualization checker

@@ -1,7 +1,7 @@
-using PELTELOR.ElreVia.Core.Objects;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Objects;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.VisualObject
+namespace _3S.ElreVia.VisualObject
 {
 	/// <summary>
 	/// Enumeration to determine different instantiation behaviour for a given visualization client.

@@ -1,6 +1,6 @@
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.VisualObject {
+namespace _3S.ElreVia.VisualObject {
 	/// <summary>
 	/// An enumeration used to indicate the way the user should enter any value into a system supporting such a way (e.g. EV, WebVisu, Target)
 	/// </summary>

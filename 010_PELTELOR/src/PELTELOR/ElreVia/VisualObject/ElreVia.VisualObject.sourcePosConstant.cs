@@ -1,7 +1,7 @@
-using PELTELOR.ElreVia.Core;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.VisualObject {
+namespace _3S.ElreVia.VisualObject {
 	/// <summary>
 	/// Class for defining constants inside the format string of a range object (<see cref="IElementRange"/>).
 	/// </summary>

@@ -1,14 +1,14 @@
 using System;
-using PELTELOR.ElreVia.Core;
-using PELTELOR.ElreVia.Core.Application;
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.Core.Methods;
-using PELTELOR.ElreVia.Core.Objects;
-using PELTELOR.ElreVia.Core.Projects;
-using PELTELOR.ElreVia.Core.Projects.Structure;
+using _3S.ElreVia.Core;
+using _3S.ElreVia.Core.Application;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Methods;
+using _3S.ElreVia.Core.Objects;
+using _3S.ElreVia.Core.Projects;
+using _3S.ElreVia.Core.Projects.Structure;
 using Environment = System.Environment;
 
-namespace PELTELOR.ElreVia.VisualObject
+namespace _3S.ElreVia.VisualObject
 {			    		    		
 	/// <summary>
 	/// Handles a target file

@@ -1,6 +1,6 @@
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.VisualObject {
+namespace _3S.ElreVia.VisualObject {
 	/// <summary>
 	/// Interface for setting additional position information inside the format string of a range object (<see cref="IElementRange"/>).
 	/// This position has to be derived from <see cref="IVisualSourcePosition"/> or any other derived interface.

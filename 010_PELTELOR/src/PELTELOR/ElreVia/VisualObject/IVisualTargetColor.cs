@@ -1,4 +1,4 @@
-namespace PELTELOR.ElreVia.VisualObject
+namespace _3S.ElreVia.VisualObject
 {
 	/// <summary>
 	/// Interface providing all informations about a target-color

@@ -1,6 +1,6 @@
 using System.Drawing;
 
-namespace PELTELOR.ElreVia.VisualObject
+namespace _3S.ElreVia.VisualObject
 {
 	/// <summary>
 	/// Interface providing all informations about a set of target-colors

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.VisualObject
+namespace _3S.ElreVia.VisualObject
 {
 	[ReleasedInterface]
 	public interface IVisualTargetFont3 : IVisualTargetFont2

@@ -1,7 +1,7 @@
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.VisualElem;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.VisualElem;
 
-namespace PELTELOR.ElreVia.VisualObject {
+namespace _3S.ElreVia.VisualObject {
 	[ReleasedInterface]
 	public interface IVisualizationCheckerResultReporterForTypeNodes
 	{

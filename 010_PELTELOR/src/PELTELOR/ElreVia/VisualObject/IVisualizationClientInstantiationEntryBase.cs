@@ -1,9 +1,9 @@
 using System;
 
-using PELTELOR.ElreVia.Core.Objects;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Objects;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.VisualObject
+namespace _3S.ElreVia.VisualObject
 {
 	/// <summary>
 	/// Basic element of the instantiationes an <see cref="IVisualizationClientInstantiation"/> can provide information on all already provided information

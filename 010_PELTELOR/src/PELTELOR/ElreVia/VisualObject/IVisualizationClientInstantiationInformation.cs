@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 
-using PELTELOR.ElreVia.Core.Objects;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Objects;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.VisualObject
+namespace _3S.ElreVia.VisualObject
 {
 	/// <summary>
 	/// Interface to provide the information on the instantiation of visualization for a specific visualization client (e.g. WebVisu/HMI).

@@ -1,9 +1,9 @@
 using System;
 
-using PELTELOR.ElreVia.Core.Objects;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Objects;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.VisualObject
+namespace _3S.ElreVia.VisualObject
 {
 	/// <summary>
 	/// Interface to handle information on explicitly settable instantiation settings for visualizations and their dependencies.

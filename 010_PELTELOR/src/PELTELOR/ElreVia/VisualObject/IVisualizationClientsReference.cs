@@ -1,10 +1,10 @@
-using PELTELOR.ElreVia.Core;
-using PELTELOR.ElreVia.Core.Objects;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core;
+using _3S.ElreVia.Core.Objects;
+using _3S.ElreVia.Core.Components;
 using System;
-using PELTELOR.ElreVia.Core.Device;
+using _3S.ElreVia.Core.Device;
 
-namespace PELTELOR.ElreVia.VisualObject
+namespace _3S.ElreVia.VisualObject
 {
 	[ReleasedInterface]
 	public interface IVisualizationClientsReference : IGenericObject, IArchivable, ICloneable, IComparable {

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 
-using PELTELOR.ElreVia.Core.Objects;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Objects;
+using _3S.ElreVia.Core.Components;
 
-namespace PELTELOR.ElreVia.VisualObject
+namespace _3S.ElreVia.VisualObject
 {
 	/// <summary>
 	/// Interface to provide the information on all communication partners (e.g. WebVisu clients (HMIs) or any version

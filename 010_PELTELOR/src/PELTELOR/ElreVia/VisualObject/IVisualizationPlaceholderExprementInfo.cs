@@ -1,9 +1,9 @@
 using System.Collections.Generic;
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.Core.LanguageModel;
-using PELTELOR.ElreVia.Core.Messages;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.Core.LanguageModel;
+using _3S.ElreVia.Core.Messages;
 
-namespace PELTELOR.ElreVia.VisualObject
+namespace _3S.ElreVia.VisualObject
 {
 	[ReleasedInterface]
 	public interface IVisualizationPlaceholderExprementInfo :

@@ -1,7 +1,7 @@
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.Core.Device;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Device;
 
-namespace PELTELOR.ElreVia.VisualObject
+namespace _3S.ElreVia.VisualObject
 {
 	[ReleasedInterface]
 	public interface IVisualizationTargetProperties3 : IVisualizationTargetProperties2

@@ -1,9 +1,9 @@
-using PELTELOR.ElreVia.Core;
-using PELTELOR.ElreVia.Core.Objects;
-using PELTELOR.ElreVia.Core.Components;
+using _3S.ElreVia.Core;
+using _3S.ElreVia.Core.Objects;
+using _3S.ElreVia.Core.Components;
 
 
-namespace PELTELOR.ElreVia.VisualObject
+namespace _3S.ElreVia.VisualObject
 {
 	/// <summary>
 	/// Web Visualization object in a web visualization application's project model.

@@ -1,8 +1,8 @@
-using PELTELOR.ElreVia.Core;
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.Core.Objects;
+using _3S.ElreVia.Core;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Objects;
 
-namespace PELTELOR.ElreVia.VisualObject {
+namespace _3S.ElreVia.VisualObject {
 	[ReleasedInterface]
 	public interface IWebvisuMainHtmArguments {
 		string FileName {

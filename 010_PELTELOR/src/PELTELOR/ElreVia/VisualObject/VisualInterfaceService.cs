@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.Core.Messages;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Messages;
 
-namespace PELTELOR.ElreVia.VisualObject
+namespace _3S.ElreVia.VisualObject
 {
     [ReleasedInterface]
 	public interface IVisualInterfaceErrorMessage
@@ -123,7 +123,7 @@ namespace PELTELOR.ElreVia.VisualObject
 		/// It is not empty (not null) if the used compiler geneterated code with the initial inside the
 		/// VisuInit method itself.
 		/// </summary>
-		PELTELOR.ElreVia.Core.LanguageModel.IExpression InitialValue
+		_3S.ElreVia.Core.LanguageModel.IExpression InitialValue
 		{
 			get;
 		}

@@ -1,10 +1,10 @@
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.Core.LanguageModel;
-using PELTELOR.ElreVia.Core.Objects;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.Core.LanguageModel;
+using _3S.ElreVia.Core.Objects;
 
-namespace PELTELOR.ElreVia.VisualObject
+namespace _3S.ElreVia.VisualObject
 {
     [ReleasedInterface]
     public interface IVisualManagerObject : IObject, ILanguageModelProvider

@@ -1,10 +1,10 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.Core;
-using PELTELOR.ElreVia.VisualElem;
-namespace PELTELOR.ElreVia.VisualObject
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.Core;
+using _3S.ElreVia.VisualElem;
+namespace _3S.ElreVia.VisualObject
 {
     [ReleasedInterface]
 	public interface IVisualManagerEditorPage

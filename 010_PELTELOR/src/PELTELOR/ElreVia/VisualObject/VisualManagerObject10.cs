@@ -1,12 +1,12 @@
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.Core.LanguageModel;
-using PELTELOR.ElreVia.Core.Messages;
-using PELTELOR.ElreVia.Core.Objects;
-using PELTELOR.ElreVia.Core.Online;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.Core.LanguageModel;
+using _3S.ElreVia.Core.Messages;
+using _3S.ElreVia.Core.Objects;
+using _3S.ElreVia.Core.Online;
 
-namespace PELTELOR.ElreVia.VisualObject
+namespace _3S.ElreVia.VisualObject
 {
     [ReleasedInterface]
     public interface IVisualManagerFontSettings : IGenericObject

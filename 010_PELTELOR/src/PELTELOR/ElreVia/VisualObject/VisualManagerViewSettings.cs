@@ -1,16 +1,16 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using PELTELOR.ElreVia.Core;
-using PELTELOR.ElreVia.Core.Objects;
-using PELTELOR.ElreVia.Core.Session;
-using PELTELOR.ElreVia.Core.Methods;
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.Core.Projects;
-using PELTELOR.ElreVia.Core.Projects.Structure;
+using _3S.ElreVia.Core;
+using _3S.ElreVia.Core.Objects;
+using _3S.ElreVia.Core.Session;
+using _3S.ElreVia.Core.Methods;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Projects;
+using _3S.ElreVia.Core.Projects.Structure;
 
 
-namespace PELTELOR.ElreVia.VisualObject
+namespace _3S.ElreVia.VisualObject
 {
 	/// <summary>
 	/// Settings specifically for the view/visualization properties

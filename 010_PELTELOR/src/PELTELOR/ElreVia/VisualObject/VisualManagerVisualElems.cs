@@ -5,21 +5,21 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.Core.LanguageModel;
-using PELTELOR.ElreVia.VisualElem;
-using PELTELOR.ElreVia.TextDocument;
-using PELTELOR.ElreVia.Core.Online;
-using PELTELOR.ElreVia.Core.Messages;
-using PELTELOR.ElreVia.Core.LanguageModelAdditions;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.Core.LanguageModel;
+using _3S.ElreVia.VisualElem;
+using _3S.ElreVia.TextDocument;
+using _3S.ElreVia.Core.Online;
+using _3S.ElreVia.Core.Messages;
+using _3S.ElreVia.Core.LanguageModelAdditions;
 
-namespace PELTELOR.ElreVia.VisualObject
+namespace _3S.ElreVia.VisualObject
 {
 	/// <summary>
 	/// Visual object interface
 	/// </summary>
     [ReleasedInterface]
-	public interface IVisualObject :  PELTELOR.ElreVia.Core.Objects.IObject, ILanguageModelProvider
+	public interface IVisualObject :  _3S.ElreVia.Core.Objects.IObject, ILanguageModelProvider
 	{
 		/// <summary>
 		/// Returns the list of visual elements

@@ -1,22 +1,22 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using PELTELOR.ElreVia.Core;
-using PELTELOR.ElreVia.Core.Application;
-using PELTELOR.ElreVia.Core.Components;
-using PELTELOR.ElreVia.Core.Extensions;
-using PELTELOR.ElreVia.Core.LibraryManager;
-using PELTELOR.ElreVia.Core.Methods;
-using PELTELOR.ElreVia.Core.Messages;
-using PELTELOR.ElreVia.Core.Objects;
-using PELTELOR.ElreVia.Core.Online;
-using PELTELOR.ElreVia.Core.Projects;
-using PELTELOR.ElreVia.Core.Projects.Structure;
-using PELTELOR.ElreVia.Core.Services;
-using PELTELOR.ElreVia.Core.Session;
+using _3S.ElreVia.Core;
+using _3S.ElreVia.Core.Application;
+using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Extensions;
+using _3S.ElreVia.Core.LibraryManager;
+using _3S.ElreVia.Core.Methods;
+using _3S.ElreVia.Core.Messages;
+using _3S.ElreVia.Core.Objects;
+using _3S.ElreVia.Core.Online;
+using _3S.ElreVia.Core.Projects;
+using _3S.ElreVia.Core.Projects.Structure;
+using _3S.ElreVia.Core.Services;
+using _3S.ElreVia.Core.Session;
 using Environment = System.Environment;
 
-namespace PELTELOR.ElreVia.VisualObject
+namespace _3S.ElreVia.VisualObject
 {
 	/// <summary>
 	/// Provides search methods needed to handle target files

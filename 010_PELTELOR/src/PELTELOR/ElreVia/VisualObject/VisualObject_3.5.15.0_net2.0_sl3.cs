@@ -1,22 +1,22 @@
 using System;
 using System.Collections.Generic;
 
-namespace PELTELOR.ElreVia.VisualObject
+namespace _3S.ElreVia.VisualObject
 {
 
 	// ###########################################################
 	// IHMIVisualizationObject
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IHMIVisualizationObject : PELTELOR.ElreVia.VisualObject.IVisualizationClientObject2, PELTELOR.ElreVia.VisualObject.IVisualizationClientObject,
-		PELTELOR.ElreVia.Core.Objects.IObject, PELTELOR.ElreVia.Core.Objects.IGenericObject, PELTELOR.ElreVia.Core.Objects.IArchivable, System.ICloneable, System.IComparable
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IHMIVisualizationObject : _3S.ElreVia.VisualObject.IVisualizationClientObject2, _3S.ElreVia.VisualObject.IVisualizationClientObject,
+		_3S.ElreVia.Core.Objects.IObject, _3S.ElreVia.Core.Objects.IGenericObject, _3S.ElreVia.Core.Objects.IArchivable, System.ICloneable, System.IComparable
 	{
-		PELTELOR.ElreVia.VisualObject.ICommunicationSettings HMICommunicationSettings { get; }
-		PELTELOR.ElreVia.Core.Device.IDeviceIdentification HMIDeviceIdentification { get; set; }
+		_3S.ElreVia.VisualObject.ICommunicationSettings HMICommunicationSettings { get; }
+		_3S.ElreVia.Core.Device.IDeviceIdentification HMIDeviceIdentification { get; set; }
 		System.Guid HMIDeviceGuid { get; }
-		PELTELOR.ElreVia.VisualObject.IHMISourceCommunicationSettings HMI2PlcCommunicationSettings { get; }
-		PELTELOR.ElreVia.VisualObject.IHMIBuildType BuildType { get; }
-		PELTELOR.ElreVia.VisualObject.HMIBuildTime BuildTime { get; set; }
+		_3S.ElreVia.VisualObject.IHMISourceCommunicationSettings HMI2PlcCommunicationSettings { get; }
+		_3S.ElreVia.VisualObject.IHMIBuildType BuildType { get; }
+		_3S.ElreVia.VisualObject.HMIBuildTime BuildTime { get; set; }
 	}
 
 
@@ -24,8 +24,8 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IHMIVisualizationObject2
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IHMIVisualizationObject2 : PELTELOR.ElreVia.VisualObject.IHMIVisualizationObject
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IHMIVisualizationObject2 : _3S.ElreVia.VisualObject.IHMIVisualizationObject
 	{
 		string VisualizationStyle { get; set; }
 	}
@@ -34,10 +34,10 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IHotkey
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IHotkey
 	{
-		PELTELOR.ElreVia.VisualObject.HotkeyModifiers Modifiers { get; set; }
+		_3S.ElreVia.VisualObject.HotkeyModifiers Modifiers { get; set; }
 		bool ReactToKeyDown { get; set; }
 		string CanonicalKeyName { get; set; }
 	}
@@ -46,23 +46,23 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IHotkeyActionFactory
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IHotkeyActionFactory
 	{
-		PELTELOR.ElreVia.VisualObject.IExecuteMouseAction CreateMouseAction();
-		PELTELOR.ElreVia.VisualObject.IExecuteStandardAction CreateStandardAction(PELTELOR.ElreVia.VisualElem.IInputAction inputAction);
+		_3S.ElreVia.VisualObject.IExecuteMouseAction CreateMouseAction();
+		_3S.ElreVia.VisualObject.IExecuteStandardAction CreateStandardAction(_3S.ElreVia.VisualElem.IInputAction inputAction);
 	}
 
 
 	// ###########################################################
 	// IHotkeyInput
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IHotkeyInput : PELTELOR.ElreVia.Core.Objects.IGenericObject, PELTELOR.ElreVia.Core.Objects.IArchivable, ICloneable, IComparable
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IHotkeyInput : _3S.ElreVia.Core.Objects.IGenericObject, _3S.ElreVia.Core.Objects.IArchivable, ICloneable, IComparable
 	{
 		long Id { get; }
-		PELTELOR.ElreVia.VisualObject.IHotkey Hotkey { get; }
-		PELTELOR.ElreVia.VisualObject.IHotkeyAction InputAction { get; set; }
+		_3S.ElreVia.VisualObject.IHotkey Hotkey { get; }
+		_3S.ElreVia.VisualObject.IHotkeyAction InputAction { get; set; }
 		int ElementId { get; set; }
 	}
 
@@ -71,38 +71,38 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IHotkeyInput2
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IHotkeyInput2 : PELTELOR.ElreVia.VisualObject.IHotkeyInput, PELTELOR.ElreVia.Core.Objects.IGenericObject, PELTELOR.ElreVia.Core.Objects.IArchivable, ICloneable, IComparable
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IHotkeyInput2 : _3S.ElreVia.VisualObject.IHotkeyInput, _3S.ElreVia.Core.Objects.IGenericObject, _3S.ElreVia.Core.Objects.IArchivable, ICloneable, IComparable
 	{
-		System.Collections.Generic.List<PELTELOR.ElreVia.VisualObject.IVisuAccessRightHotkeyInfo> AccessRights { get; set; }
+		System.Collections.Generic.List<_3S.ElreVia.VisualObject.IVisuAccessRightHotkeyInfo> AccessRights { get; set; }
 	}
 
 
 	// ###########################################################
 	// IHotkeysConfiguration
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IHotkeysConfiguration
 	{
-		PELTELOR.ElreVia.VisualObject.IHotkeyActionFactory ActionFactory { get; }
-		System.Collections.Generic.ICollection<PELTELOR.ElreVia.VisualObject.IHotkeyInput> ConfiguredHotkeys { get; }
+		_3S.ElreVia.VisualObject.IHotkeyActionFactory ActionFactory { get; }
+		System.Collections.Generic.ICollection<_3S.ElreVia.VisualObject.IHotkeyInput> ConfiguredHotkeys { get; }
 
-		PELTELOR.ElreVia.VisualObject.IHotkeyInput AddHotkeyInput(PELTELOR.ElreVia.VisualObject.IHotkeyInput input);
+		_3S.ElreVia.VisualObject.IHotkeyInput AddHotkeyInput(_3S.ElreVia.VisualObject.IHotkeyInput input);
 
-		PELTELOR.ElreVia.VisualObject.IHotkeyInput InsertHotkeyAt(int iIndex, PELTELOR.ElreVia.VisualObject.IHotkeyInput input);
+		_3S.ElreVia.VisualObject.IHotkeyInput InsertHotkeyAt(int iIndex, _3S.ElreVia.VisualObject.IHotkeyInput input);
 
-		PELTELOR.ElreVia.VisualObject.IHotkeyInput CreateHotkey(string stCanonicalKeyName, PELTELOR.ElreVia.VisualObject.HotkeyModifiers modifiers,
-			bool bReactToDown, PELTELOR.ElreVia.VisualObject.IHotkeyAction inputAction, int iOptionalElementId);
+		_3S.ElreVia.VisualObject.IHotkeyInput CreateHotkey(string stCanonicalKeyName, _3S.ElreVia.VisualObject.HotkeyModifiers modifiers,
+			bool bReactToDown, _3S.ElreVia.VisualObject.IHotkeyAction inputAction, int iOptionalElementId);
 
-		void SetHotkeyInputId(PELTELOR.ElreVia.VisualObject.IHotkeyInput input, long lId);
+		void SetHotkeyInputId(_3S.ElreVia.VisualObject.IHotkeyInput input, long lId);
 
-		PELTELOR.ElreVia.VisualObject.IHotkeyInput GetHotkey(long lId);
+		_3S.ElreVia.VisualObject.IHotkeyInput GetHotkey(long lId);
 
 		string GetPositionText(long lId);
 
 		void RemoveHotkeyInput(long lId);
 
-		PELTELOR.ElreVia.VisualObject.IHotkeyInput RemoveHotkeyAt(int iIndex);
+		_3S.ElreVia.VisualObject.IHotkeyInput RemoveHotkeyAt(int iIndex);
 
 		void Initialize(long lIdsStart, long lIdRangeMask);
 
@@ -115,11 +115,11 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IHotkeysConfigurationEditor
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IHotkeysConfigurationEditor
 	{
-		void Initialize(PELTELOR.ElreVia.Core.Objects.IEditor editor, PELTELOR.ElreVia.VisualObject.IHotkeysConfigurationProvider hotkeysProvider,
-			PELTELOR.ElreVia.VisualObject.IAvailableHotkeysProvider availableHotkeys);
+		void Initialize(_3S.ElreVia.Core.Objects.IEditor editor, _3S.ElreVia.VisualObject.IHotkeysConfigurationProvider hotkeysProvider,
+			_3S.ElreVia.VisualObject.IAvailableHotkeysProvider availableHotkeys);
 
 		void Reload();
 
@@ -142,8 +142,8 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IHotkeysConfigurationEditor2
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IHotkeysConfigurationEditor2 : PELTELOR.ElreVia.VisualObject.IHotkeysConfigurationEditor
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IHotkeysConfigurationEditor2 : _3S.ElreVia.VisualObject.IHotkeysConfigurationEditor
 	{
 		bool ReadOnly { get; set; }
 	}
@@ -152,21 +152,21 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IHotkeysConfigurationProvider
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IHotkeysConfigurationProvider
 	{
-		PELTELOR.ElreVia.VisualObject.IHotkeysConfiguration GetHotkeysConfiguration(PELTELOR.ElreVia.Core.Objects.IObject obj);
-		PELTELOR.ElreVia.VisualObject.IVisualElementForHotkeysProvider ElementProvider { get; }
+		_3S.ElreVia.VisualObject.IHotkeysConfiguration GetHotkeysConfiguration(_3S.ElreVia.Core.Objects.IObject obj);
+		_3S.ElreVia.VisualObject.IVisualElementForHotkeysProvider ElementProvider { get; }
 	}
 
 	// ###########################################################
 	// IHotkeysDiffSnippetProvider
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IHotkeysDiffSnippetProvider : PELTELOR.ElreVia.ProjectCompare.IDiffGenericSnippetProvider, PELTELOR.ElreVia.ProjectCompare.IDiffGenericContentProviderBase
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IHotkeysDiffSnippetProvider : _3S.ElreVia.ProjectCompare.IDiffGenericSnippetProvider, _3S.ElreVia.ProjectCompare.IDiffGenericContentProviderBase
 	{
 
-		void Initialize(PELTELOR.ElreVia.VisualObject.IHotkeysConfigurationProvider provider);
+		void Initialize(_3S.ElreVia.VisualObject.IHotkeysConfigurationProvider provider);
 
 	}
 
@@ -174,7 +174,7 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IHotkeysNameChecker
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IHotkeysNameChecker
 	{
 		bool Check(string stCanonicalName, bool bThrowException);
@@ -184,13 +184,13 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IInputHelperAccessRightsDialog
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IInputHelperAccessRightsDialog
 	{
-		void InitializeForHotkeys(System.Collections.Generic.List<PELTELOR.ElreVia.VisualObject.IVisuAccessRightHotkeyInfo> nodeGroupsAndRights, Guid ParentGuid, bool FromPropView);
+		void InitializeForHotkeys(System.Collections.Generic.List<_3S.ElreVia.VisualObject.IVisuAccessRightHotkeyInfo> nodeGroupsAndRights, Guid ParentGuid, bool FromPropView);
 		bool NoUserMgmtConfigured { get; }
 		bool ShowErrorProvider { get; }
-		System.Collections.Generic.List<PELTELOR.ElreVia.VisualObject.IVisuAccessRightHotkeyInfo> GetEntriesForHotkeyDialog();
+		System.Collections.Generic.List<_3S.ElreVia.VisualObject.IVisuAccessRightHotkeyInfo> GetEntriesForHotkeyDialog();
 		System.Collections.ArrayList GetEntriesForPropertyDialog();
 	}
 
@@ -198,8 +198,8 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IInputHelperAccessRightsDialog2
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IInputHelperAccessRightsDialog2 : PELTELOR.ElreVia.VisualObject.IInputHelperAccessRightsDialog
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IInputHelperAccessRightsDialog2 : _3S.ElreVia.VisualObject.IInputHelperAccessRightsDialog
 	{
 		bool UserMgmtExistsToUse(Guid ParentGuid);
 	}
@@ -208,27 +208,27 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IJoinableHotkeysProvider
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IJoinableHotkeysProvider
 	{
-		void Join(PELTELOR.ElreVia.VisualObject.IAvailableHotkeysProvider provider);
+		void Join(_3S.ElreVia.VisualObject.IAvailableHotkeysProvider provider);
 	}
 
 	// ###########################################################
 	// ILanguageFontsConfiguration
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface ILanguageFontsConfiguration
 	{
-		System.Collections.Generic.IEnumerable<PELTELOR.ElreVia.VisualObject.ISingleLanguageFont> Configuration { get; }
+		System.Collections.Generic.IEnumerable<_3S.ElreVia.VisualObject.ISingleLanguageFont> Configuration { get; }
 
 		void AddLanguage(string stLanguage);
 
-		void AddLanguage(PELTELOR.ElreVia.VisualObject.ISingleLanguageFont LanguageFontSetting);
+		void AddLanguage(_3S.ElreVia.VisualObject.ISingleLanguageFont LanguageFontSetting);
 
 		bool ContainsLanguage(string stLanguage);
 
-		PELTELOR.ElreVia.VisualObject.ISingleLanguageFont GetLanguageSetting(string stLanguage);
+		_3S.ElreVia.VisualObject.ISingleLanguageFont GetLanguageSetting(string stLanguage);
 
 		void DeleteLanguage(string stLanguage);
 
@@ -239,19 +239,19 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// INativeElementDescription
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface INativeElementDescription
 	{
 		Int32 InitMethodsCount { get; }
 		Int32 UpdateMethodsCount { get; }
-		IEnumerable<PELTELOR.ElreVia.VisualObject.INativeElementMethod> InitMethods { get; }
-		IEnumerable<PELTELOR.ElreVia.VisualObject.INativeElementMethod> UpdateMethods { get; }
+		IEnumerable<_3S.ElreVia.VisualObject.INativeElementMethod> InitMethods { get; }
+		IEnumerable<_3S.ElreVia.VisualObject.INativeElementMethod> UpdateMethods { get; }
 	}
 
 	// ###########################################################
 	// INativeElementMethod
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface INativeElementMethod
 	{
 		string Name { get; }
@@ -262,26 +262,26 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// INativeElementVisitor
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface INativeElementVisitor : PELTELOR.ElreVia.VisualElem.ITypeNodeVisitor
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface INativeElementVisitor : _3S.ElreVia.VisualElem.ITypeNodeVisitor
 	{
-		INativeElementDescription GetNativeElementDescription(PELTELOR.ElreVia.VisualElem.IVisualElem elem);
+		INativeElementDescription GetNativeElementDescription(_3S.ElreVia.VisualElem.IVisualElem elem);
 
-		PELTELOR.ElreVia.VisualElem.IVisualElem CurrentElement { get; set; }
+		_3S.ElreVia.VisualElem.IVisualElem CurrentElement { get; set; }
 	}
 
 	// ###########################################################
 	// IObjectInfoWithImageSize
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IObjectInfoWithImageSize
 	{
 		System.Drawing.Size Size { get; }
-		PELTELOR.ElreVia.VisualElem.ScaleType ScaleType { get; }
+		_3S.ElreVia.VisualElem.ScaleType ScaleType { get; }
 	}
 
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute(), Obsolete("This interface was used before the new implementation of the integrated visualization. It should not be used anymore.")]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute(), Obsolete("This interface was used before the new implementation of the integrated visualization. It should not be used anymore.")]
 	public interface IRedirectedOnlineMode
 	{
 		bool IsRedirected { get; }
@@ -292,20 +292,20 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IReferencedLibrariesSearcher
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IReferencedLibrariesSearcher
 	{
 		void Initialize(int iProjectHandle, Guid gdApp);
 
-		PELTELOR.ElreVia.Core.IProject[] AllLibraryProjects { get; }
+		_3S.ElreVia.Core.IProject[] AllLibraryProjects { get; }
 	}
 
 
 	// ###########################################################
 	// IRemoteTargetVisualizationObject
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IRemoteTargetVisualizationObject : PELTELOR.ElreVia.Core.Objects.IObject, PELTELOR.ElreVia.Core.Objects.IGenericObject, PELTELOR.ElreVia.Core.Objects.IArchivable, ICloneable, IComparable
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IRemoteTargetVisualizationObject : _3S.ElreVia.Core.Objects.IObject, _3S.ElreVia.Core.Objects.IGenericObject, _3S.ElreVia.Core.Objects.IArchivable, ICloneable, IComparable
 	{
 		IRemoteTargetVisualizationViewSettings ViewSettings { get; }
 	}
@@ -314,7 +314,7 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IRemoteTargetVisualizationViewSettings
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IRemoteTargetVisualizationViewSettings
 	{
 		string StartVisu { get; set; }
@@ -324,8 +324,8 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// ISingleFontInfo
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface ISingleFontInfo : PELTELOR.ElreVia.Core.Objects.IGenericObject, PELTELOR.ElreVia.Core.Objects.IArchivable, ICloneable, IComparable
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface ISingleFontInfo : _3S.ElreVia.Core.Objects.IGenericObject, _3S.ElreVia.Core.Objects.IArchivable, ICloneable, IComparable
 	{
 		string Fontname { get; set; }
 		int Fontsize { get; set; }
@@ -337,7 +337,7 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// ISingleHtml5ControlInfo
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface ISingleHtml5ControlInfo
 	{
 		string TypeName { get; set; }
@@ -347,8 +347,8 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// ISingleLanguageFont
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface ISingleLanguageFont : PELTELOR.ElreVia.Core.Objects.IGenericObject, PELTELOR.ElreVia.Core.Objects.IArchivable, ICloneable, IComparable
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface ISingleLanguageFont : _3S.ElreVia.Core.Objects.IGenericObject, _3S.ElreVia.Core.Objects.IArchivable, ICloneable, IComparable
 	{
 		string Language { get; set; }
 		string Fontname { get; set; }
@@ -359,10 +359,10 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// ISymbolLibraryInfo
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface ISymbolLibraryInfo
 	{
-		PELTELOR.ElreVia.LibManObject.IManagedLibrary SymbolLibrary { get; }
+		_3S.ElreVia.LibManObject.IManagedLibrary SymbolLibrary { get; }
 		bool Selected { get; set; }
 	}
 
@@ -372,24 +372,24 @@ namespace PELTELOR.ElreVia.VisualObject
 
 #pragma warning disable 612
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface ITargetVisuLight
 	{
 		void Initialize(int nProjectHandle, Guid objectGuid);
 		bool IsTargetVisuLight();
-		bool IsSupportedElementMember(PELTELOR.ElreVia.VisualElem.IVisualElem elem, Int64 Id, bool bForPropertyView);
+		bool IsSupportedElementMember(_3S.ElreVia.VisualElem.IVisualElem elem, Int64 Id, bool bForPropertyView);
 		bool IsSupportedElement(string stElementName);
-		PELTELOR.ElreVia.VisualObject.IVisualTargetColors GetTargetColors();
+		_3S.ElreVia.VisualObject.IVisualTargetColors GetTargetColors();
 	}
 
 
 	// ###########################################################
 	// ITargetVisuLight2
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface ITargetVisuLight2 : PELTELOR.ElreVia.VisualObject.ITargetVisuLight
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface ITargetVisuLight2 : _3S.ElreVia.VisualObject.ITargetVisuLight
 	{
-		PELTELOR.ElreVia.VisualObject.IVisualTargetFonts TargetFonts { get; }
+		_3S.ElreVia.VisualObject.IVisualTargetFonts TargetFonts { get; }
 		System.Drawing.Size DisplaySize { get; }
 		bool ActiveRestrictionProvider { get; }
 	}
@@ -398,24 +398,24 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// ITargetVisualizationObject
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface ITargetVisualizationObject : PELTELOR.ElreVia.Core.Objects.IObject, PELTELOR.ElreVia.Core.Objects.IGenericObject, PELTELOR.ElreVia.Core.Objects.IArchivable, System.ICloneable, System.IComparable
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface ITargetVisualizationObject : _3S.ElreVia.Core.Objects.IObject, _3S.ElreVia.Core.Objects.IGenericObject, _3S.ElreVia.Core.Objects.IArchivable, System.ICloneable, System.IComparable
 	{
-		PELTELOR.ElreVia.VisualObject.ITargetVisualizationViewSettings ViewSettings { get; }
+		_3S.ElreVia.VisualObject.ITargetVisualizationViewSettings ViewSettings { get; }
 	}
 
 
 	// ###########################################################
 	// ITargetVisualizationViewSettings
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface ITargetVisualizationViewSettings
 	{
 		string StartVisu { get; set; }
 		int UpdateRate { get; set; }
 		int CommBufferSize { get; set; }
 		bool BestFit { get; set; }
-		PELTELOR.ElreVia.VisualObject.VisualClientSizeMode ClientSizeMode { get; set; }
+		_3S.ElreVia.VisualObject.VisualClientSizeMode ClientSizeMode { get; set; }
 		System.Drawing.Size ClientSize { get; set; }
 	}
 
@@ -423,8 +423,8 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// ITargetVisualizationViewSettings2
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface ITargetVisualizationViewSettings2 : PELTELOR.ElreVia.VisualObject.ITargetVisualizationViewSettings
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface ITargetVisualizationViewSettings2 : _3S.ElreVia.VisualObject.ITargetVisualizationViewSettings
 	{
 		int VisuTaskCycleTime { get; set; }
 		int VisuTaskPriority { get; set; }
@@ -434,8 +434,8 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// ITargetVisualizationViewSettings3
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface ITargetVisualizationViewSettings3 : PELTELOR.ElreVia.VisualObject.ITargetVisualizationViewSettings2
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface ITargetVisualizationViewSettings3 : _3S.ElreVia.VisualObject.ITargetVisualizationViewSettings2
 	{
 		eDefaultInputSetting ClientOperationType { get; set; }
 	}
@@ -444,8 +444,8 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// ITargetVisualizationViewSettings4
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface ITargetVisualizationViewSettings4 : PELTELOR.ElreVia.VisualObject.ITargetVisualizationViewSettings3
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface ITargetVisualizationViewSettings4 : _3S.ElreVia.VisualObject.ITargetVisualizationViewSettings3
 	{
 		bool ScaleTypeIsotropic { get; set; }
 	}
@@ -454,30 +454,30 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IValidFlagHelper
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IValidFlagHelper
 	{
 		[Obsolete("This method should be no longer used. It has been replaced by IValidFlagHelper2.OptionalCalculateFlagValue(IBasicTypeNode, IComplexInput[])")]
-		void OptionalCalculateFlagValue(PELTELOR.ElreVia.VisualElem.IBasicTypeNode node);
+		void OptionalCalculateFlagValue(_3S.ElreVia.VisualElem.IBasicTypeNode node);
 
-		int GetCurrentFlagValue(PELTELOR.ElreVia.VisualElem.IBasicTypeNode node);
+		int GetCurrentFlagValue(_3S.ElreVia.VisualElem.IBasicTypeNode node);
 	}
 
 
 	// ###########################################################
 	// IValidFlagHelper2
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IValidFlagHelper2 : PELTELOR.ElreVia.VisualObject.IValidFlagHelper
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IValidFlagHelper2 : _3S.ElreVia.VisualObject.IValidFlagHelper
 	{
-		void OptionalCalculateFlagValue(PELTELOR.ElreVia.VisualElem.IBasicTypeNode node, PELTELOR.ElreVia.VisualElem.IComplexInput[] complexInputs);
+		void OptionalCalculateFlagValue(_3S.ElreVia.VisualElem.IBasicTypeNode node, _3S.ElreVia.VisualElem.IComplexInput[] complexInputs);
 	}
 
 
 	// ###########################################################
 	// IVisuAccessRightHotkeyInfo
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IVisuAccessRightHotkeyInfo
 	{
 		string GroupName { get; set; }
@@ -489,22 +489,22 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IVisuGroup
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IVisuGroup : PELTELOR.ElreVia.Core.Objects.IGenericObject, PELTELOR.ElreVia.Core.Objects.IArchivable, System.ICloneable, System.IComparable
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IVisuGroup : _3S.ElreVia.Core.Objects.IGenericObject, _3S.ElreVia.Core.Objects.IArchivable, System.ICloneable, System.IComparable
 	{
 		int Id { get; set; }
 		string Name { get; set; }
 		bool AutoLogOff { get; set; }
 		int LogOffTimeValue { get; set; }
-		PELTELOR.ElreVia.VisualObject.TimeUnit LogOffTimeUnit { get; set; }
+		_3S.ElreVia.VisualObject.TimeUnit LogOffTimeUnit { get; set; }
 		bool RightToChangeUser { get; set; }
 		string Description { get; set; }
 		string GroupNameIndex { get; set; }
 
-		void AddMember(PELTELOR.ElreVia.VisualObject.IVisuUser user);
+		void AddMember(_3S.ElreVia.VisualObject.IVisuUser user);
 		void RemoveMember(int userId);
 		bool IsMember(int userId);
-		PELTELOR.ElreVia.VisualObject.IVisuUser[] GetAllUserMembers(PELTELOR.ElreVia.VisualObject.IVisuUserList userList);
+		_3S.ElreVia.VisualObject.IVisuUser[] GetAllUserMembers(_3S.ElreVia.VisualObject.IVisuUserList userList);
 		bool HasUserMembers();
 		void DeleteAllUserMember();
 		bool IsEmpty { get; }
@@ -514,29 +514,29 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IVisuGroupList
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IVisuGroupList : System.Collections.IEnumerable
 	{
-		PELTELOR.ElreVia.VisualObject.IVisuGroup Create(string stName);
+		_3S.ElreVia.VisualObject.IVisuGroup Create(string stName);
 
-		PELTELOR.ElreVia.VisualObject.IVisuGroup Create(string stName, bool bAutoLogOff, int iLogOffTime, PELTELOR.ElreVia.VisualObject.TimeUnit eTimeUnit, bool bRightChangeUser, string stDescription);
+		_3S.ElreVia.VisualObject.IVisuGroup Create(string stName, bool bAutoLogOff, int iLogOffTime, _3S.ElreVia.VisualObject.TimeUnit eTimeUnit, bool bRightChangeUser, string stDescription);
 
-		PELTELOR.ElreVia.VisualObject.IVisuGroup this[int id]
+		_3S.ElreVia.VisualObject.IVisuGroup this[int id]
 		{ get; }
-		PELTELOR.ElreVia.VisualObject.IVisuGroup this[string stName]
+		_3S.ElreVia.VisualObject.IVisuGroup this[string stName]
 		{ get; }
 
 		void RemoveGroupById(int id);
 
 		void RemoveGroupByIndex(int index);
 
-		void AddGroupToObject(PELTELOR.ElreVia.VisualObject.IVisuGroup group, int Index, PELTELOR.ElreVia.VisualObject.IVisuUserManagement userMgmt);
+		void AddGroupToObject(_3S.ElreVia.VisualObject.IVisuGroup group, int Index, _3S.ElreVia.VisualObject.IVisuUserManagement userMgmt);
 
 		string AddGroupNameToGlobalTextList(Guid searchingObject, string name);
 
 		void MoveGroup(int iOldIndex, int iNewIndex);
 
-		PELTELOR.ElreVia.VisualObject.IVisuGroup[] GetAll();
+		_3S.ElreVia.VisualObject.IVisuGroup[] GetAll();
 
 		void ClearGroupList();
 	}
@@ -545,17 +545,17 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IVisuUsageChecker
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IVisuUsageChecker
 	{
-		bool IsInCallTreeOfStartVisu(PELTELOR.ElreVia.VisualObject.IVisualObjectSearchAlgorithms2 searchHelper, string stStartVisu, int nProjectHandleVisuManager, Guid gdAppl, Guid gdVisu, int nProjectHandleVisu, bool bIgnoreLibraries);
+		bool IsInCallTreeOfStartVisu(_3S.ElreVia.VisualObject.IVisualObjectSearchAlgorithms2 searchHelper, string stStartVisu, int nProjectHandleVisuManager, Guid gdAppl, Guid gdVisu, int nProjectHandleVisu, bool bIgnoreLibraries);
 	}
 
 
 	// ###########################################################
 	// IVisuUsageCheckerCached
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IVisuUsageCheckerCached
 	{
 		bool IsInCallTreeOfStartVisu(string stStartVisu, int nProjectHandleVisuManager, Guid gdAppl, Guid gdVisu, int nProjectHandleVisu, bool bIgnoreLibraries);
@@ -565,8 +565,8 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IVisuUser
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IVisuUser : PELTELOR.ElreVia.Core.Objects.IGenericObject, PELTELOR.ElreVia.Core.Objects.IArchivable, ICloneable, IComparable
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IVisuUser : _3S.ElreVia.Core.Objects.IGenericObject, _3S.ElreVia.Core.Objects.IArchivable, ICloneable, IComparable
 	{
 		int Id { get; set; }
 		string Name { get; set; }
@@ -582,7 +582,7 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IVisuUser2
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IVisuUser2 : IVisuUser
 	{
 		System.Collections.Generic.IEnumerable<string> Groups { get; set; }
@@ -592,7 +592,7 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IVisuUserList
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IVisuUserList : System.Collections.IEnumerable
 	{
 		IVisuUser Create(string stName, bool bCreateDefaultPW);
@@ -623,7 +623,7 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IVisuUserList2
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IVisuUserList2 : IVisuUserList
 	{
 		IVisuUser Create(string stName, string stFullName, string stPassword, System.Collections.Generic.IEnumerable<string> stGroups, string stDescription, bool bDeactive, bool bEncryptPW);
@@ -634,8 +634,8 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IVisuUserManagement
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IVisuUserManagement : PELTELOR.ElreVia.Core.Objects.IGenericObject, PELTELOR.ElreVia.Core.Objects.IArchivable, ICloneable, IComparable
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IVisuUserManagement : _3S.ElreVia.Core.Objects.IGenericObject, _3S.ElreVia.Core.Objects.IArchivable, ICloneable, IComparable
 	{
 		IVisuUserList GetUser();
 		IVisuGroupList GetGroups();
@@ -654,7 +654,7 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IVisuUserManagement2
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IVisuUserManagement2 : IVisuUserManagement
 	{
 		bool ChangeToStartVisuAtLogout { get; set; }
@@ -663,8 +663,8 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IVisuUserManagement3
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IVisuUserManagement3 : PELTELOR.ElreVia.VisualObject.IVisuUserManagement2
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IVisuUserManagement3 : _3S.ElreVia.VisualObject.IVisuUserManagement2
 	{
 		bool ApplyLoginRestrictions { get; set; }
 		int MaxNumberOfAutenthicationAttempts { get; set; }
@@ -675,7 +675,7 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IVisuUserMgmtLibraryInserter
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IVisuUserMgmtLibraryInserter
 	{
 		void TryToInsertVisuUserMgmtLibrary(Int32 nProjectHandle, Guid visualManagerObjectGuid);
@@ -684,131 +684,131 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IVisuUserMgmtUtilities
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IVisuUserMgmtUtilities
 	{
-		bool CheckRemoteUserMgmtsSettings(PELTELOR.ElreVia.VisualObject.IVisualManagerObject5 visManObjParent, out IVisuUserManagement visuUserMgmtToUse);
+		bool CheckRemoteUserMgmtsSettings(_3S.ElreVia.VisualObject.IVisualManagerObject5 visManObjParent, out IVisuUserManagement visuUserMgmtToUse);
 	}
 
 	// ###########################################################
 	// IVisualConstraintChecker
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IVisualConstraintChecker
 	{
-		void Init(PELTELOR.ElreVia.VisualObject.IAvailableTargetProvider[] targetProviders, PELTELOR.ElreVia.VisualObject.IVisualErrorHandler errorHandler);
+		void Init(_3S.ElreVia.VisualObject.IAvailableTargetProvider[] targetProviders, _3S.ElreVia.VisualObject.IVisualErrorHandler errorHandler);
 		bool CheckOnlyElement();
-		void Check(PELTELOR.ElreVia.VisualElem.ITypeNode node, PELTELOR.ElreVia.VisualElem.IVisualElem elem, Int32 iElemIndex);
+		void Check(_3S.ElreVia.VisualElem.ITypeNode node, _3S.ElreVia.VisualElem.IVisualElem elem, Int32 iElemIndex);
 	}
 
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IVisualConstraintChecker2 : PELTELOR.ElreVia.VisualObject.IVisualConstraintChecker
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IVisualConstraintChecker2 : _3S.ElreVia.VisualObject.IVisualConstraintChecker
 	{
-		void Init(PELTELOR.ElreVia.VisualObject.IAvailableTargetProvider[] targetProviders, PELTELOR.ElreVia.VisualObject.IVisualErrorHandler errorHandler,
-			PELTELOR.ElreVia.VisualObject.IVisualConstraintCheckerCache constraintCheckerCache, PELTELOR.ElreVia.Core.Objects.IMetaObject metaObject,
-			PELTELOR.ElreVia.VisualStyles.IVisualizationStyle activeStyle);
+		void Init(_3S.ElreVia.VisualObject.IAvailableTargetProvider[] targetProviders, _3S.ElreVia.VisualObject.IVisualErrorHandler errorHandler,
+			_3S.ElreVia.VisualObject.IVisualConstraintCheckerCache constraintCheckerCache, _3S.ElreVia.Core.Objects.IMetaObject metaObject,
+			_3S.ElreVia.VisualStyles.IVisualizationStyle activeStyle);
 	}
 
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IVisualConstraintChecker3 : PELTELOR.ElreVia.VisualObject.IVisualConstraintChecker2
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IVisualConstraintChecker3 : _3S.ElreVia.VisualObject.IVisualConstraintChecker2
 	{
-		void Init(PELTELOR.ElreVia.VisualObject.IAvailableTargetProvider[] targetProviders, PELTELOR.ElreVia.VisualObject.IVisualErrorHandler errorHandler,
-			PELTELOR.ElreVia.VisualObject.IVisualConstraintCheckerCache constraintCheckerCache, PELTELOR.ElreVia.Core.Objects.IMetaObject metaObject,
-			PELTELOR.ElreVia.VisualStyles.IVisualizationStyle activeStyle, int nProjectHandle, Guid gdApplication, Guid gdVisuManager);
+		void Init(_3S.ElreVia.VisualObject.IAvailableTargetProvider[] targetProviders, _3S.ElreVia.VisualObject.IVisualErrorHandler errorHandler,
+			_3S.ElreVia.VisualObject.IVisualConstraintCheckerCache constraintCheckerCache, _3S.ElreVia.Core.Objects.IMetaObject metaObject,
+			_3S.ElreVia.VisualStyles.IVisualizationStyle activeStyle, int nProjectHandle, Guid gdApplication, Guid gdVisuManager);
 	}
 
 
 	// ###########################################################
 	// IVisualConstraintCheckerCache
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IVisualConstraintCheckerCache
 	{
-		int GetRefCountFromImagePoolItem(PELTELOR.ElreVia.Core.Objects.IMetaObject mo, string stID);
-		void ClearAllFromRefCounter(PELTELOR.ElreVia.VisualObject.IObjectInfo refObjectInfo);
-		void AddToRefCounter(PELTELOR.ElreVia.VisualObject.IItemObjectInfo objectInfo, PELTELOR.ElreVia.VisualObject.IObjectInfo refObjectInfo);
+		int GetRefCountFromImagePoolItem(_3S.ElreVia.Core.Objects.IMetaObject mo, string stID);
+		void ClearAllFromRefCounter(_3S.ElreVia.VisualObject.IObjectInfo refObjectInfo);
+		void AddToRefCounter(_3S.ElreVia.VisualObject.IItemObjectInfo objectInfo, _3S.ElreVia.VisualObject.IObjectInfo refObjectInfo);
 	}
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IVisualConstraintCheckerCache2 : PELTELOR.ElreVia.VisualObject.IVisualConstraintCheckerCache
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IVisualConstraintCheckerCache2 : _3S.ElreVia.VisualObject.IVisualConstraintCheckerCache
 	{
 		int ProjectHandle { get; }
 		Guid ApplicationGuid { get; }
 	}
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IVisualConstraintCheckerCache3 : PELTELOR.ElreVia.VisualObject.IVisualConstraintCheckerCache2
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IVisualConstraintCheckerCache3 : _3S.ElreVia.VisualObject.IVisualConstraintCheckerCache2
 	{
-		System.Collections.Generic.IEnumerable<PELTELOR.ElreVia.VisualObject.IObjectInfo> GetReferencesFromImagePoolItem(PELTELOR.ElreVia.Core.Objects.IMetaObject mo, string stID);
+		System.Collections.Generic.IEnumerable<_3S.ElreVia.VisualObject.IObjectInfo> GetReferencesFromImagePoolItem(_3S.ElreVia.Core.Objects.IMetaObject mo, string stID);
 	}
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IVisualConstraintCheckerCache4 : PELTELOR.ElreVia.VisualObject.IVisualConstraintCheckerCache3
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IVisualConstraintCheckerCache4 : _3S.ElreVia.VisualObject.IVisualConstraintCheckerCache3
 	{
-		void StoreTextlistinfo(PELTELOR.ElreVia.VisualObject.IComboboxTextlistInfo info);
-		System.Collections.Generic.IEnumerable<PELTELOR.ElreVia.VisualObject.IComboboxTextlistInfo> GetTextlistInfos
+		void StoreTextlistinfo(_3S.ElreVia.VisualObject.IComboboxTextlistInfo info);
+		System.Collections.Generic.IEnumerable<_3S.ElreVia.VisualObject.IComboboxTextlistInfo> GetTextlistInfos
 		{ get; }
 	}
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IVisualConstraintCheckerCache5 : PELTELOR.ElreVia.VisualObject.IVisualConstraintCheckerCache4
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IVisualConstraintCheckerCache5 : _3S.ElreVia.VisualObject.IVisualConstraintCheckerCache4
 	{
 		[Obsolete("AddToUsedFontInfos from interface IVisualConstraintCheckerCache5 should not be used anymore. Use AddToUsedFontAndRangesInfos from interface IVisualConstraintCheckerCache6!")]
-		void AddToUsedFontInfos(PELTELOR.ElreVia.VisualObject.ISingleFontInfo fontinfo);
+		void AddToUsedFontInfos(_3S.ElreVia.VisualObject.ISingleFontInfo fontinfo);
 
 		[Obsolete("ClearUsedFontInfos from interface IVisualConstraintCheckerCache5 should not be used anymore. Use ClearUsedFontAndRangesInfos from interface IVisualConstraintCheckerCache6!")]
 		void ClearUsedFontInfos();
 
 		[Obsolete("UsedFontInfos from interface IVisualConstraintCheckerCache5 should not be used anymore. Use UsedFontAndRangesInfos from interface IVisualConstraintCheckerCache6!")]
-		System.Collections.Generic.ICollection<PELTELOR.ElreVia.VisualObject.ISingleFontInfo> UsedFontInfos
+		System.Collections.Generic.ICollection<_3S.ElreVia.VisualObject.ISingleFontInfo> UsedFontInfos
 		{ get; }
 	}
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IVisualConstraintCheckerCache6 : PELTELOR.ElreVia.VisualObject.IVisualConstraintCheckerCache5
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IVisualConstraintCheckerCache6 : _3S.ElreVia.VisualObject.IVisualConstraintCheckerCache5
 	{
-		void AddToUsedFontAndRangesInfos(PELTELOR.ElreVia.VisualObject.ISingleFontAndRangeInfo fontinfo);
+		void AddToUsedFontAndRangesInfos(_3S.ElreVia.VisualObject.ISingleFontAndRangeInfo fontinfo);
 
 		void ClearUsedFontAndRangesInfos();
 
-		System.Collections.Generic.ICollection<PELTELOR.ElreVia.VisualObject.ISingleFontAndRangeInfo> UsedFontAndRangesInfos
+		System.Collections.Generic.ICollection<_3S.ElreVia.VisualObject.ISingleFontAndRangeInfo> UsedFontAndRangesInfos
 		{ get; }
 
 		void UpdateUsedSignsForVisu(Guid VisuGuid, System.Collections.Generic.ICollection<Char> Signs);
 
-		void UpdateUsedFontsForVisu(Guid VisuGuid, System.Collections.Generic.ICollection<PELTELOR.ElreVia.VisualObject.ISingleFontAndRangeInfo> FontInfo);
+		void UpdateUsedFontsForVisu(Guid VisuGuid, System.Collections.Generic.ICollection<_3S.ElreVia.VisualObject.ISingleFontAndRangeInfo> FontInfo);
 
-		System.Collections.Generic.IEnumerable<PELTELOR.ElreVia.VisualObject.ISingleFontAndRangeInfo> GetUsedFontsForVisus
+		System.Collections.Generic.IEnumerable<_3S.ElreVia.VisualObject.ISingleFontAndRangeInfo> GetUsedFontsForVisus
 		{ get; }
 
 		System.Collections.Generic.IEnumerable<char> GetUsedSignsForVisus
 		{ get; }
 	}
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IVisualConstraintCheckerCache7 : PELTELOR.ElreVia.VisualObject.IVisualConstraintCheckerCache6
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IVisualConstraintCheckerCache7 : _3S.ElreVia.VisualObject.IVisualConstraintCheckerCache6
 	{
-		void AddToUsedHtml5Controls(PELTELOR.ElreVia.VisualObject.ISingleHtml5ControlInfo singleHtml5ControlInfo);
+		void AddToUsedHtml5Controls(_3S.ElreVia.VisualObject.ISingleHtml5ControlInfo singleHtml5ControlInfo);
 
 		void ClearUsedHtml5Controls();
 
-		System.Collections.Generic.ICollection<PELTELOR.ElreVia.VisualObject.ISingleHtml5ControlInfo> UsedHtml5Controls
+		System.Collections.Generic.ICollection<_3S.ElreVia.VisualObject.ISingleHtml5ControlInfo> UsedHtml5Controls
 		{ get; }
 	}
 
 	// ###########################################################
 	// IVisualConstraintCheckerUpdateObject
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IVisualConstraintCheckerUpdateObject
 	{
 		void UpdateObjectAfterLastCheck();
 	}
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IVisualConstraintCheckerUpdateObject2 : PELTELOR.ElreVia.VisualObject.IVisualConstraintCheckerUpdateObject
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IVisualConstraintCheckerUpdateObject2 : _3S.ElreVia.VisualObject.IVisualConstraintCheckerUpdateObject
 	{
 		void CheckOfSingleVisualObjectCompleted();
 	}
@@ -817,65 +817,65 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IVisualEditorRestrictionProvider
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IVisualEditorRestrictionProvider
 	{
 		void Initialize(Int32 nProjectHandle, Guid objectGuid);
 		System.Drawing.Size DisplaySize { get; }
 		bool Active { get; }
-		bool IsSupportedElementMember(PELTELOR.ElreVia.VisualElem.IVisualElem elem, Int64 Id, bool bForPropertyView);
+		bool IsSupportedElementMember(_3S.ElreVia.VisualElem.IVisualElem elem, Int64 Id, bool bForPropertyView);
 		bool IsSupportedElement(string stElementName);
-		PELTELOR.ElreVia.VisualObject.IVisualTargetColors TargetColors { get; }
-		PELTELOR.ElreVia.VisualObject.IVisualTargetFonts TargetFonts { get; }
+		_3S.ElreVia.VisualObject.IVisualTargetColors TargetColors { get; }
+		_3S.ElreVia.VisualObject.IVisualTargetFonts TargetFonts { get; }
 	}
 
 
 	// ###########################################################
 	// IVisualElemAdditionalCheck
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IVisualElemAdditionalCheck
 	{
-		void Initialize(string CheckInformation, PELTELOR.ElreVia.VisualElem.IVisualElem elem, PELTELOR.ElreVia.VisualObject.IVisualObject visObj);
-		PELTELOR.ElreVia.Core.Messages.IMessage Check();
+		void Initialize(string CheckInformation, _3S.ElreVia.VisualElem.IVisualElem elem, _3S.ElreVia.VisualObject.IVisualObject visObj);
+		_3S.ElreVia.Core.Messages.IMessage Check();
 	}
 
 
 	// ###########################################################
 	// IVisualElementForHotkeysProvider
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IVisualElementForHotkeysProvider
 	{
-		PELTELOR.ElreVia.VisualElem.IVisualElem GetElementById(PELTELOR.ElreVia.Core.Objects.IObject obj, int nElementId);
-		System.Collections.Generic.ICollection<PELTELOR.ElreVia.VisualElem.IVisualElem> GetAllElements(PELTELOR.ElreVia.Core.Objects.IObject obj);
+		_3S.ElreVia.VisualElem.IVisualElem GetElementById(_3S.ElreVia.Core.Objects.IObject obj, int nElementId);
+		System.Collections.Generic.ICollection<_3S.ElreVia.VisualElem.IVisualElem> GetAllElements(_3S.ElreVia.Core.Objects.IObject obj);
 	}
 
 
 	// ###########################################################
 	// IVisualError
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IVisualError
 	{
-		string GetErrorString(PELTELOR.ElreVia.VisualElem.VisualTargetType targetType);
+		string GetErrorString(_3S.ElreVia.VisualElem.VisualTargetType targetType);
 	}
 
 
 	// ###########################################################
 	// IVisualErrorHandler
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IVisualErrorHandler
 	{
-		void AddError(PELTELOR.ElreVia.VisualObject.VisualErrorSeverity severity, string stError, Int64 ulPosition);
+		void AddError(_3S.ElreVia.VisualObject.VisualErrorSeverity severity, string stError, Int64 ulPosition);
 	}
 
 
 	// ###########################################################
 	// IVisualInformationService
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IVisualInformationService
 	{
 		bool UsesIntegratedVisualization(Int32 iProjectHandle, Guid gdApplication);
@@ -885,10 +885,10 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IVisualInformationService2
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
 	public interface IVisualInformationService2 : IVisualInformationService
 	{
-		PELTELOR.ElreVia.VisualObject.EDisplayVariant GetCurrentDisplayVariants(Int32 iProjectHandle, Guid gdApplication);
+		_3S.ElreVia.VisualObject.EDisplayVariant GetCurrentDisplayVariants(Int32 iProjectHandle, Guid gdApplication);
 		bool ExistsOnlyTargetVisu(Int32 iProjectHandle, Guid gdApplication);
 	}
 
@@ -896,12 +896,12 @@ namespace PELTELOR.ElreVia.VisualObject
 	// ###########################################################
 	// IVisualInstanceObject
 
-	[PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IVisualInstanceObject : PELTELOR.ElreVia.Core.Objects.IObject, PELTELOR.ElreVia.Core.Objects.IGenericObject, PELTELOR.ElreVia.Core.Objects.IArchivable, System.ICloneable, System.IComparable, PELTELOR.ElreVia.Core.LanguageModel.ILanguageModelProvider
+	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
+	public interface IVisualInstanceObject : _3S.ElreVia.Core.Objects.IObject, _3S.ElreVia.Core.Objects.IGenericObject, _3S.ElreVia.Core.Objects.IArchivable, System.ICloneable, System.IComparable, _3S.ElreVia.Core.LanguageModel.ILanguageModelProvider
 	{
 		bool ExistsVisualObject();
-		PELTELOR.ElreVia.Core.Objects.IMetaObjectStub VisualObjectStub { get; }
-		PELTELOR.ElreVia.VisualObject.IVisualObjectIdentification VisualizationIdentification { get; set; }
+		_3S.ElreVia.Core.Objects.IMetaObjectStub VisualObjectStub { get; }
+		_3S.ElreVia.VisualObject.IVisualObjectIdentification VisualizationIdentification { get; set; }
 		string VisualizationName { get; }
 		string QualifiedVisualizationName { get; }
 	}

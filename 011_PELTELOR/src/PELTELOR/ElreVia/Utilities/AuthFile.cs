@@ -1,9 +1,9 @@
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
-    using PELTELOR.ElreVia.Compression.Checksums;
-    using PELTELOR.ElreVia.Compression.Zip;
-    using PELTELOR.ElreVia.Compression.Zip.Compression.Streams;
-    using PELTELOR.ElreVia.PInvoke;
+    using _3S.ElreVia.Compression.Checksums;
+    using _3S.ElreVia.Compression.Zip;
+    using _3S.ElreVia.Compression.Zip.Compression.Streams;
+    using _3S.ElreVia.PInvoke;
     using System;
     using System.IO;
     using System.Linq;

@@ -1,7 +1,7 @@
 /*
  * Handler signature for cancelable events that receive CancelEventArgsEx.
  */
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
     public delegate void CancelEventHandlerEx(object sender, CancelEventArgsEx e);
 }

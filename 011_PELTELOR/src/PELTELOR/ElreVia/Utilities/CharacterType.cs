@@ -1,7 +1,7 @@
 /*
  * Classifies a character as whitespace, word character or symbol.
  */
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
     internal enum CharacterType
     {

@@ -7,7 +7,7 @@
  * new storage. Position, Length and Capacity are reported relative to _origin, which is nonzero
  * only for a stream built over a slice of a caller's array.
  */
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
     using System;
     using System.IO;

@@ -3,7 +3,7 @@
  * delegates for clearing, inserting, removing and setting, plus a validation handler that receives
  * one value.
  */
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
 	#region Event delegate protoypes
 

@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.Text;
 using System.Collections.Specialized;
 
-namespace PELTELOR.ElreVia.Utilities {
+namespace _3S.ElreVia.Utilities {
 	public class CommandLine {
 		#region private fields	
 		string _stError;

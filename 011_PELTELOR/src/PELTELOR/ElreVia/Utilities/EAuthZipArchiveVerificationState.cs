@@ -3,7 +3,7 @@
  */
 using System;
 
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
     [Flags]
     public enum EAuthZipArchiveVerificationState

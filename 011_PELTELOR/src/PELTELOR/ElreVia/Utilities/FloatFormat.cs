@@ -2,9 +2,9 @@ using System;
 using System.Text;
 using System.Collections.Generic;
 using System.Diagnostics;
-using PELTELOR.ElreVia.Utilities;
+using _3S.ElreVia.Utilities;
 
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
 	/// <summary>
 	/// operations for floating-point values.

@@ -1,9 +1,9 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using PELTELOR.ElreVia.PInvoke;
+using _3S.ElreVia.PInvoke;
 
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
     public abstract class GraphicsHelper
     {

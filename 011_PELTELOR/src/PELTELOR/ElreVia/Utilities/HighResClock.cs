@@ -1,12 +1,12 @@
 using System;
 using System.Runtime.InteropServices;
-using PELTELOR.ElreVia.PInvoke;
+using _3S.ElreVia.PInvoke;
 
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
     /// <summary>
-    /// This class invokes the methods <see cref="PELTELOR.ElreVia.PInvoke.Kernel32.QueryPerformanceCounter"/> 
-    /// and <see cref="PELTELOR.ElreVia.PInvoke.Kernel32.QueryPerformanceFrequency"/> in order to get a high 
+    /// This class invokes the methods <see cref="_3S.ElreVia.PInvoke.Kernel32.QueryPerformanceCounter"/> 
+    /// and <see cref="_3S.ElreVia.PInvoke.Kernel32.QueryPerformanceFrequency"/> in order to get a high 
     /// resolution timer.
     /// </summary>
     public class HighResClock
@@ -16,7 +16,7 @@ namespace PELTELOR.ElreVia.Utilities
 
         /// <summary>
         /// The constructor determines the frequency of your hardware using 
-        /// <see cref="PELTELOR.ElreVia.PInvoke.Kernel32.QueryPerformanceFrequency"/>. If your hardware 
+        /// <see cref="_3S.ElreVia.PInvoke.Kernel32.QueryPerformanceFrequency"/>. If your hardware 
         /// has no frequency method, an exception is thrown.
         /// </summary>
         public HighResClock()
@@ -29,7 +29,7 @@ namespace PELTELOR.ElreVia.Utilities
 
         /// <summary>
         /// This method is used to return the sample frequency (time resolution) of the Windows
-        /// high resolution timer (see <see cref="PELTELOR.ElreVia.PInvoke.Kernel32.QueryPerformanceFrequency"/>).
+        /// high resolution timer (see <see cref="_3S.ElreVia.PInvoke.Kernel32.QueryPerformanceFrequency"/>).
         /// </summary>
         /// <returns>
         /// Sample frequency
@@ -41,7 +41,7 @@ namespace PELTELOR.ElreVia.Utilities
 
         /// <summary>
         /// This method is used to return the time resolution of the Windows high resolution timer
-        /// (see <see cref="PELTELOR.ElreVia.PInvoke.Kernel32.QueryPerformanceFrequency"/>).
+        /// (see <see cref="_3S.ElreVia.PInvoke.Kernel32.QueryPerformanceFrequency"/>).
         /// </summary>
         /// <returns>
         /// Time resolution
@@ -52,7 +52,7 @@ namespace PELTELOR.ElreVia.Utilities
         }
 
         /// <summary>
-        /// This method starts the Windows high resolution timer (see <see cref="PELTELOR.ElreVia.PInvoke.Kernel32.QueryPerformanceCounter"/>).
+        /// This method starts the Windows high resolution timer (see <see cref="_3S.ElreVia.PInvoke.Kernel32.QueryPerformanceCounter"/>).
         /// </summary>
         public void Start()
         {
@@ -64,7 +64,7 @@ namespace PELTELOR.ElreVia.Utilities
 
         /// <summary>
         /// <para>This method stops the Windows high resolution timer and returns the time difference in seconds.</para>
-        /// <para>The method calls <see cref="PELTELOR.ElreVia.PInvoke.Kernel32.QueryPerformanceCounter"/> itself to store
+        /// <para>The method calls <see cref="_3S.ElreVia.PInvoke.Kernel32.QueryPerformanceCounter"/> itself to store
         /// the current value to complete the timing event.</para>
         /// </summary>
         /// <returns>

@@ -2,7 +2,7 @@
  * Splits values of T into sign, mantissa and exponent in Base, rebuilds them as Rational values,
  * and detects infinities and NaN.
  */
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
 	public interface IFPTraits<T>
 	{

@@ -1,7 +1,7 @@
 /*
  * Supplies the output base, exponent conversion and exponent signs for formatting.
  */
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
 	public interface IFormatTraits
 	{

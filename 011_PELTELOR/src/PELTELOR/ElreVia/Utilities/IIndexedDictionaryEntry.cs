@@ -1,7 +1,7 @@
 /*
  * Lets an entry report the key it is stored under.
  */
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
     public interface IIndexedDictionaryEntry
     {

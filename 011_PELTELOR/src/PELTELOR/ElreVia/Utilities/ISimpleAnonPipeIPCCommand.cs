@@ -3,7 +3,7 @@
  */
 using System.IO;
 
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
     public interface ISimpleAnonPipeIPCCommand
     {

@@ -17,7 +17,7 @@ using System.Security.Policy;
 using System.Text;
 using System.Xml;
 
-namespace PELTELOR.ElreVia.Utilities {
+namespace _3S.ElreVia.Utilities {
 
     public class InstallerAppDomainManager : AppDomainManager {
 
@@ -551,7 +551,7 @@ namespace PELTELOR.ElreVia.Utilities {
                     string stAttributeType = o.GetType().FullName;
                     switch (stAttributeType)
                     {
-                        case "PELTELOR.ElreVia.Core.Components.PlugInGuidAttribute":
+                        case "_3S.ElreVia.Core.Components.PlugInGuidAttribute":
                             {
                                 PropertyInfo oPropGui = o.GetType().GetProperty("Guid");
                                 MethodInfo oMethGui = (oPropGui != null) ? oPropGui.GetGetMethod() : null;
@@ -564,7 +564,7 @@ namespace PELTELOR.ElreVia.Utilities {
                                 }
                             }
                             break;
-                        case "PELTELOR.ElreVia.Core.Components.PlugInKeyAttribute":
+                        case "_3S.ElreVia.Core.Components.PlugInKeyAttribute":
                             {
                                 PropertyInfo oPropKey = o.GetType().GetProperty("Key");
                                 MethodInfo oMethKey = (oPropKey != null) ? oPropKey.GetGetMethod() : null;
@@ -581,7 +581,7 @@ namespace PELTELOR.ElreVia.Utilities {
                                 }
                             }
                             break;
-                        case "PELTELOR.ElreVia.Core.Licensing.LicenseProtectionAttribute":
+                        case "_3S.ElreVia.Core.Licensing.LicenseProtectionAttribute":
                             {
                                 PropertyInfo oPropDta = o.GetType().GetProperty("Data");
                                 MethodInfo oMethDta = (oPropDta != null) ? oPropDta.GetGetMethod() : null;
@@ -598,7 +598,7 @@ namespace PELTELOR.ElreVia.Utilities {
                                 }
                             }
                             break;
-                        case "PELTELOR.ElreVia.Core.Licensing.AlternativeLicenseProtectionAttribute":
+                        case "_3S.ElreVia.Core.Licensing.AlternativeLicenseProtectionAttribute":
                             {
                                 PropertyInfo oPropDta = o.GetType().GetProperty("Data");
                                 MethodInfo oMethDta = (oPropDta != null) ? oPropDta.GetGetMethod() : null;
@@ -615,7 +615,7 @@ namespace PELTELOR.ElreVia.Utilities {
                                 }
                             }
                             break;
-                        case "PELTELOR.ElreVia.Core.Components.PlugInLayerAttribute":
+                        case "_3S.ElreVia.Core.Components.PlugInLayerAttribute":
                             {
                                 PropertyInfo oPropLyr = o.GetType().GetProperty("AutomationPlatformLayer");
                                 MethodInfo oMethLyr = (oPropLyr != null) ? oPropLyr.GetGetMethod() : null;
@@ -687,7 +687,7 @@ namespace PELTELOR.ElreVia.Utilities {
                             object[] candidateAttributes = candidate.GetCustomAttributes(false);
                             if (candidateAttributes != null) {
                                 foreach (var candidateAttribute in candidateAttributes) {
-                                    if (candidateAttribute.GetType().FullName == "PELTELOR.ElreVia.Core.Components.PlugInGuidAttribute") {
+                                    if (candidateAttribute.GetType().FullName == "_3S.ElreVia.Core.Components.PlugInGuidAttribute") {
                                         logEntries.AddReferenceCheckProblem(String.Format("Plug-in component '{0}' is directly referenced. This is not allowed!", candidate.FullName));
                                     }
                                 }
@@ -845,7 +845,7 @@ namespace PELTELOR.ElreVia.Utilities {
             {
                 foreach (object attr in attrs)
                 {
-                    if (attr.GetType().FullName == "PELTELOR.ElreVia.Core.Components.AlternativeLicenseInformationTextAttribute")
+                    if (attr.GetType().FullName == "_3S.ElreVia.Core.Components.AlternativeLicenseInformationTextAttribute")
                     {
                         PropertyInfo propertyResourceName = attr.GetType().GetProperty("ResourceName");
                         PropertyInfo propertyResourceIdentifier = attr.GetType().GetProperty("ResourceIdentifier");
@@ -875,7 +875,7 @@ namespace PELTELOR.ElreVia.Utilities {
 
             foreach (CustomAttributeData customAttributeData in licenseAgreementData)
             {
-                if (customAttributeData.Constructor.DeclaringType.FullName == "PELTELOR.ElreVia.Core.Components.LicenseAgreementResourceNameAttribute")
+                if (customAttributeData.Constructor.DeclaringType.FullName == "_3S.ElreVia.Core.Components.LicenseAgreementResourceNameAttribute")
                 {
                     var constructorArguments = customAttributeData.ConstructorArguments;
                     if (constructorArguments != null && constructorArguments.Count > 0)
@@ -906,7 +906,7 @@ namespace PELTELOR.ElreVia.Utilities {
             {
                 foreach (object attr in attrs)
                 {
-                    if (attr.GetType().FullName == "PELTELOR.ElreVia.Core.Components.LicenseAgreementResourceNameAttribute")
+                    if (attr.GetType().FullName == "_3S.ElreVia.Core.Components.LicenseAgreementResourceNameAttribute")
                     {
                         PropertyInfo oProp = attr.GetType().GetProperty("ResourceName");
                         MethodInfo oMeth = (oProp != null) ? oProp.GetGetMethod() : null;
@@ -943,7 +943,7 @@ namespace PELTELOR.ElreVia.Utilities {
                 // Additional files declared by the plug-in via attribute
                 foreach (Object cAttribute in assembly.GetCustomAttributes(false)) {
                     
-                    if (cAttribute.GetType().FullName != "PELTELOR.ElreVia.Core.Components.AdditionalFileReferencesAttribute")
+                    if (cAttribute.GetType().FullName != "_3S.ElreVia.Core.Components.AdditionalFileReferencesAttribute")
                         continue;
 
                     try {
@@ -1162,7 +1162,7 @@ namespace PELTELOR.ElreVia.Utilities {
                     string stAttributeType = attr.GetType().FullName;
                     switch (stAttributeType)
                     {
-                        case "PELTELOR.ElreVia.Core.Components.TypeGuidAttribute":
+                        case "_3S.ElreVia.Core.Components.TypeGuidAttribute":
                             {
                                 PropertyInfo oProp = attr.GetType().GetProperty("Guid");
                                 MethodInfo oMeth = (oProp != null) ? oProp.GetGetMethod() : null;
@@ -1171,7 +1171,7 @@ namespace PELTELOR.ElreVia.Utilities {
                             }
                             break;
 
-                        case "PELTELOR.ElreVia.Core.Components.SystemInterfaceAttribute":
+                        case "_3S.ElreVia.Core.Components.SystemInterfaceAttribute":
                             {
                                 PropertyInfo oProp = attr.GetType().GetProperty("SystemItf");
                                 MethodInfo oMeth = (oProp != null) ? oProp.GetGetMethod() : null;
@@ -1180,7 +1180,7 @@ namespace PELTELOR.ElreVia.Utilities {
                             }
                             break;
 
-                        case "PELTELOR.ElreVia.Core.Components.APTypeForwardedFromAttribute":
+                        case "_3S.ElreVia.Core.Components.APTypeForwardedFromAttribute":
                             if (!forwarded) {
                                 PropertyInfo oProp = attr.GetType().GetProperty("AssemblyFullName");
                                 MethodInfo oMeth = (oProp != null) ? oProp.GetGetMethod() : null;
@@ -1438,7 +1438,7 @@ namespace PELTELOR.ElreVia.Utilities {
             if (attrs != null) {
                 foreach (object attr in attrs) {
                     if (attr.GetType().FullName
-                        == "PELTELOR.ElreVia.Core.Components.ReleasedInterfaceAttribute") {
+                        == "_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute") {
                         return true;
                     }
                 }
@@ -1454,7 +1454,7 @@ namespace PELTELOR.ElreVia.Utilities {
             if (attrs != null) {
                 foreach (object attr in attrs) {
                     if (attr.GetType().FullName
-                        == "PELTELOR.ElreVia.Core.Components.ReleasedDelegateAttribute") {
+                        == "_3S.ElreVia.Core.Components.ReleasedDelegateAttribute") {
                         return true;
                     }
                 }
@@ -1470,7 +1470,7 @@ namespace PELTELOR.ElreVia.Utilities {
             if (attrs != null) {
                 foreach (object attr in attrs) {
                     if (attr.GetType().FullName
-                        == "PELTELOR.ElreVia.Core.Components.ReleasedClassAttribute") {
+                        == "_3S.ElreVia.Core.Components.ReleasedClassAttribute") {
                         return true;
                     }
                 }
@@ -1486,7 +1486,7 @@ namespace PELTELOR.ElreVia.Utilities {
             if (attrs != null) {
                 foreach (object attr in attrs) {
                     if (attr.GetType().FullName
-                        == "PELTELOR.ElreVia.Core.Components.ReleasedEnumMemberAttribute") {
+                        == "_3S.ElreVia.Core.Components.ReleasedEnumMemberAttribute") {
                         return true;
                     }
                 }

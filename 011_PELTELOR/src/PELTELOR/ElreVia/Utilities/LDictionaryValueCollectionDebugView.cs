@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
 	internal sealed class LDictionaryValueCollectionDebugView<TKey, TValue>
 	{

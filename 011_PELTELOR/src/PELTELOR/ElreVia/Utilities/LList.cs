@@ -16,7 +16,7 @@ using System.Collections.ObjectModel;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 
-namespace PELTELOR.ElreVia.Utilities {
+namespace _3S.ElreVia.Utilities {
 
 	/// <summary>
 	/// <para>Represents a strongly typed list of objects that can be accessed by index. 

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
 	[DebuggerTypeProxy(typeof(LQueueDebugView<>))]
 	[DebuggerDisplay("Count = {Count}")]

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
     [DebuggerTypeProxy(typeof(LStackDebugView<>))]
     [DebuggerDisplay("Count = {Count}")]

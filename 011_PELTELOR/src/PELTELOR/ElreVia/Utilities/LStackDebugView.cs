@@ -1,6 +1,6 @@
 using System;
 
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
 	internal sealed class LStackDebugView<T>
 	{

@@ -4,7 +4,7 @@
 using System.Runtime.CompilerServices;
 using System.Resources;
 
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
 	internal enum LogEntryType
 	{

@@ -3,11 +3,11 @@ using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using System.Linq;
 using Microsoft.Win32.SafeHandles;
-using PELTELOR.ElreVia.PInvoke;
+using _3S.ElreVia.PInvoke;
 
-using PInvoke = PELTELOR.ElreVia.PInvoke;
+using PInvoke = _3S.ElreVia.PInvoke;
 
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
     public static class LongPath
     {

@@ -6,9 +6,9 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Linq;
-using PELTELOR.ElreVia.PInvoke;
+using _3S.ElreVia.PInvoke;
 
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
     public static class LongPathDirectory
     {

@@ -6,12 +6,12 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using Microsoft.Win32;
 using Microsoft.Win32.SafeHandles;
-using PELTELOR.ElreVia.PInvoke;
+using _3S.ElreVia.PInvoke;
 
-using PInvoke = PELTELOR.ElreVia.PInvoke;
+using PInvoke = _3S.ElreVia.PInvoke;
 
 
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
     public static partial class LongPathFile
     {

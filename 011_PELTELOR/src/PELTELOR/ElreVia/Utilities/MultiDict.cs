@@ -1,4 +1,4 @@
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
 	using System;
 	using System.Collections.Generic;

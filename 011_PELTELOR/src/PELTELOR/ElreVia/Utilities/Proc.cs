@@ -2,7 +2,7 @@
  * Generic delegates that take zero to two arguments, as actions without results or functions
  * returning R.
  */
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
     public delegate void Proc0();
     public delegate void Proc1<T> (T t);

@@ -1,7 +1,7 @@
 /*
  * Steps of a trie walk: moving up, moving down, or reaching data.
  */
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
 	public enum TrieWalkStep
 	{

@@ -4,7 +4,7 @@
  */
 using System.Diagnostics;
 
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
     /// <summary>
     /// The debugger shows a triple as its three fields in parentheses.

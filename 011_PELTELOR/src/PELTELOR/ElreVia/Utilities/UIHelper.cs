@@ -14,11 +14,11 @@ using System.Linq;
 using System.Security.Permissions;
 using System.Windows.Forms;
 
-using PELTELOR.ElreVia.PInvoke;
+using _3S.ElreVia.PInvoke;
 
 using System.Reflection;
 
-namespace PELTELOR.ElreVia.Utilities
+namespace _3S.ElreVia.Utilities
 {
     public static class UIHelper
     {

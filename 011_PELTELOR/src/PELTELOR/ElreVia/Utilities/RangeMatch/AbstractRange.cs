@@ -4,7 +4,7 @@
  */
 using System;
 
-namespace PELTELOR.ElreVia.Utilities.RangeMatch
+namespace _3S.ElreVia.Utilities.RangeMatch
 {
     public abstract class AbstractRange<T> where T : IComparable<T>
     {

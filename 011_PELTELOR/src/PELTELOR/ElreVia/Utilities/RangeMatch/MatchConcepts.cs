@@ -10,7 +10,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace PELTELOR.ElreVia.Utilities.RangeMatch
+namespace _3S.ElreVia.Utilities.RangeMatch
 {
     public sealed class EmptyRange<T> : AbstractRange<T> where T : IComparable<T>
     {
