@@ -2,11 +2,7 @@ namespace _3S.ElreVia.VisualElem
 {
 	using _3S.ElreVia;
 	using _3S.ElreVia.Core;
-	using _3S.ElreVia.Core.Control;
 	using _3S.ElreVia.Core.Objects;
-	using _3S.ElreVia.Core.Platform;
-	using _3S.ElreVia.Core.Text;
-	using _3S.ElreVia.Core.Utilities;
 	using _3S.ElreVia.Core.Views;
 	using _3S.ElreVia.ProjectCompare;
 	using _3S.ElreVia.VisualPaintCommands;

@@ -7,7 +7,7 @@ namespace _3S.ElreVia.VisualElem
 	/// festgelegt wird. Schnittstellenspezifisch für einen IVisualElemCreator.
 	/// </summary>
 	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IRectangularElementCreator 
+	public partial interface IRectangularElementCreator 
 	{
 		/// <summary>
 		/// Setzt die Position des rechteckigen Elements auf die angegebenen Koordinaten.

@@ -6,7 +6,7 @@ namespace _3S.ElreVia.VisualElem
 	/// Summary description for IScalingElementCreator.
 	/// </summary>
 	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface IScalingElementCreator
+	public partial interface IScalingElementCreator
 	{
 		VisuEnumIsotropicType ScaleType
 		{

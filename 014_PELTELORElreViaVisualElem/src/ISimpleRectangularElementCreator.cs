@@ -3,7 +3,7 @@ namespace _3S.ElreVia.VisualElem
 	using System.Drawing;
 
 	[_3S.ElreVia.Core.Components.ReleasedInterfaceAttribute()]
-	public interface ISimpleRectangularElementCreator
+	public partial interface ISimpleRectangularElementCreator
 	{
 		/// <summary>
 		/// Setzt die Position des einfachen Rechtecks auf die angegebenen Koordinaten.

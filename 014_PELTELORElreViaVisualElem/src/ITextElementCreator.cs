@@ -7,7 +7,7 @@ namespace _3S.ElreVia.VisualElem
 	/// Interface to create and modify elements containing text
 	/// </summary>
 	[ReleasedInterfaceAttribute]
-	public interface ITextElementCreator
+	public partial interface ITextElementCreator
 	{
 		/// <summary>
 		/// Text displayed on the element

@@ -8,7 +8,7 @@ namespace _3S.ElreVia.VisualElem
 	/// Provide neccessary informations to built the node tree.
 	/// </summary>
 	[ReleasedInterfaceAttribute]
-	public interface ITypeNode : IEnumerable
+	public partial interface ITypeNode : IEnumerable
 	{
 		/// <summary>
 		/// The parent node

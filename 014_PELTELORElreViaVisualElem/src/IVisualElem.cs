@@ -14,7 +14,7 @@ namespace _3S.ElreVia.VisualElem
 	/// Visual interface for VisualElems
 	/// </summary>
 	[ReleasedInterfaceAttribute]
-	public interface IVisualElem : IGenericObject
+	public partial interface IVisualElem : IGenericObject
 	{
         /// <summary>
         /// Element name

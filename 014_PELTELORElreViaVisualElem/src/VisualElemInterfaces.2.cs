@@ -18,7 +18,6 @@ using _3S.ElreVia.PropertyView;
 using _3S.ElreVia.Core.Components;
 using _3S.ElreVia.InputAssistant;
 using _3S.ElreVia.ProjectCompare;
-using _3S.ElreVia.TraceConfigInterface;
 using _3S.ElreVia.VisualElem;
 using _3S.ElreVia.VisualStyles;
 
@@ -125,7 +124,7 @@ namespace _3S.ElreVia.VisualElem
 	/// returns the list of available VisualElems
 	/// </summary>
 	[ReleasedInterface]
-	public interface IVisualElemCreator
+	public partial interface IVisualElemCreator
 	{
 		/// <summary>
 		/// creates an instance of IVisualElem with a given name
@@ -397,7 +396,7 @@ namespace _3S.ElreVia.VisualElem
 	/// Interface to a visual elem member
 	/// </summary>
 	[ReleasedInterface]
-	public interface IVisualElemMember
+	public partial interface IVisualElemMember
 	{
 		/// <summary>
 		/// Id of the member
@@ -470,7 +469,7 @@ namespace _3S.ElreVia.VisualElem
 	/// interface uses as a simple provider for the programmer side. It provides access to the visual element member
 	/// </summary>
 	[ReleasedInterface]
-	public interface IVisualElemMemberProvider
+	public partial interface IVisualElemMemberProvider
 	{
 		/// <summary>
 		/// looks in the member list for a member item by a given path 
@@ -873,8 +872,7 @@ namespace _3S.ElreVia.VisualElem
     /// Interface for all VisualSymbols. This interface should be implemented by all new
     /// symbols. It can be useful to make it base on GenericObject and Archivable.
     /// </summary>
-	[ReleasedInterface]
-    public interface IVisualElem : IGenericObject, IArchivable
+    public partial interface IVisualElem : IGenericObject, IArchivable
 	{
 	}
 	#endregion IVisualElem

@@ -11,7 +11,6 @@ namespace _3S.ElreVia.VisualElem
 	using _3S.ElreVia.Core;
 	using _3S.ElreVia.Core.Objects;
 	using _3S.ElreVia.Core.Views;
-	using _3S.ElreVia.Core.Jobs;
 	using _3S.ElreVia.Core.Online;
 	using _3S.ElreVia.Core.Components;
 	using _3S.ElreVia.InputAssistant;
@@ -390,8 +389,7 @@ namespace _3S.ElreVia.VisualElem
 	/// Provides user properties of a visualization element. 
 	/// This properties are also shown in the PropertyView.
 	/// </summary>
-    [ReleasedInterface]
-    public interface IVisualElemCreator
+    public partial interface IVisualElemCreator
 	{
 	}
 	#endregion
@@ -416,8 +414,7 @@ namespace _3S.ElreVia.VisualElem
     #endregion
 
     #region IRectangularElementCreator
-    [ReleasedInterface]
-    public interface IRectangularElementCreator
+    public partial interface IRectangularElementCreator
     {
         int Top { get; set; }
         int Left { get; set; }
@@ -441,16 +438,14 @@ namespace _3S.ElreVia.VisualElem
     #endregion
 
     #region IScalingElementCreator
-    [ReleasedInterface]
-    public interface IScalingElementCreator
+    public partial interface IScalingElementCreator
     {
         bool Scalable { get; set; }
     }
     #endregion
 
     #region ISimpleRectangularElementCreator
-    [ReleasedInterface]
-    public interface ISimpleRectangularElementCreator
+    public partial interface ISimpleRectangularElementCreator
     {
         int Top { get; set; }
         int Left { get; set; }
@@ -463,14 +458,8 @@ namespace _3S.ElreVia.VisualElem
 	/// <summary>
 	/// Provides settings and user actions for text elements.
 	/// </summary>
-    [ReleasedInterface]
-    public interface ITextElementCreator
+    public partial interface ITextElementCreator
 	{
-		/// <summary>
-		/// The current text to show as static symbol, if no variable is specified.
-		/// </summary>
-        string Text {get; set;}
-
 		/// <summary>
 		/// The line width
 		/// </summary>
@@ -735,8 +724,7 @@ namespace _3S.ElreVia.VisualElem
     }
     #endregion
     #region IVisualElemMember
-    [ReleasedInterface]
-    public interface IVisualElemMember
+    public partial interface IVisualElemMember
     {
         string Identifier { get; }
         bool AcceptsExpressionConnection { get; }
@@ -1271,8 +1259,7 @@ namespace _3S.ElreVia.VisualElem
 	/// Describes the type of a visualization element's property. 
 	/// It is used to interconnect a property to a variable or an expression.
 	/// </summary>
-    [ReleasedInterface]
-    public interface ITypeNode : System.Collections.IEnumerable
+    public partial interface ITypeNode : System.Collections.IEnumerable
 	{
     }
 	#endregion
@@ -1288,8 +1275,7 @@ namespace _3S.ElreVia.VisualElem
     /// the variable symbol it is bound to and cannot register as a visualization element member with symbol table.
 	/// A visualization element, therefore, sets itself as TypeNodeProvider to the TypeNode.
     /// </summary>
-    [ReleasedInterface]
-    public interface IVisualElemMemberProvider
+    public partial interface IVisualElemMemberProvider
     {
         /// <summary>
         /// This method returns an object which can be unsed for navigation.

@@ -117,7 +117,7 @@ namespace _3S.ElreVia.VisualElem
                     IVisuAccessRightInHotkey newHotkeyAccessEntry = ComponentManager.Singleton.CreateInstance<IVisuAccessRightInHotkey>(new Guid("{AFDE2F51-2A57-4A62-91B1-144A99B167C9}"));
                     newHotkeyAccessEntry.GroupId = elemAccessElem.GroupId;
                     newHotkeyAccessEntry.GroupName = elemAccessElem.GroupName;
-                    newHotkeyAccessEntry.IsOperable = elemAccessElem.AccessRight == AccessRights.REQUIRED ? true : false;
+                    newHotkeyAccessEntry.IsOperable = elemAccessElem.AccessRight == VisuAccessRightType.Operable ? true : false;
 
                     _HotkeyAccessRights.Add(newHotkeyAccessEntry);
                 }

@@ -2,7 +2,6 @@ using System;
 using _3S.ElreVia.Core.Online;
 using _3S.ElreVia.Core.Components;
 using _3S.ElreVia.Core.LanguageModel;
-using _3S.ElreVia.Core.Customization;
 namespace _3S.ElreVia.OnlineExpressionInterpreter
 {    
 	#region interfaces

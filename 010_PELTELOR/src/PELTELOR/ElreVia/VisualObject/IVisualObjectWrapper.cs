@@ -1,11 +1,7 @@
 using System;
 using _3S.ElreVia.Core;
-using _3S.ElreVia.Core.Application;
 using _3S.ElreVia.Core.Components;
-using _3S.ElreVia.Core.Methods;
 using _3S.ElreVia.Core.Objects;
-using _3S.ElreVia.Core.Projects;
-using _3S.ElreVia.Core.Projects.Structure;
 using Environment = System.Environment;
 
 namespace _3S.ElreVia.VisualObject

@@ -3,11 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using _3S.ElreVia.Core;
 using _3S.ElreVia.Core.Objects;
-using _3S.ElreVia.Core.Session;
-using _3S.ElreVia.Core.Methods;
 using _3S.ElreVia.Core.Components;
-using _3S.ElreVia.Core.Projects;
-using _3S.ElreVia.Core.Projects.Structure;
 
 
 namespace _3S.ElreVia.VisualObject

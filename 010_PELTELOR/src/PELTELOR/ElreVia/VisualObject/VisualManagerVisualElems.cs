@@ -11,7 +11,6 @@ using _3S.ElreVia.VisualElem;
 using _3S.ElreVia.TextDocument;
 using _3S.ElreVia.Core.Online;
 using _3S.ElreVia.Core.Messages;
-using _3S.ElreVia.Core.LanguageModelAdditions;
 
 namespace _3S.ElreVia.VisualObject
 {

@@ -2,18 +2,10 @@ using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using _3S.ElreVia.Core;
-using _3S.ElreVia.Core.Application;
 using _3S.ElreVia.Core.Components;
-using _3S.ElreVia.Core.Extensions;
-using _3S.ElreVia.Core.LibraryManager;
-using _3S.ElreVia.Core.Methods;
 using _3S.ElreVia.Core.Messages;
 using _3S.ElreVia.Core.Objects;
 using _3S.ElreVia.Core.Online;
-using _3S.ElreVia.Core.Projects;
-using _3S.ElreVia.Core.Projects.Structure;
-using _3S.ElreVia.Core.Services;
-using _3S.ElreVia.Core.Session;
 using Environment = System.Environment;
 
 namespace _3S.ElreVia.VisualObject

@@ -1,0 +1,9 @@
+using _3S.ElreVia.Core.Components;
+
+namespace _3S.ElreVia.VisualObject
+{
+	[ReleasedInterface]
+	public interface IExecuteMouseAction
+	{
+	}
+}

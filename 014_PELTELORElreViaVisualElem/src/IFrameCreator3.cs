@@ -1,0 +1,9 @@
+using _3S.ElreVia.Core.Components;
+
+namespace _3S.ElreVia.VisualElem
+{
+	[ReleasedInterface]
+	public interface IFrameCreator3
+	{
+	}
+}
