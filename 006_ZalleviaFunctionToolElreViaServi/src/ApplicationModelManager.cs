@@ -3,7 +3,6 @@ using _3S.ElreVia.Core.Components;
 using _3S.ElreVia.Core.Objects;
 using _3S.ElreVia.DeviceObject;
 using _3S.ElreVia.LibManObject;
-using _3S.ElreVia.MethodObject;
 using _3S.ElreVia.ObjectCommands;
 using _3S.ElreVia.POUEditor;
 using _3S.ElreVia.POUObject;
@@ -14,7 +13,6 @@ using Zallevia.ApplicationModel.Contract;
 using Zallevia.Common.Contract;
 using Zallevia.ElreVia.Contract;
 using Zallevia.FunctionTool.ElreVia;
-using Zallevia.ToolSuite.SDK.Telemetry;
 using log4net;
 using log4net.Appender;
 using log4net.Core;
@@ -200,7 +198,7 @@ namespace Zallevia.FunctionTool.ElreViaService
                 }
                 catch (Exception ex)
                 {
-                    this._logger.Error("Error in renaming object", ex);
+                    _logger.Error("Error in renaming object", ex);
                 }
             });
         }
@@ -268,7 +266,7 @@ namespace Zallevia.FunctionTool.ElreViaService
                 }
                 catch (Exception ex)
                 {
-                    this._logger.Error("Error in synchronizing model to plugin object", ex);
+                    _logger.Error("Error in synchronizing model to plugin object", ex);
                 }
             });
         }
@@ -282,7 +280,7 @@ namespace Zallevia.FunctionTool.ElreViaService
                 }
                 catch (Exception ex)
                 {
-                    this._logger.Error("Error in loading project", ex);
+                    _logger.Error("Error in loading project", ex);
                 }
             }
         }
@@ -441,7 +439,7 @@ namespace Zallevia.FunctionTool.ElreViaService
             }
             catch (Exception ex)
             {
-                this._logger.Error("Error in updating element from model to elrevia", ex);
+                _logger.Error("Error in updating element from model to elrevia", ex);
             }
         }
 

@@ -67,7 +67,7 @@ namespace Zallevia.FunctionTool.ElreViaService
                 {
                     try
                     {
-                        IProject iProject = APEnvironment.Engine?.Projects?.PrimaryProject;
+                        _3S.ElreVia.Core.IProject iProject = APEnvironment.Engine?.Projects?.PrimaryProject;
 
                         // Without a primary project the body returns at once, so neither an
                         // archive nor the finished log line is written.

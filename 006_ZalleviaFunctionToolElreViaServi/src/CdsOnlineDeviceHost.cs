@@ -55,7 +55,7 @@ namespace Zallevia.FunctionTool.ElreViaService
                 overallModuleStatus,
                 diagnosisStatusAvailable,
                 diagnosisRunningAsExpected) = GetModuleStatusIconImpl();
-            _lastChangedModuleStatus = overallModuleStatus;
+            _lastChangedModuleStatus = (CdsModuleStatus)overallModuleStatus;
             _lastChangedModuleStatusIcon = overallModuleStatusIcon;
         }
 
@@ -455,17 +455,17 @@ namespace Zallevia.FunctionTool.ElreViaService
                 diagnosisStatusAvailable
             ) = GetModuleStatusIconImpl();
 
-            if (overallModuleStatus != _lastChangedModuleStatus)
+            if ((CdsModuleStatus)overallModuleStatus != _lastChangedModuleStatus)
             {
-                _lastChangedModuleStatus = overallModuleStatus;
-                _moduleStatusChanged.Invoke(this, overallModuleStatus);
+                _lastChangedModuleStatus = (CdsModuleStatus)overallModuleStatus;
+                _moduleStatusChanged.Invoke(this, (CdsModuleStatus)overallModuleStatus);
             }
 
             if (overallModuleStatusIcon != _lastChangedModuleStatusIcon)
             {
                 _lastChangedModuleStatusIcon = overallModuleStatusIcon;
                 // assume an icon change for the overall module status also changes the overall module status
-                _moduleStatusChanged.Invoke(this, overallModuleStatus);
+                _moduleStatusChanged.Invoke(this, (CdsModuleStatus)overallModuleStatus);
             }
         }
 

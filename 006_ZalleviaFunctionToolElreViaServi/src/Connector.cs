@@ -29,7 +29,7 @@ namespace Zallevia.FunctionTool.ElreViaService
 
         public CdsConnectorRole ConnectorRole
         {
-            get { return _connector.ConnectorRole; }
+            get { return (CdsConnectorRole)_connector.ConnectorRole; }
         }
 
         public bool IsExplicit

@@ -9,7 +9,7 @@ using System.Windows.Threading;
 using _3S.ElreVia.ProjectArchive;
 using _3S.ElreVia.Core.Components;
 using Zallevia.ElreVia.Contract.View;
-using Zallevia.FunctionTool.ElreViaService.Commands.CustomCommands;
+using static Zallevia.FunctionTool.ElreViaService.Commands.CustomCommands;
 using Zallevia.FunctionTool.ElreViaService.Properties;
 using Zallevia.ToolData.Contract;
 using Zallevia.ToolSuite.SDK.Threading;
@@ -336,7 +336,7 @@ namespace Zallevia.FunctionTool.ElreViaService
         {
             var task = ElreVia.Singleton.InvokeAsyncIfRequired(() => Load(dataSetsToLoad));
 
-            if (ElreVia.Singleton.State >= ElreViaState.DVPInterfaceInitialized)
+            if (ElreVia.Singleton.State >= Zallevia.ElreVia.Contract.ElreViaState.DVPInterfaceInitialized)
             {
                 return task;
             }

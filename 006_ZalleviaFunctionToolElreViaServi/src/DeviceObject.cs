@@ -86,7 +86,7 @@ namespace Zallevia.FunctionTool.ElreViaService
                     return false;
 
                 driverInfo3.PlcAlwaysMapping = alwaysUpdateVariables;
-                driverInfo3.PlcAlwaysMappingMode = mode;
+                driverInfo3.PlcAlwaysMappingMode = (_3S.ElreVia.DeviceObject.AlwaysMappingMode)mode;
 
                 return true;
             });

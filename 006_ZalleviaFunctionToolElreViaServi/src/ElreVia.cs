@@ -33,11 +33,11 @@ using Zallevia.Telemetry.Contract;
 using Zallevia.ToolData.Contract;
 using Zallevia.ToolSuite.SDK;
 using Zallevia.ToolSuite.SDK.ElreVia;
-using Zallevia.ToolSuite.SDK.Logging;
 using Zallevia.ToolSuite.SDK.Threading;
 using Path = System.IO.Path;
 using Timer = System.Timers.Timer;
 using Environment = System.Environment;
+using WeakMulticastDelegate = _3S.ElreVia.Utilities.WeakMulticastDelegate;
 
 namespace Zallevia.FunctionTool.ElreViaService
 {
@@ -391,14 +391,14 @@ namespace Zallevia.FunctionTool.ElreViaService
 
         public event EventHandler Tick500
         {
-            add { WeakMulticastDelegate.Combine(ref _tick500, value); }
-            remove { WeakMulticastDelegate.Remove(ref _tick500, value); }
+            add { _tick500 = WeakMulticastDelegate.Combine(_tick500, value); }
+            remove { _tick500 = WeakMulticastDelegate.Remove(_tick500, value); }
         }
 
         public event EventHandler Tick1000
         {
-            add { WeakMulticastDelegate.Combine(ref _tick1000, value); }
-            remove { WeakMulticastDelegate.Remove(ref _tick1000, value); }
+            add { _tick1000 = WeakMulticastDelegate.Combine(_tick1000, value); }
+            remove { _tick1000 = WeakMulticastDelegate.Remove(_tick1000, value); }
         }
 
         public event EventHandler InitCompleted;
@@ -407,8 +407,8 @@ namespace Zallevia.FunctionTool.ElreViaService
 
         public event EventHandler Idle
         {
-            add { WeakMulticastDelegate.Combine(ref _idle, value); }
-            remove { WeakMulticastDelegate.Remove(ref _idle, value); }
+            add { _idle = WeakMulticastDelegate.Combine(_idle, value); }
+            remove { _idle = WeakMulticastDelegate.Remove(_idle, value); }
         }
 
         public ControlResult InitComponentManager(ICdsWinFormWrapper winFormWrapper)
@@ -504,7 +504,10 @@ namespace Zallevia.FunctionTool.ElreViaService
                     if (dialog.ShowDialog() == DialogResult.OK)
                         _profileName = dialog.Profile;
                     else
+                    {
                         State = ElreViaState.Exception;
+                        return ControlResult.Error;
+                    }
                 }
 
                 try
@@ -819,11 +822,11 @@ namespace Zallevia.FunctionTool.ElreViaService
                 var menu = new ToolStripMenuItemAlwaysVisible("Zallevia Automation Suite", (_, _) => { });
                 menu.DropDownItems.Add(new ToolStripMenuItemAlwaysVisible(Resources.ElreVia_ShowAutomationSuiteWindow, (_, _) =>
                 {
-                    openSuiteCommand.Execute();
+                    openSuiteCommand.Execute(null);
                 }));
                 menu.DropDownItems.Add(new ToolStripMenuItemAlwaysVisible(Resources.ElreVia_HideAutomationSuiteWindow, (_, _) =>
                 {
-                    closeSuiteCommand.Execute();
+                    closeSuiteCommand.Execute(null);
                 }));
 
                 var menuToolStrip = helpMenu.OwnerItem;
@@ -845,16 +848,16 @@ namespace Zallevia.FunctionTool.ElreViaService
             parentMenu.Items.Insert(0,
                 new ToolStripMenuItemAlwaysVisible(
                     Resources.ElreVia_SaveProjectAs,
-                    (_, _) => CustomCommands.SaveAsCommand.Execute()));
+                    (_, _) => CustomCommands.SaveAsCommand.Execute(null)));
             parentMenu.Items.Insert(0,
                 new ToolStripMenuItemAlwaysVisible(Resources.ElreVia_SaveProject,
-                    (_, _) => CustomCommands.SaveCommand.Execute()));
+                    (_, _) => CustomCommands.SaveCommand.Execute(null)));
             parentMenu.Items.Insert(0,
                 new ToolStripMenuItemAlwaysVisible(Resources.ElreVia_OpenProject,
-                    (_, _) => CustomCommands.OpenProjectCommand.Execute()));
+                    (_, _) => CustomCommands.OpenProjectCommand.Execute(null)));
             parentMenu.Items.Insert(0,
                 new ToolStripMenuItemAlwaysVisible(Resources.ElreVia_NewProject,
-                    (_, _) => CustomCommands.NewProjectCommand.Execute()));
+                    (_, _) => CustomCommands.NewProjectCommand.Execute(null)));
         }
 
         private void RemoveLeadingSeparators(ToolStripItem[] items, Action<ToolStripItem> removeItem)

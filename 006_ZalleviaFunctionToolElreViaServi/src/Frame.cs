@@ -373,15 +373,15 @@ namespace Zallevia.FunctionTool.ElreViaService
 
         public event EventHandler<Control> FocusedControlChanged
         {
-            add => WeakMulticastDelegate.Combine(ref _focusedControlChanged, value);
-            remove => WeakMulticastDelegate.Remove(ref _focusedControlChanged, value);
+            add => _focusedControlChanged = WeakMulticastDelegate.Combine(_focusedControlChanged, value);
+            remove => _focusedControlChanged = WeakMulticastDelegate.Remove(_focusedControlChanged, value);
         }
         private WeakMulticastDelegate _focusedControlChanged;
 
         public event EventHandler<nint> FocusedWindowChanged
         {
-            add => WeakMulticastDelegate.Combine(ref _focusedWindowChanged, value);
-            remove => WeakMulticastDelegate.Remove(ref _focusedWindowChanged, value);
+            add => _focusedWindowChanged = WeakMulticastDelegate.Combine(_focusedWindowChanged, value);
+            remove => _focusedWindowChanged = WeakMulticastDelegate.Remove(_focusedWindowChanged, value);
         }
         private WeakMulticastDelegate _focusedWindowChanged;
 
@@ -829,36 +829,36 @@ namespace Zallevia.FunctionTool.ElreViaService
 
         public event ViewCancelEventHandler ViewOpening
         {
-            add => WeakMulticastDelegate.Combine(ref _viewOpening, value);
-            remove => WeakMulticastDelegate.Remove(ref _viewOpening, value);
+            add => _viewOpening = WeakMulticastDelegate.Combine(_viewOpening, value);
+            remove => _viewOpening = WeakMulticastDelegate.Remove(_viewOpening, value);
         }
         private WeakMulticastDelegate _viewOpening;
 
         public event ModalViewCancelEventHandler ModalViewOpening
         {
-            add => WeakMulticastDelegate.Combine(ref _modalViewOpening, value);
-            remove => WeakMulticastDelegate.Remove(ref _modalViewOpening, value);
+            add => _modalViewOpening = WeakMulticastDelegate.Combine(_modalViewOpening, value);
+            remove => _modalViewOpening = WeakMulticastDelegate.Remove(_modalViewOpening, value);
         }
         private WeakMulticastDelegate _modalViewOpening;
 
         public event ViewEventHandler ViewOpened
         {
-            add => WeakMulticastDelegate.Combine(ref _viewOpened, value);
-            remove => WeakMulticastDelegate.Remove(ref _viewOpened, value);
+            add => _viewOpened = WeakMulticastDelegate.Combine(_viewOpened, value);
+            remove => _viewOpened = WeakMulticastDelegate.Remove(_viewOpened, value);
         }
         private WeakMulticastDelegate _viewOpened;
 
         public event ViewCancelEventHandler ViewClosing
         {
-            add => WeakMulticastDelegate.Combine(ref _viewClosing, value);
-            remove => WeakMulticastDelegate.Remove(ref _viewClosing, value);
+            add => _viewClosing = WeakMulticastDelegate.Combine(_viewClosing, value);
+            remove => _viewClosing = WeakMulticastDelegate.Remove(_viewClosing, value);
         }
         private WeakMulticastDelegate _viewClosing;
 
         public event ViewEventHandler ViewClosed
         {
-            add => WeakMulticastDelegate.Combine(ref _viewClosed, value);
-            remove => WeakMulticastDelegate.Remove(ref _viewClosed, value);
+            add => _viewClosed = WeakMulticastDelegate.Combine(_viewClosed, value);
+            remove => _viewClosed = WeakMulticastDelegate.Remove(_viewClosed, value);
         }
         private WeakMulticastDelegate _viewClosed;
 

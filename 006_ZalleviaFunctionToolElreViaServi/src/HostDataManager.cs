@@ -11,6 +11,9 @@ using _3S.ElreVia.Core.Objects;
 using _3S.ElreVia.DeviceObject;
 using Zallevia.Common.Contract;
 using PSNode = _3S.ElreVia.Core.Objects.IPSNode;
+using IConnector = Zallevia.ComponentData.Contract.IConnector;
+using ConnectorRole = Zallevia.ComponentData.Contract.ConnectorRole;
+using IParameterSet = Zallevia.ComponentData.Contract.IParameterSet;
 
 namespace Zallevia.FunctionTool.ElreViaService
 {

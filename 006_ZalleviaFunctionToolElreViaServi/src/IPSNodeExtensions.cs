@@ -9,7 +9,6 @@ using _3S.ElreVia.Core.Online;
 using _3S.ElreVia.DeviceObject;
 using _3S.ElreVia.DUTObject;
 using _3S.ElreVia.LibManObject;
-using _3S.ElreVia.MethodObject;
 using _3S.ElreVia.POUObject;
 using _3S.ElreVia.PropertyObject;
 using _3S.ElreVia.TaskConfig;

@@ -1,5 +1,4 @@
 using Zallevia.ToolSuite.SDK.Drawing;
-using Zallevia.ToolSuite.SDK.Navigator;
 using T = Zallevia.FunctionTool.ElreViaService.ElreviaAutomationIds;
 namespace Zallevia.FunctionTool.ElreViaService
 {

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using _3S.ElreVia.Core.Online;
 using _3S.ElreVia.Core.Online.GwClient;
 using _3S.ElreVia.DeviceCommunicationEditor;
-using Zallevia.ElreVia.Contract.Application;
 
 namespace Zallevia.FunctionTool.ElreViaService
 {

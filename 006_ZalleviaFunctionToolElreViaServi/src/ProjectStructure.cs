@@ -21,7 +21,6 @@ using _3S.ElreVia.DeviceScan;
 using _3S.ElreVia.ImplementationObject;
 using _3S.ElreVia.POUObject;
 using _3S.ElreVia.PlcLogicObject;
-using _3S.ElreVia.Shell;
 using _3S.ElreVia.TaskConfig;
 using _3S.ElreVia.VarDeclObject;
 using Contract = Zallevia.ElreVia.Contract;

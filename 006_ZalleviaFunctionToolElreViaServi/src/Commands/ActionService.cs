@@ -18,8 +18,8 @@ namespace Zallevia.FunctionTool.ElreViaService.Commands
         public ActionService()
         {
             Id = _actionServiceGuid;
-            HideOutputTabAction = new ForwardingAction(_hideOutputTabActionGuid, "Shift+Esc forwarding action", isForwardingAction: true, new KeyData(Key.Escape, ModifierKeys.Shift));
-            ShortcutAction = new ForwardingAction(_shortcutActionGuid, "Shortcuts", isForwardingAction: true);
+            HideOutputTabAction = new ForwardingAction(_hideOutputTabActionGuid, "Shift+Esc forwarding action", isGlobal: true, new KeyData(Key.Escape, ModifierKeys.Shift));
+            ShortcutAction = new ForwardingAction(_shortcutActionGuid, "Shortcuts", isGlobal: true);
             _actions = new[] { HideOutputTabAction, ShortcutAction };
         }
 

@@ -11,6 +11,7 @@ using Zallevia.ElreVia.Contract.Command;
 using Zallevia.ToolSuite.SDK;
 using Application = System.Windows.Application;
 using Icon = System.Drawing.Icon;
+using WeakMulticastDelegate = _3S.ElreVia.Utilities.WeakMulticastDelegate;
 
 namespace Zallevia.FunctionTool.ElreViaService.Commands
 {
@@ -174,8 +175,8 @@ namespace Zallevia.FunctionTool.ElreViaService.Commands
 
         event EventHandler ICommand.CanExecuteChanged
         {
-            add => WeakMulticastDelegate.Combine(ref this._canExecuteChanged!, value);
-            remove => WeakMulticastDelegate.Remove(ref this._canExecuteChanged!, value);
+            add => this._canExecuteChanged = WeakMulticastDelegate.Combine(this._canExecuteChanged, value);
+            remove => this._canExecuteChanged = WeakMulticastDelegate.Remove(this._canExecuteChanged, value);
         }
 
         #region abstracts and helpers

@@ -15,7 +15,7 @@ namespace Zallevia.FunctionTool.ElreViaService.Commands
         /// </summary>
         /// <param name="commandGuid">The command unique identifier.</param>
         internal EditCommand(Guid commandGuid)
-            : base(APEnvironment.CommandManager.GetCommand(commandGuid))
+            : base(APEnvironment.CommandManager.GetCommand(commandGuid) as _3S.ElreVia.Core.Commands.IStandardCommand)
         {
         }
 

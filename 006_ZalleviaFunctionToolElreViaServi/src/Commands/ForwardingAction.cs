@@ -4,6 +4,7 @@ using Zallevia.Shortcuts.Contract.ActionService;
 using Zallevia.ToolSuite.SDK;
 using System;
 using System.Linq;
+using WeakMulticastDelegate = _3S.ElreVia.Utilities.WeakMulticastDelegate;
 
 namespace Zallevia.FunctionTool.ElreViaService.Commands
 {
@@ -43,8 +44,8 @@ namespace Zallevia.FunctionTool.ElreViaService.Commands
         /// <value>The triggered.</value>
         public event EventHandler<KeyData> Triggered
         {
-            add => WeakMulticastDelegate.Combine(ref _triggered, value);
-            remove => WeakMulticastDelegate.Remove(ref _triggered, value);
+            add => _triggered = WeakMulticastDelegate.Combine(_triggered, value);
+            remove => _triggered = WeakMulticastDelegate.Remove(_triggered, value);
         }
 
         /// <summary>

@@ -9,6 +9,7 @@ using Zallevia.ElreVia.Contract.Command;
 using Zallevia.ToolSuite.SDK;
 using EventArgs = System.EventArgs;
 using ICommand = System.Windows.Input.ICommand;
+using WeakMulticastDelegate = _3S.ElreVia.Utilities.WeakMulticastDelegate;
 
 namespace Zallevia.FunctionTool.ElreViaService.Commands
 {
@@ -119,8 +120,8 @@ namespace Zallevia.FunctionTool.ElreViaService.Commands
         /// </summary>
         public event EventHandler Updated
         {
-            add => WeakMulticastDelegate.Combine(ref _updated, value);
-            remove => WeakMulticastDelegate.Remove(ref _updated, value);
+            add => _updated = WeakMulticastDelegate.Combine(_updated, value);
+            remove => _updated = WeakMulticastDelegate.Remove(_updated, value);
         }
         #endregion
 

@@ -13,7 +13,7 @@ namespace Zallevia.FunctionTool.ElreViaService.Commands
         /// Constructor <see cref="NextEditorCommand"/>
         /// </summary>
         internal NextEditorCommand()
-            : base(APEnvironment.CommandManager.GetCommand(TypeGuids.Commands.Window.NextEditor))
+            : base(APEnvironment.CommandManager.GetCommand(TypeGuids.Commands.Window.NextEditor) as _3S.ElreVia.Core.Commands.IStandardCommand)
         {
         }
 

@@ -13,7 +13,7 @@ namespace Zallevia.FunctionTool.ElreViaService.Commands
         /// Constructor <see cref="NextPaneCommand"/>
         /// </summary>
         internal NextPaneCommand()
-            : base(APEnvironment.CommandManager.GetCommand(TypeGuids.Commands.Window.NextPane))
+            : base(APEnvironment.CommandManager.GetCommand(TypeGuids.Commands.Window.NextPane) as _3S.ElreVia.Core.Commands.IStandardCommand)
         {
         }
 

@@ -13,7 +13,7 @@ namespace Zallevia.FunctionTool.ElreViaService.Commands
         /// Constructor <see cref="PreviousEditorCommand"/>
         /// </summary>
         internal PreviousEditorCommand()
-            : base(APEnvironment.CommandManager.GetCommand(TypeGuids.Commands.Window.PreviousEditor))
+            : base(APEnvironment.CommandManager.GetCommand(TypeGuids.Commands.Window.PreviousEditor) as _3S.ElreVia.Core.Commands.IStandardCommand)
         {
         }
 

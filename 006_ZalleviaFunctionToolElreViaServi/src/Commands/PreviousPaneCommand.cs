@@ -13,7 +13,7 @@ namespace Zallevia.FunctionTool.ElreViaService.Commands
         /// Constructor <see cref="PreviousPaneCommand"/>
         /// </summary>
         internal PreviousPaneCommand()
-            : base(APEnvironment.CommandManager.GetCommand(TypeGuids.Commands.Window.PreviousPane))
+            : base(APEnvironment.CommandManager.GetCommand(TypeGuids.Commands.Window.PreviousPane) as _3S.ElreVia.Core.Commands.IStandardCommand)
         {
         }
 

@@ -15,7 +15,7 @@ namespace Zallevia.FunctionTool.ElreViaService.Commands
         /// Constructor <see cref="PropertiesCommand"/>
         /// </summary>
         public PropertiesCommand()
-            : base(APEnvironment.CommandManager.GetCommand(TypeGuids.Commands.View.Properties))
+            : base(APEnvironment.CommandManager.GetCommand(TypeGuids.Commands.View.Properties) as _3S.ElreVia.Core.Commands.IStandardCommand)
         {
         }
 

@@ -9,7 +9,7 @@ namespace Zallevia.FunctionTool.ElreViaService.Parameter
 {
     internal static class DataElementHelper
     {
-        public static void SetDataElementValues(IDataElementCollection elements, ValueRef[] values)
+        public static void SetDataElementValues(this IDataElementCollection elements, ValueRef[] values)
         {
             foreach (var value in values)
             {
@@ -65,7 +65,7 @@ namespace Zallevia.FunctionTool.ElreViaService.Parameter
             }
         }
 
-        public static ValueRef[] GetDataElementValues(IDataElementCollection elements)
+        public static ValueRef[] GetDataElementValues(this IDataElementCollection elements)
         {
             var valueRefs = new List<ValueRef>();
             foreach (IDataElement elementTmp in elements.OfType<IDataElement>())

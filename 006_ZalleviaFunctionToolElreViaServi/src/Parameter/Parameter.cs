@@ -34,7 +34,7 @@ namespace Zallevia.FunctionTool.ElreViaService.Parameter
             }, DispatcherPriority.Normal);
         }
 
-        public CdsChannelType ChannelType => InnerObject.ChannelType;
+        public CdsChannelType ChannelType => (CdsChannelType)InnerObject.ChannelType;
 
         public override string Value
         {

@@ -63,7 +63,7 @@ namespace Zallevia.FunctionTool.ElreViaService.Parameter
 
         public CdsAccessRight GetAccessRight(bool online)
         {
-            return ElreVia.Singleton.Invoke(() => InnerObject.GetAccessRight(online), DispatcherPriority.Normal);
+            return ElreVia.Singleton.Invoke(() => (CdsAccessRight)InnerObject.GetAccessRight(online), DispatcherPriority.Normal);
         }
 
         public void SetAccessRight(bool online, CdsAccessRight accessRight)
@@ -72,7 +72,7 @@ namespace Zallevia.FunctionTool.ElreViaService.Parameter
 
             if (parameter8 != null)
             {
-                ElreVia.Singleton.Invoke(() => parameter8.SetAccessRight(online, accessRight), DispatcherPriority.Normal);
+                ElreVia.Singleton.Invoke(() => parameter8.SetAccessRight(online, (AccessRight)accessRight), DispatcherPriority.Normal);
             }
         }
 
@@ -132,7 +132,7 @@ namespace Zallevia.FunctionTool.ElreViaService.Parameter
 
                 if (parameter8 != null)
                 {
-                    return ElreVia.Singleton.Invoke(() => new Connectors.Connector(parameter8.GetAssociatedConnector), DispatcherPriority.Normal);
+                    return ElreVia.Singleton.Invoke(() => new Connector(parameter8.GetAssociatedConnector), DispatcherPriority.Normal);
                 }
 
                 throw OperationNotSupported(nameof(GetAssociatedConnector));
@@ -431,7 +431,7 @@ namespace Zallevia.FunctionTool.ElreViaService.Parameter
             {
                 if (InnerObject is IParameter16 parameter16)
                 {
-                    return ElreVia.Singleton.Invoke(() => parameter16.AlwaysMappingMode, DispatcherPriority.Normal);
+                    return ElreVia.Singleton.Invoke(() => (CdsAlwaysMappingMode)parameter16.AlwaysMappingMode, DispatcherPriority.Normal);
                 }
 
                 throw OperationNotSupported(nameof(AlwaysMappingMode));
@@ -441,7 +441,7 @@ namespace Zallevia.FunctionTool.ElreViaService.Parameter
             {
                 if (InnerObject is IParameter16 parameter16)
                 {
-                    ElreVia.Singleton.Invoke(() => parameter16.AlwaysMappingMode = value, DispatcherPriority.Normal);
+                    ElreVia.Singleton.Invoke(() => parameter16.AlwaysMappingMode = (AlwaysMappingMode)value, DispatcherPriority.Normal);
                     return;
                 }
 
@@ -512,7 +512,7 @@ namespace Zallevia.FunctionTool.ElreViaService.Parameter
             {
                 if (InnerObject is IParameter2 parameter2)
                 {
-                    return ElreVia.Singleton.Invoke(() => parameter2.DiagType, DispatcherPriority.Normal);
+                    return ElreVia.Singleton.Invoke(() => (CdsDiagType)parameter2.DiagType, DispatcherPriority.Normal);
                 }
 
                 throw OperationNotSupported(nameof(DiagType));
@@ -522,7 +522,7 @@ namespace Zallevia.FunctionTool.ElreViaService.Parameter
             {
                 if (InnerObject is IParameter2 parameter2)
                 {
-                    ElreVia.Singleton.Invoke(() => parameter2.DiagType = value, DispatcherPriority.Normal);
+                    ElreVia.Singleton.Invoke(() => parameter2.DiagType = (DiagType)value, DispatcherPriority.Normal);
                     return;
                 }
 

@@ -33,7 +33,7 @@ internal class ParameterSet : Wrapper<IParameterSet>, ICdsParameterSet
         {
             _logger.Debug(() => string.Format("ParameterSet.AddParameter({0}, '{1}', {2}, {3}, {4}, '{5}')", lId,
                 stName, onlineaccess, offlineaccess, channeltype, stType));
-            return InnerObject.AddParameter(lId, stName, onlineaccess, offlineaccess, channeltype, stType).Id;
+            return InnerObject.AddParameter(lId, stName, (AccessRight)onlineaccess, (AccessRight)offlineaccess, (ChannelType)channeltype, stType).Id;
         });
     }
 

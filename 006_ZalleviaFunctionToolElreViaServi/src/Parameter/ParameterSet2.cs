@@ -13,7 +13,7 @@ namespace Zallevia.FunctionTool.ElreViaService.Parameter;
 
 internal class ParameterSet2(IParameterSet5 parameterSet) : ParameterSet(parameterSet), ICdsParameterSet2
 {
-    protected new IParameterSet5 InnerObject => (IParameterSet6)base.InnerObject;
+    protected new IParameterSet5 InnerObject => (IParameterSet5)base.InnerObject;
 
     public void MoveToSection(long parameterId, int sectionId)
     {
@@ -53,7 +53,7 @@ internal class ParameterSet2(IParameterSet5 parameterSet) : ParameterSet(paramet
         if (!sectionId.HasValue) return null;
 
         var id = sectionId.Value;
-        return InnerObject.GetTopLevelSections().SelectMany(s => s.SubSections).OfType<IParameterSection3>()
+        return InnerObject.GetTopLevelSections().SelectMany(s => s.SubSections.Prepend(s)).OfType<IParameterSection3>()
             .FirstOrDefault(s => s.Id == id);
     }
 
@@ -87,8 +87,8 @@ internal class ParameterSet2(IParameterSet5 parameterSet) : ParameterSet(paramet
         return ElreVia.Singleton.Invoke(() =>
         {
             var section = GetSection(sectionId);
-            return InnerObject.AddParameter(id, name.Wrap(), description.Wrap(), onlineaccess, offlineaccess,
-                channeltype, type, section).Id;
+            return InnerObject.AddParameter(id, name.Wrap(), description.Wrap(), (AccessRight)onlineaccess, (AccessRight)offlineaccess,
+                (ChannelType)channeltype, type, section).Id;
         });
     }
 
@@ -101,9 +101,9 @@ internal class ParameterSet2(IParameterSet5 parameterSet) : ParameterSet(paramet
                     .FirstOrDefault(s => s.Id == data.Section.Value)
                 : null;
             var parameter =
-                InnerObject.AddParameter(data.Id, data.Name.Wrap(), data.Description.Wrap(), data.OnlineAccess,
-                    data.OfflineAccess,
-                    data.ChannelType, data.Type, parameterSection);
+                InnerObject.AddParameter(data.Id, data.Name.Wrap(), data.Description.Wrap(), (AccessRight)data.OnlineAccess,
+                    (AccessRight)data.OfflineAccess,
+                    (ChannelType)data.ChannelType, data.Type, parameterSection);
             if (parameter is IDataElement7 dataElement7)
             {
                 if (data.DefaultValue is not null)
@@ -134,7 +134,7 @@ internal class ParameterSet2(IParameterSet5 parameterSet) : ParameterSet(paramet
 
             if (data.AlwaysMappingMode.HasValue && parameter is IParameter16 parameter16)
             {
-                parameter16.AlwaysMappingMode = data.AlwaysMappingMode.Value;
+                parameter16.AlwaysMappingMode = (AlwaysMappingMode)data.AlwaysMappingMode.Value;
             }
 
             if (data.Value is not null)
@@ -210,12 +210,12 @@ internal class ParameterSet2(IParameterSet5 parameterSet) : ParameterSet(paramet
 
     public CdsAlwaysMappingMode AlwaysMappingMode
     {
-        get => ElreVia.Singleton.Invoke(() => InnerObject.AlwaysMappingMode);
+        get => ElreVia.Singleton.Invoke(() => (CdsAlwaysMappingMode)InnerObject.AlwaysMappingMode);
         set => ElreVia.Singleton.Invoke(() =>
         {
             var innerObject = InnerObject;
             var value2 = value;
-            return innerObject.AlwaysMappingMode = value2;
+            return innerObject.AlwaysMappingMode = (AlwaysMappingMode)value2;
         });
     }
 

@@ -121,7 +121,7 @@ namespace Zallevia.FunctionTool.ElreViaService.Patch
             // Set cursor to default for secondary windows
             ApplyPatch(patchManager,
                 originalClass.GetMethod("PreFilterMessage", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public),
-                postfix: typeof(MainFormPatch).GetMethod(nameof(AfterPreFilterMessage),
+                null, postFixMethod: typeof(MainFormPatch).GetMethod(nameof(AfterPreFilterMessage),
                     System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic));
 
             // Set title for main window

@@ -31,7 +31,7 @@ namespace Zallevia.FunctionTool.ElreViaService.Scan
 
 		IEnumerable<ICdsScannedDevice> ICdsScannedDevice.SubDevices => _subDevices.OfType<ICdsScannedDevice>().ToArray();
 		IEnumerable<ICdsDeviceDescription> ICdsScannedDevice.DeviceDescriptions => _deviceDescriptions.Select(d => { return new DeviceDescription(d); }).ToArray();
-		DeviceIdentification ICdsScannedDevice.DevIdentification => _devIdentification == null ? default(DeviceIdentification) : new DeviceIdentification(_devIdentification.Type, _devIdentification.Id, _devIdentification.Version);
+		DeviceIdentification ICdsScannedDevice.DevIdentification => DevIdentification == null ? default(DeviceIdentification) : new DeviceIdentification(DevIdentification.Type, DevIdentification.Id, DevIdentification.Version);
 
 		public IDeviceIdentification DevIdentification { get => _devIdentification ?? DevDesc?.DeviceIdentification; set => _devIdentification = value; }
 		public IDeviceDescription DevDesc { get; private set; }

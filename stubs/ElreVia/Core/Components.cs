@@ -42,7 +42,7 @@ namespace _3S.ElreVia.Core.Components
 		public Guid Guid { get; }
 	}
 
-	[AttributeUsage(AttributeTargets.Enum | AttributeTargets.Interface | AttributeTargets.Class | AttributeTargets.Struct)]
+	[AttributeUsage(AttributeTargets.Enum | AttributeTargets.Interface | AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Property | AttributeTargets.Field)]
 	public sealed class StorageVersionAttribute : Attribute
 	{
 		public StorageVersionAttribute(string stVersion)
@@ -53,7 +53,7 @@ namespace _3S.ElreVia.Core.Components
 		public Version Version { get; }
 	}
 
-	public class ComponentManager
+	public partial class ComponentManager
 	{
 		public static ComponentManager Singleton { get; } = new ComponentManager();
 

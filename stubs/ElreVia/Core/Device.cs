@@ -1,7 +1,7 @@
 // Stands in for the ElreVia IDE's API (_3S.ElreVia.Core.Device): types that the API parts name.
 namespace _3S.ElreVia.Core.Device
 {
-	public interface IDeviceIdentification
+	public partial interface IDeviceIdentification
 	{
 	}
 }

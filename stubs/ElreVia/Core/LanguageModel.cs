@@ -3,17 +3,19 @@ namespace _3S.ElreVia.Core.LanguageModel
 {
 	public enum TypeClass
 	{
+		String = 16,
+		WString = 17,
 	}
 
 	public enum Operator
 	{
 	}
 
-	public interface IExpression
+	public partial interface IExpression
 	{
 	}
 
-	public interface ICompiledType
+	public partial interface ICompiledType
 	{
 	}
 

@@ -5,19 +5,19 @@ namespace _3S.ElreVia.Core.Objects
 	{
 	}
 
-	public interface IArchivable
+	public partial interface IArchivable
 	{
 	}
 
-	public interface IObject
+	public partial interface IObject
 	{
 	}
 
-	public interface IMetaObject
+	public partial interface IMetaObject
 	{
 	}
 
-	public interface IMetaObjectStub
+	public partial interface IMetaObjectStub
 	{
 	}
 
@@ -25,7 +25,7 @@ namespace _3S.ElreVia.Core.Objects
 	{
 	}
 
-	public interface IEditor
+	public partial interface IEditor
 	{
 	}
 

@@ -1,7 +1,7 @@
 // Stands in for the ElreVia IDE's API (_3S.ElreVia.Core.Views): types that the API parts name.
 namespace _3S.ElreVia.Core.Views
 {
-	public interface IEditorView
+	public partial interface IEditorView
 	{
 	}
 }

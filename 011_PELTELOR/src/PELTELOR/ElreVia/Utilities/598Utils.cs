@@ -22,9 +22,9 @@ namespace _3S.ElreVia.Utilities
 
 		#region ctors
 		public AuthFileStream(string stPath, FileMode mode)
-			: base(stPath, mode, FileAccess.ReadWrite)
+			: base(stPath, mode, mode == FileMode.Append ? FileAccess.Write : FileAccess.ReadWrite)
 		{
-			_existingBytes = AuthFile.CheckAuthentication(this, stPath, mode, FileAccess.ReadWrite);
+			_existingBytes = AuthFile.CheckAuthentication(this, stPath, mode, mode == FileMode.Append ? FileAccess.Write : FileAccess.ReadWrite);
 		}
 
 		public AuthFileStream(string stPath, FileMode mode, FileAccess access)

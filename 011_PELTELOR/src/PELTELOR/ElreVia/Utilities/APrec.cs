@@ -585,6 +585,12 @@ namespace _3S.ElreVia.Utilities
 			{
 				++lMantissa;
 			}
+			if (lMantissa == 1L << MANTISSA_PREC_DBL)
+			{
+				// rounding carried into the next power of two
+				lMantissa >>= 1;
+				++k0;
+			}
 
             return ToDouble(Sign(r), lMantissa, k0 - MANTISSA_PREC_DBL);
 		}

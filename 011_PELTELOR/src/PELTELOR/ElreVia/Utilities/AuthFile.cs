@@ -1,8 +1,8 @@
 namespace _3S.ElreVia.Utilities
 {
-    using _3S.ElreVia.Compression.Checksums;
-    using _3S.ElreVia.Compression.Zip;
-    using _3S.ElreVia.Compression.Zip.Compression.Streams;
+    using ICSharpCode.SharpZipLib.Checksum;
+    using ICSharpCode.SharpZipLib.Zip;
+    using ICSharpCode.SharpZipLib.Zip.Compression.Streams;
     using _3S.ElreVia.PInvoke;
     using System;
     using System.IO;
@@ -433,7 +433,7 @@ namespace _3S.ElreVia.Utilities
 
         public static AuthFileStream Open(String stPath, FileMode mode)
         {
-            return new AuthFileStream(stPath, mode, FileAccess.ReadWrite);
+            return new AuthFileStream(stPath, mode);
         }
 
         public static AuthFileStream Open(String stPath, FileMode mode, FileAccess access)
@@ -493,7 +493,7 @@ namespace _3S.ElreVia.Utilities
                         {
                             if (stTargetInZip[i] > 127)
                             {
-                                zipEntry.BitFlags |= GeneralBitFlags.UnicodeText;
+                                zipEntry.IsUnicodeText = true;
                                 break;
                             }
                         }

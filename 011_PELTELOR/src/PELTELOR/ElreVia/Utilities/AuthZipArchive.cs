@@ -48,7 +48,7 @@ namespace _3S.ElreVia.Utilities
 			set;
 		}
 
-		public AuthZipArchiveVerificationState VerificationState
+		public EAuthZipArchiveVerificationState VerificationState
 		{
 			get;
 			private set;
@@ -206,7 +206,7 @@ namespace _3S.ElreVia.Utilities
 			if (_mode != ZipArchiveMode.Read)
 				throw new ArgumentException("Verification is only supported when reading archives");
 
-			AuthZipArchiveVerificationState verificationState;
+			EAuthZipArchiveVerificationState verificationState;
 			DateTime timestamp = DateTime.MinValue;
 			var isVerified = signingBlock.Verify(out verificationState, out timestamp);
 			VerificationState = verificationState;

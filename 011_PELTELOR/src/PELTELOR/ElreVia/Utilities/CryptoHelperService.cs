@@ -1203,10 +1203,10 @@ namespace _3S.ElreVia.Utilities
                 throw new InvalidOperationException("Capacity exceeded");
             }
 
-            // Duplicates the last item at the end to make room, then shifts items from index
-            // onward one place right through the logical indexer. Example: Insert(1, x) on [a, b,
-            // c] gives [a, b, c, c], then [a, b, b, c], then [a, x, b, c].
-            Add(this[count - 1]);                           // pushes end of queue back one spot
+            // Duplicates the last item (the new one, if empty) at the end to make room, then shifts
+            // items from index onward one place right through the logical indexer. Example:
+            // Insert(1, x) on [a, b, c] gives [a, b, c, c], then [a, b, b, c], then [a, x, b, c].
+            Add(count == 0 ? item : this[count - 1]);       // pushes end of queue back one spot
             for (int i = count - 1; i >= index; i--)
                 this[i + 1] = this[i];
             this[index] = item;

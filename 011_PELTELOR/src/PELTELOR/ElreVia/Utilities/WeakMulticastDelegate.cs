@@ -91,6 +91,22 @@ namespace _3S.ElreVia.Utilities
             return dlgt1.Remove(dlgt2);
         }
 
+        /// <summary>
+        /// Combine for event accessors: the new head is stored back into dlgt1.
+        /// </summary>
+        public static void Combine(ref WeakMulticastDelegate dlgt1, Delegate dlgt2)
+        {
+            dlgt1 = Combine(dlgt1, dlgt2);
+        }
+
+        /// <summary>
+        /// Remove for event accessors: the new head is stored back into dlgt1.
+        /// </summary>
+        public static void Remove(ref WeakMulticastDelegate dlgt1, Delegate dlgt2)
+        {
+            dlgt1 = Remove(dlgt1, dlgt2);
+        }
+
         private WeakMulticastDelegate Remove(Delegate dlgt)
         {
             // Special case to take care of "no target"

@@ -511,10 +511,10 @@ namespace _3S.ElreVia.Utilities
 		/// <returns>True if the range is big enough, otherwise false.</returns>
 		public static bool FitsInUnsigned( uint uiSignedValue, int nBitLength )
 		{
-			int nBitmask = int.MinValue;
-			// Shifts one place less than the signed check, so for nBitLength 8 the mask is
-			// 0xFFFFFF00 and covers only the bits above the field; 255 fits, 256 does not.
-			nBitmask >>= ( 32 - nBitLength - 1 );
+			long nBitmask = long.MinValue;
+			// The 64-bit mask covers only the bits above the field: for nBitLength 8 its low 32
+			// bits are 0xFFFFFF00, so 255 fits and 256 does not; for 32 they are 0.
+			nBitmask >>= ( 64 - nBitLength - 1 );
 			return ( ( uiSignedValue & (uint)nBitmask ) == 0 );
 		}
 

@@ -1720,9 +1720,10 @@ namespace _3S.ElreVia.Utilities
                 int n = cmp(elems[i2 - 1], pivot); // n: elems[i2 - 1] ?= pivot
                 if (n > 0)
                 {
+                    T equal = elems[j - 1];
                     elems[j - 1] = elems[i2 - 1];
                     elems[i2 - 1] = elems[i - 1];
-                    elems[i - 1] = pivot;
+                    elems[i - 1] = equal;
 
                     --j;
                     --i;
@@ -1742,9 +1743,10 @@ namespace _3S.ElreVia.Utilities
                 int n = cmp(elems[j2], pivot); // n: elems[j2] ?= pivot
                 if (n < 0)
                 {
+                    T equal = elems[i];
                     elems[i] = elems[j2];
                     elems[j2] = elems[j];
-                    elems[j] = pivot;
+                    elems[j] = equal;
 
                     ++i;
                     ++j;

@@ -131,7 +131,7 @@ namespace _3S.ElreVia.Utilities
     {
       if (obj is Rational)
         return this.Equals((Rational)obj);
-      return object.Equals(this, obj);
+      return false;
     }
     /// <summary>
     /// Возвращает хеш-код для текущего объекта.
@@ -153,9 +153,13 @@ namespace _3S.ElreVia.Utilities
     }
 
     /// <summary>
-    /// Определяет явное приведение <see cref="Int64"/> к <see cref="Rational"/>.
+    /// Определяет неявное приведение <see cref="Int64"/> к <see cref="Rational"/>.
     /// </summary>
-    public static explicit operator Rational(Int64 l) { return new Rational(l); }
+    public static implicit operator Rational(Int64 l) { return new Rational(l); }
+    /// <summary>
+    /// Определяет неявное приведение <see cref="Int"/> к <see cref="Rational"/>.
+    /// </summary>
+    public static implicit operator Rational(Int i) { return new Rational(i); }
     /// <summary>
     /// Определяет явное приведение <see cref="UInt64"/> к <see cref="Rational"/>.
     /// </summary>
@@ -525,7 +529,7 @@ namespace _3S.ElreVia.Utilities
     {
       if (obj is Int)
         return this.CompareTo((Int)obj) == 0;
-      return object.Equals(this, obj);
+      return false;
     }
     public override int GetHashCode()
     {
@@ -935,9 +939,9 @@ namespace _3S.ElreVia.Utilities
         return Sign(i) * (Int64)ulI;
     }
     /// <summary>
-    /// Определяет явное преобразование <see cref="Int64"/> в <see cref="Int"/>.
+    /// Определяет неявное преобразование <see cref="Int64"/> в <see cref="Int"/>.
     /// </summary>
-    public static explicit operator Int(Int64 l)
+    public static implicit operator Int(Int64 l)
     {
       return new Int(l);
     }

@@ -1,0 +1,9 @@
+namespace Zallevia.FunctionTool.ElreViaService
+{
+    /// <summary>
+    /// Registered with the service's instances; no caller in this repository asks for it.
+    /// </summary>
+    public class PackageEngine
+    {
+    }
+}

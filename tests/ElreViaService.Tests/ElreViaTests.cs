@@ -1,0 +1,106 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using _3S.ElreVia.Core.Components;
+using Xunit;
+using Zallevia.ElreVia.Contract;
+using Zallevia.FunctionTool.ElreViaService;
+
+namespace ElreViaService.Tests
+{
+    public class ElreViaTests
+    {
+        private class Profiles : IProfileList
+        {
+            public string[] GetProfiles() => new[] { "Test" };
+        }
+
+        [Fact]
+        public void Disabled_object_commands_go_to_JSON_and_back()
+        {
+            var elreVia = TestElreVia.Create();
+            try
+            {
+                var commands = elreVia.CommandManager;
+                Guid obj = Guid.NewGuid(), cmd = Guid.NewGuid();
+                commands.DisableObjectCommands(obj, new[] { cmd });
+                var json = new StreamReader(commands.SerializeDisabledObjectCommands()).ReadToEnd();
+                commands.ClearDisabledObjectCommands();
+                Assert.False(commands.IsObjectCommandDisabled(obj, cmd));
+
+                commands.DeserializeDisabledObjectCommands(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(json)));
+
+                Assert.True(commands.IsObjectCommandDisabled(obj, cmd));
+                Assert.Contains(obj.ToString(), json);
+            }
+            finally
+            {
+                TestElreVia.Release(elreVia);
+            }
+        }
+
+        [Fact]
+        public void A_cancelled_profile_dialog_fails_the_component_manager_start()
+        {
+            var elreVia = TestElreVia.Create(null);
+            ComponentManager.Singleton.ProfileList = new Profiles();
+            EventHandler closeDialog = (s, e) => Application.OpenForms.OfType<SelectProfileDialog>().FirstOrDefault()?.Close();
+            Application.Idle += closeDialog;
+            try
+            {
+                // InitComponentManager runs this body through ElreVia.Invoke, which needs WPF's Dispatcher.Invoke<T> (not in Mono).
+                var body = typeof(ElreVia).GetNestedTypes(BindingFlags.NonPublic)
+                    .SelectMany(t => t.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic))
+                    .Single(m => m.Name.StartsWith("<InitComponentManager>") && m.ReturnType == typeof(ControlResult));
+                var closure = Activator.CreateInstance(body.DeclaringType);
+                body.DeclaringType.GetField("<>4__this").SetValue(closure, elreVia);
+
+                Assert.Equal(ControlResult.Error, body.Invoke(closure, null));
+                Assert.Equal(ElreViaState.Exception, elreVia.State);
+            }
+            finally
+            {
+                Application.Idle -= closeDialog;
+                TestElreVia.Release(elreVia);
+            }
+        }
+
+        [Fact]
+        public void Workspaces_are_created_activated_and_destroyed()
+        {
+            var manager = new WorkspaceManager();
+            Guid destroyed = Guid.Empty;
+            manager.WorkspaceDestroyed += (s, id) => destroyed = id;
+            var id = Guid.NewGuid();
+
+            var workspace = manager.CreateWorkspace(id);
+            manager.ActivateWorkspace(id);
+            Assert.Same(workspace, manager.ActiveWorkspace);
+            Assert.Same(workspace, manager.CreateWorkspace(id));
+
+            manager.DestroyWorkspace(id);
+            Assert.Null(manager.ActiveWorkspace);
+            Assert.Empty(manager.Workspaces);
+            Assert.Equal(id, destroyed);
+        }
+
+        [Fact]
+        public void Progress_reports_each_step_until_all_jobs_are_done()
+        {
+            var reported = new System.Collections.Generic.List<string>();
+            var service = new ProgressService(text => { reported.Add(text); return System.Threading.Tasks.Task.CompletedTask; });
+
+            using (var progress = service.AddProgress("Scan"))
+            {
+                progress.ReportAction("Connecting", 50);
+                Assert.False(service.AllFinished);
+            }
+
+            Assert.True(service.AllFinished);
+            Assert.Equal(new[] { "Scan", "Scan: Connecting (50%)" }, reported);
+            Assert.Equal("Scan: Connecting (50%)", service.LastMessage);
+        }
+    }
+}

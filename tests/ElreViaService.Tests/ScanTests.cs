@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using System.Linq;
+using _3S.ElreVia.DeviceObject;
+using Xunit;
+using Zallevia.ElreVia.Contract.Scan;
+using Zallevia.FunctionTool.ElreViaService.Scan;
+
+namespace ElreViaService.Tests
+{
+    public class ScanTests
+    {
+        [Fact]
+        public void Parser_reads_the_error_code_and_the_connectors_with_their_parameters()
+        {
+            var answer = new FakeTag(0,
+                new FakeTag(1, (ushort)0),
+                new FakeTag(129,
+                    new FakeTag(2, (ushort)0x40, (ushort)1),
+                    new FakeTag(3, 7, (ushort)2, (ushort)0, new byte[] { 1, 2 })));
+
+            var connectors = new ScanResultParser(answer).ReadData(out var errorCode);
+
+            Assert.Equal(0, errorCode);
+            var connector = (ScanConnector)connectors.Single();
+            Assert.Equal(0x40, connector.DeviceType);
+            var parameter = (ScanParameter)connector.Parameters.Single();
+            Assert.Equal(7, parameter.ParameterID);
+            Assert.Equal(new byte[] { 1, 2 }, ((ByteData)parameter.Data).Data);
+        }
+
+        [Fact]
+        public void A_scanned_device_takes_its_identification_from_the_matching_description()
+        {
+            var device = new ScannedDevice { DeviceTypeName = "Drive" };
+            device.AddMultiDevDesc(new List<IDeviceDescription> { new FakeDescription("Other", "1.0"), new FakeDescription("Drive", "2.0") });
+
+            Assert.Equal("2.0", device.DevIdentification.Version);
+            Assert.Equal("2.0", ((ICdsScannedDevice)device).DevIdentification.Version);
+            Assert.Equal(2, ((ICdsScannedDevice)device).DeviceDescriptions.Count());
+        }
+    }
+}
