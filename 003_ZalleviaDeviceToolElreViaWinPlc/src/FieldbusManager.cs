@@ -111,8 +111,8 @@ namespace Zallevia.DeviceTool.ElreVia.WinPlc
             var devIdentification = ParseDeviceIdentification(
                 outConnector.ParameterSet.GetValue<string>(ParameterName.ElreviaDeviceIdentification));
 
-            var result =
-                new Result<ICdsPSNode>(_managerFactory.GetMasterManager(devIdentification.Type).AddMasterNode(parentId, devIdentification));
+            var node = _managerFactory.GetMasterManager(devIdentification.Type).AddMasterNode(parentId, devIdentification);
+            var result = node != null ? new Result<ICdsPSNode>(node) : new Result<ICdsPSNode>(null, $"Unable to add device {devIdentification.Type}/{devIdentification.Id}");
 
 
             if (!result.HasErrors)
@@ -134,11 +134,11 @@ namespace Zallevia.DeviceTool.ElreVia.WinPlc
             var slaveDeviceIdentification = ParseDeviceIdentification(
                 inConnector.ParameterSet.GetValue<string>(ParameterName.ElreviaDeviceIdentification));
 
-            var result =
-                new Result<ICdsPSNode>(_managerFactory.GetMasterManager(slaveDeviceIdentification.Type).AddSlaveNode(
+            var node = _managerFactory.GetMasterManager(slaveDeviceIdentification.Type).AddSlaveNode(
                     parentId,
                     slaveDeviceIdentification,
-                    inValue));
+                    inValue);
+            var result = node != null ? new Result<ICdsPSNode>(node) : new Result<ICdsPSNode>(null, $"Unable to add device {slaveDeviceIdentification.Type}/{slaveDeviceIdentification.Id}");
             if (!result.HasErrors)
             {
                 inConnector.ParameterSet.SetValue(ParameterName.ElreviaDeviceObjectId, result.Value.ObjectGuid);

@@ -11,6 +11,8 @@ using Zallevia.SuiteUI.PlugInSide.Dialog;
 
 namespace Zallevia.FunctionTool.ElreViaWPF
 {
+    using ElreVia = Zallevia.FunctionTool.ElreViaService.ElreVia;
+
     public class CommandProgressManager
     {
         private readonly IHostDialogService _hostDialogService;

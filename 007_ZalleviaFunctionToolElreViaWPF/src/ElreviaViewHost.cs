@@ -7,6 +7,8 @@ using Zallevia.FunctionTool.ElreViaService.View;
 
 namespace Zallevia.FunctionTool.ElreViaWPF
 {
+    using ElreVia = Zallevia.FunctionTool.ElreViaService.ElreVia;
+
     public class ElreviaViewHost : WindowsFormsHost
     {
         private static readonly Log Logger = new(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);

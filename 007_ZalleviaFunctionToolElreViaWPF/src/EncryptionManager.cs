@@ -7,6 +7,8 @@ using Zallevia.ToolSuite.SDK.Threading;
 
 namespace Zallevia.FunctionTool.ElreViaWPF
 {
+    using ElreVia = Zallevia.FunctionTool.ElreViaService.ElreVia;
+
     public class EncryptionManager : ManagerBase
     {
         private Zallevia.FunctionTool.ElreViaWPF.ViewModels.ProjectDecryptionViewModel _projectDecryptionViewModel;

@@ -9,6 +9,8 @@ using Zallevia.SuiteUI.WPF.Contract;
 
 namespace Zallevia.FunctionTool.ElreViaWPF
 {
+    using ElreVia = Zallevia.FunctionTool.ElreViaService.ElreVia;
+
     public class ViewActivationService : IViewActivationService2
     {
         public void ViewsActivated(IEnumerable<Guid> views)

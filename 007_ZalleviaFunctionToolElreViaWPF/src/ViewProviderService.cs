@@ -299,7 +299,7 @@ namespace Zallevia.FunctionTool.ElreViaWPF
 				ArchiveOptionsViewModel viewModel =
 					new ArchiveOptionsViewModel(ElreViaService.ElreVia.Singleton.ArchiveService.ArchiveOptionsView);
 
-				return new ArchiveOptionsView { DataContext = viewModel };
+				return new Views.ArchiveOptionsView { DataContext = viewModel };
 			}
 
 			if (guid == ElreViaService.ElreVia.Singleton.ArchiveService.DearchiveOptionsView.ContentViewGuid)
@@ -308,7 +308,7 @@ namespace Zallevia.FunctionTool.ElreViaWPF
 					new DearchiveOptionsViewModel(ElreViaService.ElreVia.Singleton.ArchiveService
 						.DearchiveOptionsView);
 
-				return new ArchiveOptionsView { DataContext = viewModel };
+				return new Views.ArchiveOptionsView { DataContext = viewModel };
 			}
 
 			if (guid == ProjectDecryptionView.ViewGuid)

@@ -127,7 +127,9 @@ namespace ElreViaService.Tests
 
             public Scanner(string text) => _text = text;
 
-            public void GetNext(out IToken token) => token = new Token { Type = _text == "IF" ? (TokenType)1 : TokenType.Identifier };
+            public TokenType GetNext(out IToken token) => (token = new Token { Type = _text == "IF" ? (TokenType)1 : TokenType.Identifier }).Type;
+
+            public Operator GetOperator(IToken token) => Operator.Unknown;
         }
 
         public bool IsExcludedFromBuild(int projectHandle, Guid objectGuid) => false;

@@ -35,7 +35,7 @@ namespace Zallevia.DeviceTool.ElreVia.WinPlc.Master
             {
                 Logger?.Error("Failed to add node . Error:" + Environment.NewLine + string.Join(Environment.NewLine + ",", result.Errors));
             }
-            return result.Value;
+            return result.HasErrors ? null : result.Value;
         }
 
         private DeviceIdentification? GetDeviceIdentificationOrNewest(DeviceIdentification di)

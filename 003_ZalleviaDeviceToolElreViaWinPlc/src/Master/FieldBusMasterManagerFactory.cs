@@ -35,7 +35,7 @@ namespace Zallevia.DeviceTool.ElreVia.WinPlc.Master
                 }
                 else
                 {
-                    manager = ResolveManager(() => new DummyManager(deviceType));
+                    manager = new DummyManager(deviceType);
                 }
                 
                 _managerMap.Add(deviceType, manager);

@@ -4,6 +4,7 @@ using log4net;
 using log4net.Repository.Hierarchy;
 using Zallevia.EngineeringTool.GenericElreviaDevice.ServiceProviders;
 using Zallevia.ElreVia.Contract;
+using TypeGuids = Zallevia.FunctionTool.ElreViaService.TypeGuids;
 using Zallevia.ElreVia.Contract.View;
 using Zallevia.EngineeringTool.GenericElreviaDevice.UI.Elrevia;
 using Zallevia.ComponentData.Contract;

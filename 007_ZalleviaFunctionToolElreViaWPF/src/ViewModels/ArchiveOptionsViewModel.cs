@@ -37,6 +37,7 @@ namespace Zallevia.FunctionTool.ElreViaWPF.ViewModels
                 categoryViewModel.IsSelected = archiveItem.Category.SelectByDefault;
                 idItem.IsSelected = archiveItem.Category.SelectByDefault;
             }
+            _archiveOptionsView.ArchiveOptions = ArchiveItems;
         }
 
         private void ClearCategories()

@@ -17,6 +17,8 @@ using Zallevia.Theme.Infrastructure;
 
 namespace Zallevia.FunctionTool.ElreViaWPF.ViewModels
 {
+	using ElreVia = Zallevia.FunctionTool.ElreViaService.ElreVia;
+
 	public class CdsTabViewModel : TabViewModel
 	{
 		private static readonly Log _logger = new Log(MethodBase.GetCurrentMethod().DeclaringType);
@@ -39,10 +41,10 @@ namespace Zallevia.FunctionTool.ElreViaWPF.ViewModels
 
 			Icon = new System.Windows.Controls.Image
 			{
-				Source = View.GetIcon()?.ToImageSource()
+				Source = View.GetIcon(false)?.ToImageSource()
 			};
 
-			TaskbarImage = View.GetIcon()?.ToImageSource()?.Resize(32, 32);
+			TaskbarImage = View.GetIcon(false)?.ToImageSource()?.Resize(32, 32);
 
 			_windowsFormsHost = new ElreviaViewHost(view.InnerView);
 			Content = _windowsFormsHost;

@@ -43,7 +43,7 @@ namespace Zallevia.FunctionTool.ElreViaWPF.ViewModels
     /// <summary>
     /// Built on first access and cached, even when the view has no icon and Source stays null.
     /// </summary>
-    public Image Icon => _icon ?? ( _icon = new Image { Source = View.GetIcon()?.ToImageSource() } );
+    public Image Icon => _icon ?? ( _icon = new Image { Source = View.GetIcon(false)?.ToImageSource() } );
 
     public string Title
     {

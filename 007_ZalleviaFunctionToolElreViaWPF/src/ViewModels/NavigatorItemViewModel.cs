@@ -22,7 +22,6 @@ using _3S.ElreVia.VarDeclObject;
 using Zallevia.FunctionTool.ElreViaService;
 using Zallevia.FunctionTool.ElreViaService.View;
 using Zallevia.FunctionTool.ElreViaWPF.Properties;
-using Zallevia.ToolSuite.SDK.Badging;
 using Zallevia.ToolSuite.SDK.Drawing;
 using IDeviceObject = _3S.ElreVia.DeviceObject.IDeviceObject;
 

@@ -16,6 +16,8 @@ using System.Windows.Media;
 
 namespace Zallevia.FunctionTool.ElreViaWPF.Views
 {
+    using ElreVia = Zallevia.FunctionTool.ElreViaService.ElreVia;
+
     public partial class NavigatorView : UserControl
     {
         private const string NavigatorDragDataName = "NavigatorDragData";

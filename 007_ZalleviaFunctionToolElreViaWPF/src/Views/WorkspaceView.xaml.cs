@@ -7,6 +7,8 @@ using Zallevia.FunctionTool.ElreViaService;
 
 namespace Zallevia.FunctionTool.ElreViaWPF.Views
 {
+	using ElreVia = Zallevia.FunctionTool.ElreViaService.ElreVia;
+
 	/// <summary>
 	/// Interaction logic for WorkspaceView.xaml
 	/// </summary>

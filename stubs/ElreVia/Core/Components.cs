@@ -67,7 +67,12 @@ namespace _3S.ElreVia.Core.Components
 			Assembly api = typeof(ComponentManager).Assembly;
 			Type type = AppDomain.CurrentDomain.GetAssemblies()
 				.Where(a => a == api || a.GetReferencedAssemblies().Any(r => r.Name == api.GetName().Name))
-				.SelectMany(a => a.GetTypes())
+				.SelectMany(a =>
+				{
+					// A part with WPF types (which Mono lacks) still gives its other types.
+					try { return a.GetTypes(); }
+					catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); }
+				})
 				.FirstOrDefault(t => t.IsClass && !t.IsAbstract
 					&& t.GetCustomAttributes(typeof(TypeGuidAttribute), false).Cast<TypeGuidAttribute>().Any(g => g.Guid == typeGuid));
 			if (type == null)

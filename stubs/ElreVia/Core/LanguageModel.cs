@@ -9,6 +9,17 @@ namespace _3S.ElreVia.Core.LanguageModel
 
 	public enum Operator
 	{
+		Unknown,
+		Function,
+		FunctionBlock,
+		Program,
+		Private,
+		Protected,
+		Internal,
+		DefineDataType,
+		Structure,
+		Union,
+		Enumeration,
 	}
 
 	public partial interface IExpression

@@ -35,8 +35,17 @@ namespace _3S.ElreVia.Core
 		IProject[] Projects { get; }
 	}
 
-	public class InvalidProjectHandleException : Exception
+	public interface IProgressCallback
 	{
+		bool Aborting { get; }
+
+		void NextTask(string task, int totalSteps, string unit);
+
+		void TaskProgress(string step);
+
+		void TaskProgress(string step, int steps);
+
+		void Finish();
 	}
 }
 
@@ -121,8 +130,18 @@ namespace _3S.ElreVia.Core.Objects
 
 	/// <summary>Base of the serialisable objects: keeps the values set by name.</summary>
 	[Serializable]
-	public abstract class GenericObject2 : IGenericObject
+	public abstract class GenericObject2 : IGenericObject, ICloneable, IComparable
 	{
+		public virtual object Clone()
+		{
+			return MemberwiseClone();
+		}
+
+		public virtual int CompareTo(object obj)
+		{
+			return ReferenceEquals(this, obj) ? 0 : 1;
+		}
+
 		private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
 
 		public object GetSerializableValue(string name)
@@ -289,6 +308,11 @@ namespace _3S.ElreVia.Core.Objects
 		IMetaObject GetObjectToRead();
 	}
 
+	public partial interface IMetaObjectStub
+	{
+		Guid[] SubObjectGuids { get; }
+	}
+
 	public partial interface IEditor
 	{
 		IMetaObject GetObjectToRead();
@@ -330,6 +354,10 @@ namespace _3S.ElreVia.Core.Objects
 	}
 
 	public class InvalidObjectGuidException : Exception
+	{
+	}
+
+	public class InvalidProjectHandleException : Exception
 	{
 	}
 }
@@ -374,19 +402,6 @@ namespace _3S.ElreVia.Core.Views
 	public partial interface IPopupMenuItem
 	{
 		IList Items { get; }
-	}
-
-	public partial interface IProgressCallback
-	{
-		bool Aborting { get; }
-
-		void NextTask(string task, int totalSteps, string unit);
-
-		void TaskProgress(string step);
-
-		void TaskProgress(string step, int steps);
-
-		void Finish();
 	}
 
 	public partial interface IWinFormWrapper

@@ -37,9 +37,7 @@ namespace _3S.ElreVia.Core.LanguageModel
 
 		void PutLanguageModel(ILanguageModelProvider provider, bool bSynchronous);
 
-		IScanner CreateScanner(string text);
-
-		IParser CreateParser(IScanner scanner);
+		IParser CreateParser(string text);
 	}
 
 	public partial interface ICompiledType

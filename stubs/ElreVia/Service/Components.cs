@@ -8,7 +8,7 @@ using _3S.ElreVia.Core.Licensing;
 
 namespace _3S.ElreVia.Core.Components
 {
-	internal static class LoadedTypes
+	internal static partial class LoadedTypes
 	{
 		/// <summary>The classes of the loaded assemblies that implement <typeparamref name="T"/> and carry a TypeGuid (<paramref name="typeGuid"/> if given).</summary>
 		public static IEnumerable<Type> Implementing<T>(Guid? typeGuid = null)
@@ -18,9 +18,19 @@ namespace _3S.ElreVia.Core.Components
 					try { return a.GetTypes(); }
 					catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
 				})
-				.Where(t => t.IsClass && !t.IsAbstract && typeof(T).IsAssignableFrom(t))
+				.Where(t => t.IsClass && !t.IsAbstract && Implements<T>(t))
 				.Where(t => t.GetCustomAttributes(typeof(TypeGuidAttribute), false).Cast<TypeGuidAttribute>()
 					.Any(g => typeGuid == null || g.Guid == typeGuid));
+		}
+	}
+
+	internal static partial class LoadedTypes
+	{
+		/// <summary>Whether <paramref name="type"/> implements <typeparamref name="T"/>; a type whose base cannot be loaded here (a WPF type under Mono) does not.</summary>
+		private static bool Implements<T>(Type type)
+		{
+			try { return typeof(T).IsAssignableFrom(type); }
+			catch (TypeLoadException) { return false; }
 		}
 	}
 

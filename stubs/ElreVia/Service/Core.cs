@@ -19,6 +19,7 @@ namespace _3S.ElreVia.Core
 	public enum ProjectAttributes
 	{
 		ReadOnly,
+		ProvidesLanguageModel,
 	}
 
 	public enum ProjectWriteProtectionMode
@@ -162,9 +163,13 @@ namespace _3S.ElreVia.Core
 
 		string SettingsFolder { get; }
 
+		event Action UIReady;
+
 		void Initialize();
 
 		void Shutdown();
+
+		void ReportUIReady();
 	}
 
 	public interface IMessageService2
@@ -270,10 +275,16 @@ namespace _3S.ElreVia.Core
 
 	public interface IArchiveReader
 	{
+		void Initialize(System.IO.Stream stream);
+
+		Objects.IArchivable Load();
 	}
 
 	public interface IArchiveWriter
 	{
+		void Initialize(System.IO.Stream stream, System.Text.Encoding encoding);
+
+		void Save(Objects.IArchivable archivable);
 	}
 
 	public interface ICustomControlProvider
@@ -529,11 +540,21 @@ namespace _3S.ElreVia.Core.LanguageModel
 
 	public interface ICodeIndicatorService
 	{
+		CodeIndicatorState GetState(Objects.IMetaObjectStub metaObjectStub);
+	}
+
+	public enum CodeIndicatorState
+	{
+		None,
+		HasObsolete,
+		HasUnused,
 	}
 
 	public enum TokenType
 	{
 		Identifier,
+		Eof,
+		Operator,
 	}
 
 	public interface IToken
@@ -543,6 +564,8 @@ namespace _3S.ElreVia.Core.LanguageModel
 
 	public interface IScanner
 	{
-		void GetNext(out IToken token);
+		TokenType GetNext(out IToken token);
+
+		Operator GetOperator(IToken token);
 	}
 }

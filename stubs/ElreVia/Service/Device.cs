@@ -51,6 +51,13 @@ namespace _3S.ElreVia.DeviceObject
 		Warning = 0x200,
 		RedundancyPassive = 0x400,
 		DiagnosisInDriver = 0x800,
+		IsOnModule = 0x1000,
+		ConfigurationOk = 0x2000,
+		Enabled = 0x4000,
+		BusOk = 0x8000,
+		ModuleInvisible = 0x10000,
+		ConfigurationMatch = 0x20000,
+		NoLicense = 0x40000,
 	}
 
 	public enum DiagType
@@ -275,6 +282,8 @@ namespace _3S.ElreVia.DeviceObject
 		IList Connectors { get; }
 
 		bool Disable { get; set; }
+
+		bool Exclude { get; }
 
 		Guid Namespace { get; }
 	}

@@ -257,6 +257,8 @@ namespace _3S.ElreVia.Core.Objects
 
 		IPSNode[] GetNodes();
 
+		IPSNode FindNode(Guid objectGuid, bool recursive);
+
 		IObject GetObject(bool toModify);
 
 		IPSNode AddNode(Guid objectGuid, IObject obj, string name);
@@ -279,6 +281,8 @@ namespace _3S.ElreVia.Core.Objects
 		IPSNode[] GetNodes();
 
 		IPSNode FindNode(Guid objectGuid, bool recursive);
+
+		IPSNode[] GetAllNodes();
 
 		void RemoveNodes(IPSNode[] nodes);
 
@@ -305,6 +309,8 @@ namespace _3S.ElreVia.Core.Objects
 		ISVNode[] Children { get; }
 
 		ISVNode GetNode(Guid objectGuid);
+
+		void PasteFromStream(ISVNode targetNode, System.IO.Stream stream, EventHandler<PSPasteEventArgs> pasteHandler, EventHandler<PSPasteConflictEventArgs> pasteConflictHandler);
 	}
 
 	public partial interface IObjectFactory
@@ -452,6 +458,10 @@ namespace _3S.ElreVia.Core.Objects
 		event EventHandler<ObjectEventArgs> ObjectLoaded;
 
 		event EventHandler<ProjectClosedEventArgs> ProjectClosed;
+
+		event EventHandler<PromptEncryptionPasswordEventArgs> ProvideEncryptionPassword;
+
+		bool IsObjectLoaded(int projectHandle, Guid objectGuid);
 
 		IObjectFactoryManager ObjectFactoryManager { get; }
 

@@ -35,6 +35,11 @@ namespace _3S.ElreVia.Core.Online
 	public enum ApplicationState
 	{
 		stop,
+		BPWrite,
+		Run,
+		Stop,
+		InitRetain,
+		Reset,
 	}
 
 	public enum ContentAlignment
@@ -44,6 +49,10 @@ namespace _3S.ElreVia.Core.Online
 
 	public interface IOnlineApplication
 	{
+		Guid ApplicationGuid { get; }
+
+		bool IsLoggedIn { get; }
+
 		ApplicationState ApplicationState { get; }
 	}
 
@@ -99,6 +108,10 @@ namespace _3S.ElreVia.Core.Online
 
 		IOnlineApplication GetApplication(Guid applicationGuid);
 
+		IOnlineApplication[] GetLoggedInApplications(bool includeSimulation);
+
+		IOnlineDevice GetOnlineDevice(Guid deviceGuid);
+
 		IGateway[] GetGateways();
 
 		IGatewayDriver[] GetGatewayDrivers();
@@ -121,7 +134,7 @@ namespace _3S.ElreVia.Core.Online
 		IServiceReader ExecuteService(IServiceWriter writer);
 	}
 
-	public interface IOnlineDevice3 : IOnlineDevice
+	public partial interface IOnlineDevice3 : IOnlineDevice
 	{
 		void SharedConnect(object owner);
 

@@ -17,11 +17,20 @@ namespace _3S.ElreVia.ProjectArchive
 
 	public interface IProjectArchiveItem
 	{
+		IProjectArchiveCategory Category { get; }
+
+		string Id { get; }
 	}
 
 	public interface IProjectArchiveCategory
 	{
+		string Name { get; }
+
+		bool SelectByDefault { get; }
+
 		string[] GetArchiveItemIds(int projectHandle);
+
+		string GetArchiveItemDisplayName(string itemId);
 	}
 
 	/// <summary>An archive item: an item id of a category.</summary>
@@ -30,12 +39,12 @@ namespace _3S.ElreVia.ProjectArchive
 		public ProjectArchiveItem(IProjectArchiveCategory category, string itemId)
 		{
 			Category = category;
-			ItemId = itemId;
+			Id = itemId;
 		}
 
 		public IProjectArchiveCategory Category { get; }
 
-		public string ItemId { get; }
+		public string Id { get; }
 	}
 
 	public interface IExtractProjectArchiveNotifyHandler
@@ -125,7 +134,7 @@ namespace _3S.ElreVia.POUObject
 {
 	public interface IPOUObject : _3S.ElreVia.Core.Objects.IObject
 	{
-		_3S.ElreVia.Core.Objects.IObject Interface { get; }
+		_3S.ElreVia.VarDeclObject.IVarDeclObject Interface { get; }
 
 		_3S.ElreVia.Core.Objects.IObject Implementation { get; set; }
 	}
@@ -147,9 +156,10 @@ namespace _3S.ElreVia.TaskConfig
 	public enum KindOfTask
 	{
 		Cyclic,
+		Freewheeling,
 	}
 
-	public interface ITaskConfigObject
+	public partial interface ITaskConfigObject
 	{
 	}
 
@@ -167,7 +177,7 @@ namespace _3S.ElreVia.TaskConfig
 		bool Remove(IPouObject pou);
 	}
 
-	public interface ITaskObject : _3S.ElreVia.Core.Objects.IObject
+	public partial interface ITaskObject : _3S.ElreVia.Core.Objects.IObject
 	{
 		string Interval { get; set; }
 
@@ -197,7 +207,7 @@ namespace _3S.ElreVia.PlcLogicObject
 
 namespace _3S.ElreVia.VarDeclObject
 {
-	public interface ITextVarDeclObject
+	public partial interface ITextVarDeclObject
 	{
 		_3S.ElreVia.TextDocument.ITextDocument TextDocument { get; }
 	}
@@ -231,6 +241,7 @@ namespace _3S.ElreVia.DUTObject
 {
 	public interface IDUTObject
 	{
+		_3S.ElreVia.VarDeclObject.IVarDeclObject Interface { get; }
 	}
 }
 
@@ -253,6 +264,7 @@ namespace _3S.ElreVia.TextList
 {
 	public interface ITextListEnumerationObject
 	{
+		_3S.ElreVia.VarDeclObject.IVarDeclObject Interface { get; }
 	}
 }
 
@@ -260,6 +272,23 @@ namespace _3S.ElreVia.DataSourcesObject
 {
 	public interface IDataSourceController
 	{
+		bool GetDataSourceState(int projectHandle, Guid objectGuid, out DataSourceState state);
+	}
+
+	public interface IDataSourceObject
+	{
+	}
+
+	public interface IDataSourcesObject
+	{
+	}
+
+	[Flags]
+	public enum DataSourceState
+	{
+		Ok = 0x1,
+		ConnectionVerified = 0x2,
+		NoLicense = 0x4,
 	}
 }
 

@@ -175,10 +175,6 @@ namespace _3S.ElreVia.Core.Views
 	{
 	}
 
-	public partial interface IProgressCallback
-	{
-	}
-
 	public partial interface IWinFormWrapper : IWin32Window
 	{
 	}

@@ -7,6 +7,24 @@ namespace Zallevia.ElreVia.Contract.Command
 {
 	public interface ICdsCommand
 	{
+		string Name { get; }
+
+		string ToolTipText { get; }
+
+		string Description { get; }
+
+		string[] BatchCommands { get; }
+
+		bool Enabled { get; }
+
+		bool Visible { get; }
+
+		Guid Category { get; }
+
+		ResultVoid Execute(string[] args);
+
+		bool IsVisible(bool contextMenu);
+
 		T GetLargeIcon<T>();
 
 		T GetSmallIcon<T>();
@@ -50,6 +68,8 @@ namespace Zallevia.ElreVia.Contract.Command
 		void DisableObjectCommands(Guid objectGuid, params Guid[] commandGuids);
 
 		void EnableObjectCommands(Guid objectGuid, params Guid[] commandGuids);
+
+		ResultVoid ExecuteStandardCommand(Guid commandGuid, bool invokedByContextMenu);
 	}
 
 	public interface ICdsCommandManagerEvents

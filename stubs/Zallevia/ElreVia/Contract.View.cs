@@ -15,6 +15,8 @@ namespace Zallevia.ElreVia.Contract.View
 
 		string Cursor { get; set; }
 
+		WindowState WindowState { get; set; }
+
 		void Activate();
 
 		void BringToFront();
@@ -53,6 +55,8 @@ namespace Zallevia.ElreVia.Contract.View
 		Task ActivateAsync();
 
 		Task BringToFrontAsync();
+
+		Task OpenDevicesViewAsync(params Guid[] guidsToSelect);
 	}
 
 	public interface ICdsMainForm1 : ICdsMainForm
@@ -68,6 +72,8 @@ namespace Zallevia.ElreVia.Contract.View
 		Guid InstanceGuid { get; }
 
 		Guid RootObjectGuid { get; set; }
+
+		Guid ContentViewGuid { get; }
 	}
 
 	public interface ICdsView

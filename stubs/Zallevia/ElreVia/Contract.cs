@@ -216,6 +216,17 @@ namespace Zallevia.ElreVia.Contract
 		ICdsOnlineManager OnlineManager { get; }
 
 		ICdsCommandManager CommandManager { get; }
+
+		ICdsDeviceRepository DeviceRepository { get; }
+	}
+
+	public interface IGenericElreVia
+	{
+		ElreViaState State { get; }
+
+		IEventSource<IElreVia, string> ActionReported { get; }
+
+		T GetInstance<T>();
 	}
 
 	public interface IWorkspaceManager
@@ -251,6 +262,9 @@ namespace Zallevia.ElreVia.Contract
 
 	public interface ICdsOnlineDeviceHost2 : ICdsOnlineDeviceHost
 	{
+		IEventSource<ICdsOnlineDeviceHost, CdsOnlineDeviceConnectionState> ConnectionStateChanged { get; }
+
+		CdsModuleStatus GetModuleStatus();
 	}
 
 	public interface ICdsOnlineEventArgs
@@ -267,7 +281,7 @@ namespace Zallevia.ElreVia.Contract
 
 		void DeselectObject(Guid objectGuid);
 
-		ICdsPSNode FindNode(Guid objectGuid, bool recursive);
+		ICdsPSNode FindNode(Guid objectGuid, bool recursive = true);
 
 		IEnumerable<ICdsPSNode> GetNodes();
 
@@ -285,13 +299,13 @@ namespace Zallevia.ElreVia.Contract
 
 		IEnumerable<ICdsPSNode> GetTaskNodes(Guid parentObjectGuid);
 
-		IResult<IDevicePSNode> AddDevice(DeviceIdentification di, Guid parentObjectGuid, string name, string typeDisplayName, int index);
+		IResult<IDevicePSNode> AddDevice(DeviceIdentification di, Guid parentObjectGuid, string name, string typeDisplayName = null, int index = -1);
 
 		Task<IResult<IDevicePSNode>> AddDeviceAsync(DeviceIdentification di, Guid parentObjectGuid, string name, string typeDisplayName, int index);
 
 		ResultVoid ReplaceDevice(Guid deviceObjectGuid, DeviceIdentification di, string typeDisplayName);
 
-		bool Rename(Guid objectGuid, string newName, bool ensureUniqueName);
+		bool Rename(Guid objectGuid, string newName, bool ensureUniqueName = true);
 
 		void ChangeTypeDisplayName(Guid objectGuid, string typeDisplayName);
 
@@ -299,9 +313,11 @@ namespace Zallevia.ElreVia.Contract
 
 		void RemoveNodes(params Guid[] objectGuids);
 
+		void CopyToStream(Guid[] objectGuids, Stream streamToCopyTo, bool recursive = false);
+
 		void MoveNode(Guid sourceObjectGuid, Guid newParentObjectGuid, int newIndex);
 
-		void PasteFromStream(Stream streamToPasteFrom, Guid rootNodeGuid, Action<ICdsPSPasteEventArgs> pasteActionHandler, Action<ICdsPSPasteConflictEventArgs> pasteConflictActionHandler);
+		void PasteFromStream(Stream streamToPasteFrom, Guid rootNodeGuid, Action<ICdsPSPasteEventArgs> pasteActionHandler, Action<ICdsPSPasteConflictEventArgs> pasteConflictActionHandler = null);
 	}
 
 	public interface ICdsPSNode : IComparable<ICdsPSNode>
@@ -309,6 +325,8 @@ namespace Zallevia.ElreVia.Contract
 		int ProjectHandle { get; }
 
 		Guid ObjectGuid { get; }
+
+		string Name { get; }
 
 		ICdsPSNode Parent { get; }
 
@@ -327,6 +345,7 @@ namespace Zallevia.ElreVia.Contract
 
 	public interface IDevicePSNode : ICdsPSNode
 	{
+		Result<DeviceIdentification> GetDeviceIdentification();
 	}
 
 	public interface ICanBusPSNode : IDevicePSNode
@@ -335,6 +354,9 @@ namespace Zallevia.ElreVia.Contract
 
 	public interface ICdsPSPasteEventArgs
 	{
+		Guid ObjectGuid { get; }
+
+		ICdsPSNode ParentNode { get; }
 	}
 
 	public interface ICdsPSPasteConflict
@@ -424,10 +446,14 @@ namespace Zallevia.ElreVia.Contract
 
 	public interface ICdsDeviceEventArgs
 	{
+		Guid ObjectGuid { get; }
+
+		DeviceIdentification? Device { get; }
 	}
 
 	public interface ICdsDeviceCancelEventArgs : ICdsDeviceEventArgs, ICancelDataEventArgs
 	{
+		void Cancel(string reason);
 	}
 
 	public interface ICdsDeviceEvents
@@ -443,6 +469,7 @@ namespace Zallevia.ElreVia.Contract
 
 	public interface ICdsDeviceRepositoryEventArgs
 	{
+		DeviceIdentification DeviceIdentification { get; }
 	}
 
 	public interface ICdsDeviceRepositoryCancelEventArgs : ICdsDeviceRepositoryEventArgs, ICancelDataEventArgs
@@ -451,10 +478,14 @@ namespace Zallevia.ElreVia.Contract
 
 	public interface ICdsDeviceRepositoryEvents
 	{
+		IEventSource<ICdsDeviceRepositoryEvents, ICdsDeviceRepositoryEventArgs> DescriptionInstalled { get; }
+
+		IEventSource<ICdsDeviceRepositoryEvents, ICdsDeviceRepositoryEventArgs> DescriptionUninstalled { get; }
 	}
 
 	public interface ICdsDeviceRepository
 	{
+		IEnumerable<ICdsDeviceDescription> GetAllDevices(bool useCache, int? type = null, string id = null, string version = null);
 	}
 
 	public interface ICdsDeviceRepository3 : ICdsDeviceRepository
@@ -463,6 +494,9 @@ namespace Zallevia.ElreVia.Contract
 
 	public interface ICdsDeviceDescription
 	{
+		DeviceIdentification DeviceIdentification { get; }
+
+		DeviceInfo DeviceInfo { get; }
 	}
 
 	public interface ICdsDeviceDescription2 : ICdsDeviceDescription

@@ -4,7 +4,11 @@ using System.Collections.Generic;
 
 namespace Zallevia.Tool.Contract
 {
-	public abstract class FunctionToolManifest
+	public abstract class FunctionToolManifest : ToolManifest
+	{
+	}
+
+	public abstract class ToolManifest
 	{
 		public string Id { get; set; }
 

@@ -46,12 +46,26 @@ namespace Zallevia.ToolData.Contract
 		public bool IsSaveRequired { get; set; }
 	}
 
-	public interface IToolDataService
+	public interface IToolDataService : IDisposable
 	{
+		Task SaveAsync(ITransaction transaction);
+
+		Task LoadAsync(IEnumerable<IDataSet> dataSets);
+
+		Task<IEnumerable<IDataSet>> CopyToAsync();
+
+		Task PasteFromAsync(IEnumerable<IDataSet> dataSets);
+
+		Task ResetAsync();
+
+		bool IsSaveRequired { get; }
+
+		event EventHandler<SaveRequiredEventArgs> IsSaveRequiredChanged;
 	}
 
 	public interface IToolDataService1 : IToolDataService
 	{
+		void SetProjectName(string projectName);
 	}
 }
 
@@ -115,6 +129,10 @@ namespace Zallevia.Tool.ToolToToolContractAgreements
 	public static class ParameterName
 	{
 		public const string ElreviaDeviceObjectId = "ElreviaDeviceObjectId";
+
+		public const string ElreviaDeviceIdentification = "ElreviaDeviceIdentification";
+
+		public const string ElreviaSerializedDeviceObject = "ElreviaSerializedDeviceObject";
 	}
 }
 
@@ -123,11 +141,16 @@ namespace Zallevia.ComponentData.Contract
 	public enum ConnectorRole
 	{
 		System,
+		DeviceInput,
+		Slave,
+		EtherCat,
 	}
 
 	public interface IComponentDataService
 	{
 		IComponentGraph ComponentGraph { get; }
+
+		IComponent Component { get; }
 	}
 
 	public interface IEndpointReference
@@ -154,6 +177,10 @@ namespace Zallevia.ComponentData.Contract
 	public interface IComponentGraph2 : IComponentGraph
 	{
 		IEnumerable<IConnection> GetInConnections(IEndpointReference endpoint);
+
+		IEnumerable<IConnector> GetNetworkConnectors(IEndpointReference endpoint);
+
+		IEnumerable<IConnector> GetRootPathConnectors(IEndpointReference endpoint);
 	}
 
 	public interface IItemList<T>
@@ -161,20 +188,36 @@ namespace Zallevia.ComponentData.Contract
 		IEventSource<IItemList<T>, ItemListEventArgs<T>> Changed { get; }
 
 		IEnumerable<T> Items { get; }
+
+		T GetItem(int index);
 	}
 
 	public interface IComponent
 	{
 		Guid Id { get; }
 
-		string Name { get; }
+		LocalizableString Name { get; }
 
 		IItemList<IEngineeringComponent> EngineeringComponents { get; }
+
+		IEngineeringComponent MainEngineeringComponent { get; }
+
+		IEventSource<IComponent, string> PropertyChanged { get; }
+
+		IImportComponents ImportComponents { get; }
+
+		IEnumerable<IConnector> GetConnectors(ConnectorRole role);
+
+		void AssignMainEngineeringComponent(Guid engineeringComponentId);
 	}
 
-	public interface IEngineeringComponent
+	public interface IEngineeringComponent : IItemBase
 	{
-		IItemList<IConnector> Connectors { get; }
+		Guid Id { get; }
+
+		IEngineeringProduct Product { get; }
+
+		IConnectorList Connectors { get; }
 	}
 
 	public interface IConnection
@@ -186,17 +229,23 @@ namespace Zallevia.ComponentData.Contract
 		IConnector SourceConnector { get; }
 
 		IConnector TargetConnector { get; }
+
+		IEngineeringComponent SourceEngineeringComponent { get; }
+
+		IEngineeringComponent TargetEngineeringComponent { get; }
 	}
 
-	public interface IConnector
+	public interface IConnector : IItemBase
 	{
 		Guid Id { get; }
 
 		IComponent Component { get; }
 
-		ConnectorRole Role { get; }
+		IEngineeringComponent EngineeringComponent { get; }
 
-		IParameterSet ParameterSet { get; }
+		Guid ConnectionType { get; }
+
+		ConnectorRole Role { get; }
 	}
 
 	public interface IConnector2 : IConnector
@@ -213,6 +262,10 @@ namespace Zallevia.ComponentData.Contract
 		bool ContainsParameter(string name);
 
 		T GetValue<T>(string name);
+
+		void SetValue(string name, object value);
+
+		void RemoveParameters(params string[] names);
 	}
 }
 
@@ -228,6 +281,10 @@ namespace Zallevia.SuiteUI.Contract.Dialog
 	public interface IHostDialogService
 	{
 		Task ShowMessageDialogAsync(string message, string caption, DialogIcon icon, Zallevia.SuiteUI.PlugInSide.Dialog.DialogButtons buttons);
+
+		Task ShowProgressDialogAsync(IProgressDialog progressDialog);
+
+		Task ShowCustomDialogAsync(ICustomDialog customDialog);
 	}
 }
 
@@ -246,9 +303,5 @@ namespace Zallevia.ToolSuite.SDK.ElreVia
 		public string ProductCode { get; set; }
 
 		public Version DisplayVersion { get; set; }
-	}
-
-	public interface IGenericElreVia
-	{
 	}
 }

@@ -27,6 +27,8 @@ namespace Zallevia.ToolSuite.SDK.Threading
 
 		public Task Run(Action action) => Task.Factory.StartNew(action, CancellationToken.None, TaskCreationOptions.None, this);
 
+		public Task<T> Run<T>(Func<T> function) => Task.Factory.StartNew(function, CancellationToken.None, TaskCreationOptions.None, this);
+
 		protected override void QueueTask(Task task) => _tasks.Add(task);
 
 		protected override bool TryExecuteTaskInline(Task task, bool taskWasPreviouslyQueued) => CheckAccess() && TryExecuteTask(task);
@@ -44,6 +46,14 @@ namespace Zallevia.ToolSuite.SDK.Threading
 			: this(null, null, TaskContinuationOptions.None)
 		{
 		}
+
+		public SynchronizedTaskRunner(Action<Exception> exceptionHandler)
+			: this()
+		{
+			ExceptionHandler = exceptionHandler;
+		}
+
+		public Action<Exception> ExceptionHandler { get; }
 
 		public SynchronizedTaskRunner(TaskFactory taskFactory, TaskScheduler scheduler, TaskContinuationOptions options)
 		{
@@ -145,7 +155,7 @@ namespace Zallevia.ToolSuite.SDK.Threading
 		public static void WaitEx(this Task task) => task.GetAwaiter().GetResult();
 
 		/// <summary>A task that ends when the given one ends; its exception goes to the handler instead.</summary>
-		public static Task ApplyExceptionHandler(this Task task, Action<Exception> handler)
+		public static Task ApplyExceptionHandler(this Task task, Action<Exception> handler = null)
 		{
 			return task.ContinueWith(t =>
 			{

@@ -38,6 +38,14 @@ namespace Zallevia.ToolSuite.SDK
 		public void SetPropertyValue(string name, object value) => Obj.GetType().GetProperty(name, All).SetValue(Obj, value);
 
 		public object GetFieldValue(string name) => Obj.GetType().GetField(name, All).GetValue(Obj);
+
+		public void SetFieldValue(string name, object value) => Obj.GetType().GetField(name, All).SetValue(Obj, value);
+
+		public bool IsPropertyGetterAvail(string name) => Obj.GetType().GetProperty(name, All)?.GetGetMethod(true) != null;
+
+		public bool IsPropertySetterAvail(string name) => Obj.GetType().GetProperty(name, All)?.GetSetMethod(true) != null;
+
+		public bool IsFieldAvail(string name) => Obj.GetType().GetField(name, All) != null;
 	}
 
 	public abstract class RemoteBindableBase : INotifyPropertyChanged

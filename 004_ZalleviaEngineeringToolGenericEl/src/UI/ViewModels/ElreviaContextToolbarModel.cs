@@ -10,6 +10,7 @@
 using System;
 using System.ComponentModel;
 using Zallevia.ElreVia.Contract;
+using TypeGuids = Zallevia.FunctionTool.ElreViaService.TypeGuids;
 using Zallevia.ElreVia.Contract.Command;
 using Zallevia.EngineeringTool.GenericElreviaDevice.ServiceProviders;
 using Zallevia.EngineeringTool.GenericElreviaDevice.UI.Elrevia;

@@ -11,6 +11,8 @@ using Zallevia.ToolSuite.SDK.Drawing;
 
 namespace Zallevia.FunctionTool.ElreViaWPF.ViewModels.Menu
 {
+    using ElreVia = Zallevia.FunctionTool.ElreViaService.ElreVia;
+
     [DebuggerDisplay("{Name}, {Visibility}, {Command.Enabled}")]
     public abstract class CdsCommandMenuItemViewModel : MenuItemViewModelBase
     {

@@ -9,6 +9,8 @@ using Zallevia.FunctionTool.ElreViaService.View;
 
 namespace Zallevia.FunctionTool.ElreViaWPF.ViewModels.Menu
 {
+    using ElreVia = Zallevia.FunctionTool.ElreViaService.ElreVia;
+
     public static class MenuItemViewModelFactory
     {
         public static IEnumerable<MenuItemViewModelBase> Create(IEnumerable<IMenuItemBase> items, Workspace workspace)

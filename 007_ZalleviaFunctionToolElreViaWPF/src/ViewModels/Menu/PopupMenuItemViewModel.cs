@@ -13,6 +13,8 @@ using Zallevia.Theme.Infrastructure;
 
 namespace Zallevia.FunctionTool.ElreViaWPF.ViewModels.Menu
 {
+    using ElreVia = Zallevia.FunctionTool.ElreViaService.ElreVia;
+
     public class PopupMenuItemViewModel : MenuItemViewModelBase
     {
         private int _recursionLock;

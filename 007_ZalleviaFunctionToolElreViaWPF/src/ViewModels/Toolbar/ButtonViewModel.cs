@@ -1,7 +1,7 @@
 using System.Drawing;
 using Zallevia.FunctionTool.ElreViaService;
 using Zallevia.FunctionTool.ElreViaService.Commands;
-using Zallevia.Theme.ZalleviaProperties;
+using static Zallevia.Theme.ZalleviaProperties;
 using Zallevia.ToolSuite.SDK;
 using Zallevia.ToolSuite.SDK.Drawing;
 using System.Windows.Controls;
@@ -9,6 +9,8 @@ using System.Windows.Input;
 
 namespace Zallevia.FunctionTool.ElreViaWPF.ViewModels.Toolbar
 {
+    using ElreVia = Zallevia.FunctionTool.ElreViaService.ElreVia;
+
     public class ButtonViewModel : BindableBase
     {
         #region private members

@@ -1,6 +1,7 @@
 namespace Zallevia.FunctionTool.ElreViaWPF.ViewModels.Toolbar
 {
     using Zallevia.FunctionTool.ElreViaService;
+    using ElreVia = Zallevia.FunctionTool.ElreViaService.ElreVia;
     using Zallevia.FunctionTool.ElreViaService.Commands;
     using Zallevia.FunctionTool.ElreViaService.View;
     using Zallevia.FunctionTool.ElreViaWPF.ViewModels.Menu;
