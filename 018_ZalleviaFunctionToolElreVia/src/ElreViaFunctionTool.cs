@@ -16,7 +16,7 @@ using Zallevia.FunctionTool.ElreVia.Data;
 using Zallevia.FunctionTool.ElreVia.Logging;
 using Zallevia.FunctionTool.ElreViaService;
 using Zallevia.FunctionTool.ElreViaService.Commands;
-using Zallevia.FunctionTool.ElreViaService.Patch;
+using Patch = Zallevia.FunctionTool.ElreViaService.Patch.Patch;
 using Zallevia.FunctionTool.ElreViaWPF;
 using Zallevia.SuiteUI.Contract.Dialog;
 using Zallevia.SuiteUI.Contract.Navigation;
@@ -305,10 +305,10 @@ namespace Zallevia.FunctionTool.ElreVia
 
         public void Dispose()
         {
-            if (ElreviaControl != null)
+            if (_elreviaControl != null)
             {
-                ElreviaControl.Elrevia?.CommandManager.Dispose();
-                ElreviaControl.ShutdownEngine();
+                _elreviaControl.Elrevia?.CommandManager.Dispose();
+                _elreviaControl.ShutdownEngine();
             }
 
             _loggerRunner.Run(() => _isDisposed = true);
@@ -367,19 +367,19 @@ namespace Zallevia.FunctionTool.ElreVia
         private void OnProcessExit(object sender, EventArgs e)
         {
             Logger.Info("Process exit");
-            ElreviaControl?.ForceEngineShutdown();
+            _elreviaControl?.ForceEngineShutdown();
         }
 
         private void OnDomainUnload(object sender, EventArgs e)
         {
             Logger.Info("Current AppDomain is about to be unloaded.");
-            ElreviaControl?.ForceEngineShutdown();
+            _elreviaControl?.ForceEngineShutdown();
         }
 
         private void OnShutdownStarted(object sender, EventArgs e)
         {
             Logger.Info("Dispatcher shutdown started");
-            ElreviaControl?.ShutdownEngine();
+            _elreviaControl?.ShutdownEngine();
         }
 
         private void OnShutdownFinished(object sender, EventArgs e)

@@ -49,7 +49,7 @@ namespace Zallevia.FunctionTool.ElreVia
             return SafeInvoke<Task>(() =>
             {
                 return _hostDialogService?.ShowCustomDialogAsync(customDialog);
-            }, null);
+            }, null) ?? Task.CompletedTask;
         }
 
         public event EventHandler DialogOpening;
@@ -60,7 +60,7 @@ namespace Zallevia.FunctionTool.ElreVia
             return SafeInvoke<Task<int>>(() =>
             {
                 return _hostDialogService?.ShowMessageDialogAsync(text, caption, icon, buttons);
-            }, null);
+            }, null) ?? Task.FromResult(0);
         }
 
         public Task<DialogResult> ShowOpenFileDialogAsync(IFileDialog openFileDialog)
@@ -68,7 +68,7 @@ namespace Zallevia.FunctionTool.ElreVia
             return SafeInvoke<Task<DialogResult>>(() =>
             {
                 return _hostDialogService?.ShowOpenFileDialogAsync(openFileDialog);
-            }, null);
+            }, null) ?? Task.FromResult(default(DialogResult));
         }
 
         public Task<DialogResult> ShowSaveFileDialogAsync(IFileDialog saveFileDialog)
@@ -76,7 +76,7 @@ namespace Zallevia.FunctionTool.ElreVia
             return SafeInvoke<Task<DialogResult>>(() =>
             {
                 return _hostDialogService?.ShowSaveFileDialogAsync(saveFileDialog);
-            }, null);
+            }, null) ?? Task.FromResult(default(DialogResult));
         }
 
         public Task<DialogResult> ShowFolderBrowserDialogAsync(IFolderBrowserDialog folderBrowserDialog)
@@ -84,7 +84,7 @@ namespace Zallevia.FunctionTool.ElreVia
             return SafeInvoke<Task<DialogResult>>(() =>
             {
                 return _hostDialogService?.ShowFolderBrowserDialogAsync(folderBrowserDialog);
-            }, null);
+            }, null) ?? Task.FromResult(default(DialogResult));
         }
 
         public Task ShowProgressDialogAsync(IProgressDialog progressDialog)
@@ -92,7 +92,7 @@ namespace Zallevia.FunctionTool.ElreVia
             return SafeInvoke<Task>(() =>
             {
                 return _hostDialogService?.ShowProgressDialogAsync(progressDialog);
-            }, null);
+            }, null) ?? Task.CompletedTask;
         }
 
         public Task ShowOverlayPageAsync(ViewReference view)
@@ -100,7 +100,7 @@ namespace Zallevia.FunctionTool.ElreVia
             return SafeInvoke<Task>(() =>
             {
                 return _hostDialogService?.ShowOverlayPageAsync(view);
-            }, null);
+            }, null) ?? Task.CompletedTask;
         }
 
         public Task HideOverlayPageAsync()
@@ -108,7 +108,7 @@ namespace Zallevia.FunctionTool.ElreVia
             return SafeInvoke<Task>(() =>
             {
                 return _hostDialogService?.HideOverlayPageAsync();
-            }, null);
+            }, null) ?? Task.CompletedTask;
         }
     }
 }

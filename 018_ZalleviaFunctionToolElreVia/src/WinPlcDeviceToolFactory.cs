@@ -112,7 +112,7 @@ namespace Zallevia.FunctionTool.ElreVia
                 return;
             }
 
-            var device = (IDevicePSNode)_elrevia.ProjectManager.ProjectStructure.FindNode(e.ObjectGuid);
+            var device = (IDevicePSNode)((IElreVia)_elrevia).ProjectManager.ProjectStructure.FindNode(e.ObjectGuid, true);
             var oldDeviceId = device.GetDeviceIdentification().Value;
             if (!_winPlcDeviceIdentifications.Any(di => di.Type == oldDeviceId.Type && di.Id == oldDeviceId.Id))
             {
