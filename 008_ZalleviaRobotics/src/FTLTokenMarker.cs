@@ -2,6 +2,7 @@ using _3S.ElreVia.Controls.Controls;
 using _3S.ElreVia.Core.Objects;
 using _3S.ElreVia.Utilities;
 using Zallevia.Robotics.Helper;
+using Zallevia.Robotics.FTLEditor;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -1168,6 +1169,14 @@ namespace Zallevia.Robotics
                         ctpos++;
             }
 
+            // At the end of the line the last character has not been looked at yet: it belongs to the number only if it continues it.
+            if (currentColumn >= stLine.Length)
+            {
+                if (!IsNumberCharacter(currentChar, state, tokenLen))
+                    currentColumn -= 1;
+                return;
+            }
+
             int digits = chs.Count(digit => digit != 0);
             if (digits > 1)
             {
@@ -1187,6 +1196,13 @@ namespace Zallevia.Robotics
             BASEX = 1,
             FRAC = 2,
             EXP = 3
+        }
+
+        private bool IsNumberCharacter(char c, NumberState state, int tokenLen)
+        {
+            if (state == NumberState.BASEX)
+                return tokenLen == 16 ? IsHexDigit(c) : c == '0' || c == '1';
+            return c >= '0' && c <= '9';
         }
 
         private bool IsHexDigit(char c)

@@ -12,7 +12,7 @@ namespace Zallevia.Robotics
         public IEnumerable<string> GetParsedVariables(string variablesText)
         {
             List<string> list = new List<string>();
-            if ((variablesText != null) && variablesText.Contains('\n'))
+            if (variablesText != null)
             {
                 string[] lines = variablesText.Replace("\t", "").Replace(" ", "").Trim().Split(new char[] { '\n' });
                 foreach (string line in lines)

@@ -20,7 +20,7 @@ namespace Zallevia.Robotics.FTLFileSystem
                     return;
                 }
                 _content = value;
-                Size = (ulong)Content.Length;
+                Size = (ulong)(Content?.Length ?? 0);
                 OnPropertyChanged("Content");
             }
         }

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Zallevia.Robotics.FTLFileSystem
 {
-    public class FTLProject : FTLFileBase
+    public partial class FTLProject : FTLFileBase
     {
         private FTLFile _ftlProjectVariables;
         private readonly AdvancedObservableCollection<FTLProgram> _ftlPrograms;

@@ -7,9 +7,11 @@
  * a pane's text area gains focus, and it picks the pane that edit commands and Select act on.
  */
 using _3S.ElreVia.Controls.Controls;
+using _3S.ElreVia.Core.Components;
 using _3S.ElreVia.Core.Objects;
 using _3S.ElreVia.Core.Views;
 using _3S.ElreVia.Utilities;
+using Zallevia.Robotics.FTLEditor;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;

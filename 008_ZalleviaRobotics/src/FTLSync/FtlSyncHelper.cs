@@ -1,11 +1,12 @@
 using System.Collections.Generic;
-using Zallevia.Robotics.FTLFileSystem;
 using Zallevia.Robotics.FTLSync.Model;
 using Zallevia.Robotics.Helper;
 using _3S.ElreVia.Core.Objects;
 
 namespace Zallevia.Robotics.FTLSync
 {
+    using Zallevia.Robotics.FTLFileSystem;
+
     internal static class FTLSyncHelper
     {
         internal static IFTLProjectObject GetProjectObject(int projectHandle, FTLProject ftlProject)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using _3S.ElreVia.Core.Components;
 using _3S.ElreVia.Core.LanguageModel;
 using _3S.ElreVia.Core.Objects;
 using Zallevia.Robotics.FTLValidation.Interface;

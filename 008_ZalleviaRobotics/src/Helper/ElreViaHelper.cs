@@ -104,7 +104,7 @@ namespace Zallevia.Robotics.Helper
             return Guid.Empty;
         }
 
-        public static IMetaObjectStub GetSingleSelectedNodeMos(IProject project)
+        public static IMetaObjectStub GetSingleSelectedNodeMos(this IProject project)
         {
             var nodes = project?.SelectedSVNodes;
 

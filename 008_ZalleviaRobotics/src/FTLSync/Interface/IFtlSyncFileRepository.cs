@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using Zallevia.Robotics.Ftl.DataModel;
-using Zallevia.Robotics.FTLFileSystem;
 using Zallevia.Robotics.Robot.RobotObjectHandle;
 
 namespace Zallevia.Robotics.FTLSync.Interface
 {
+    using Zallevia.Robotics.FTLFileSystem;
+
     public interface IFTLSyncFileRepository
     {
         void SetProject(int projectHandle);

@@ -1,9 +1,10 @@
 using System.Threading;
 using System.Threading.Tasks;
-using Zallevia.Robotics.FTLFileSystem;
 
 namespace Zallevia.Robotics.FTLSync.Interface
 {
+    using Zallevia.Robotics.FTLFileSystem;
+
     public interface IFTLSyncService
     {
         Task<bool> DeleteFTLProjectAsync(int projectHandle, FTLProject project, CancellationToken ct = default);

@@ -136,8 +136,12 @@ namespace Zallevia.Robotics.FTLSync.Model
 
                 _isEnabled = value;
 
-                if (!_isEnabled)
-                    SelectedAction = SyncAction.None;
+                // The state is already set (Equal refuses a new action through SelectedAction), so the action is dropped here.
+                if (!_isEnabled && _selectedAction != SyncAction.None)
+                {
+                    _selectedAction = SyncAction.None;
+                    OnPropertyChanged(nameof(SelectedAction));
+                }
 
                 OnPropertyChanged(nameof(IsEnabled));
             }

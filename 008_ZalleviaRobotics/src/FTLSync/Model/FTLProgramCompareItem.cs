@@ -1,8 +1,9 @@
-using Zallevia.Robotics.FTLFileSystem;
 using Zallevia.Robotics.FTLFileSystem.Comparer;
 
 namespace Zallevia.Robotics.FTLSync.Model
 {
+    using Zallevia.Robotics.FTLFileSystem;
+
     public class FTLProgramCompareItem : FTLCompareItemBase
     {
         private readonly FTLProgram _localProgram;

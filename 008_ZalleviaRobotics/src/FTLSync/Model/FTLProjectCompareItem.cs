@@ -3,11 +3,12 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
-using Zallevia.Robotics.FTLFileSystem;
 using Zallevia.Robotics.FTLFileSystem.Comparer;
 
 namespace Zallevia.Robotics.FTLSync.Model
 {
+    using Zallevia.Robotics.FTLFileSystem;
+
     public partial class FTLProjectCompareItem : FTLCompareItemBase
     {
         private readonly FTLProject _localProject;

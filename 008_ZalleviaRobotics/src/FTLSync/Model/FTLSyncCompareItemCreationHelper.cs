@@ -1,11 +1,12 @@
 using Zallevia.Robotics.FTLFileSystem.Comparer;
-using Zallevia.Robotics.FTLFileSystem;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace Zallevia.Robotics.FTLSync.Model
 {
+    using Zallevia.Robotics.FTLFileSystem;
+
     internal static class FTLSyncCompareItemCreationHelper
     {
         internal static IReadOnlyList<FTLCompareItemBase> CreateCompareItems(IReadOnlyList<FTLProject> local, IReadOnlyList<FTLProject> target, CompareMode projectCompareMode)

@@ -10,7 +10,6 @@ using _3S.ElreVia.Core.Components;
 using _3S.ElreVia.Core.Messages;
 using _3S.ElreVia.Core.Online;
 using Zallevia.Robotics.FTLSync.Interface;
-using Zallevia.Robotics.FTLFileSystem;
 using Zallevia.Robotics.Helper;
 using Zallevia.Robotics.Resources;
 using Zallevia.Robotics.Robot.RobotObjectHandle;
@@ -18,6 +17,8 @@ using IDirInfo3 = _3S.ElreVia.Core.Online.IDirInfo3;
 
 namespace Zallevia.Robotics.FTLSync.Services
 {
+    using Zallevia.Robotics.FTLFileSystem;
+
     [TypeGuid(ClassGuid)]
     public class FTLRemoteSyncFileRepository : IFTLRemoteSyncFileRepository
     {
@@ -473,7 +474,7 @@ namespace Zallevia.Robotics.FTLSync.Services
         private Task<bool> GetFileAsync(string targetFile, out string hostFile, CancellationToken ct = new CancellationToken())
         {
             hostFile = Path.GetTempFileName();
-            return ElreViaFileHelper.ReadFileFromDeviceAsync(_onlineDevice, targetFile, hostFile, deleteDestinationFileIfExists: true, ct: ct);
+            return ElreViaFileHelper.ReadFileFromDeviceAsync(_onlineDevice, targetFile, hostFile, _onlineDevice.IsConnected, ct: ct);
         }
 
         private async Task<FTLFile> UpdateOrCreateFtlProjectVariablesAsync(string ftlProjectVariableFileName, FTLProject ftlProject, bool includeContent, CancellationToken ct = new CancellationToken())
@@ -677,9 +678,9 @@ namespace Zallevia.Robotics.FTLSync.Services
             var distinctFileNames = enumerable.Select(Path.GetFileNameWithoutExtension).Distinct();
             foreach (var fileName in distinctFileNames)
             {
-                var codeFile = enumerable.FirstOrDefault(x => x.EndsWith(fileName + ".tip",
+                var codeFile = enumerable.FirstOrDefault(x => x.EndsWith("/" + fileName + ".tip",
                     StringComparison.OrdinalIgnoreCase));
-                var variablesFile = enumerable.FirstOrDefault(x => x.EndsWith(fileName + ".tid",
+                var variablesFile = enumerable.FirstOrDefault(x => x.EndsWith("/" + fileName + ".tid",
                     StringComparison.OrdinalIgnoreCase));
 
                 if (codeFile == null)

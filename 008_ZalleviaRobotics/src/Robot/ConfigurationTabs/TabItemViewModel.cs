@@ -169,8 +169,7 @@ namespace Zallevia.Robotics.Robot.ConfigurationTabs
 		/// <returns></returns>
 		public string GetLanguageModel()
 		{
-			// Returns an empty string in this class.
-			return string.Empty;
+			return GetDeclarationSnippetForErrorGvl();
 		}
 	}
 }

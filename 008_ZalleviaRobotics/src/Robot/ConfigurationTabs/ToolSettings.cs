@@ -2,7 +2,7 @@ using _3S.ElreVia.Core;
 using _3S.ElreVia.Core.Components;
 using _3S.ElreVia.Core.Objects;
 
-namespace Zallevia.Robotics.Robot.ConfigurationTabs
+namespace Zallevia.Robotics.Robot.ConfigurationTabs.ToolTab
 {
     /// <summary>
     /// The serialization names are the storage keys: renaming the OffsetZ property keeps the key

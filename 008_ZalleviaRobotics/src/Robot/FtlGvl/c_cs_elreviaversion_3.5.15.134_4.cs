@@ -10,7 +10,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using _3S.ElreVia;
-using _3S.ElreVia.Archive;
 using _3S.ElreVia.Core;
 using _3S.ElreVia.Core.Components;
 using _3S.ElreVia.Core.LanguageModel;
@@ -18,8 +17,6 @@ using _3S.ElreVia.Core.Objects;
 using _3S.ElreVia.IECTextEditor;
 using _3S.ElreVia.ObjectManagerUtilities;
 using _3S.ElreVia.TextDocument;
-using _3S.ElreVia.TextEditor;
-using _3S.ElreVia.TextEditor.Utilities;
 using _3S.ElreVia.Utilities;
 using _3S.ElreVia.VarDeclObject;
 using Zallevia.Robotics.Resources;
@@ -242,7 +239,7 @@ END_VAR";
 
         public string GetLanguageModel()
         {
-            return string.Empty;
+            return GetVarInfoSnippet(GetValidVariableNames());
         }
     }
 

@@ -8,8 +8,6 @@ using System.Windows.Forms;
 using _3S.ElreVia.AxisGroupEditor;
 using _3S.ElreVia.AxisGroupObject;
 using _3S.ElreVia.Controls.Controls;
-using _3S.ElreVia.Controls.Objects;
-using _3S.ElreVia.Controls.Utilities;
 using _3S.ElreVia.Core;
 using _3S.ElreVia.Core.Components;
 using _3S.ElreVia.Core.LanguageModel;
@@ -31,7 +29,7 @@ namespace Zallevia.Robotics.Robot.RobotObject
 {
 
 	[TypeGuid("{BF7A1C68-DEBA-4BBD-85B9-4FBBE2B5830F}")]
-	public class RobotEditor : UserControl, IEditor, IHasOnlineMode, ICustomEditorObject
+	public class RobotEditor : UserControl, IEditorView, IEditor, IHasOnlineMode, ICustomEditorObject
 	{
 		#region Variables
 

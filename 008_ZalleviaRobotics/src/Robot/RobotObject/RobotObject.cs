@@ -262,7 +262,7 @@ namespace Zallevia.Robotics.Robot.RobotObject
         #endregion private
         public string GetLanguageModel()
         {
-            return string.Empty;
+            return GetDeclarationSnippetForRobotGvl(FtlGvlObject.MetaObject.Name + LangModelNamingConstants.VarInfoGvlSuffix);
         }
     }
 }

@@ -12,7 +12,6 @@ namespace Zallevia.Robotics.Robot.RobotObject
     using _3S.ElreVia.Core.Components;
     using _3S.ElreVia.Core.Objects;
     using _3S.ElreVia.TaskConfig;
-    using _3S.ElreVia.SoftMotion.EtherCATNetwork;
     using _3S.ElreVia.VisualObject;
     using _3S.ElreVia.VisualElem;
     using _3S.ElreVia.VisualStyles;
@@ -21,7 +20,6 @@ namespace Zallevia.Robotics.Robot.RobotObject
     using _3S.ElreVia.STObject;
 
     using Zallevia.Robotics.Helper;
-    using Zallevia.Robotics.Resources;
 
     [_3S.ElreVia.Core.Components.TypeGuid("{41DCE9A6-742B-4C07-BAA3-91EA2E9F94F7}")]
     public partial class RobotObjectFactory : IObjectFactory
@@ -366,7 +364,7 @@ namespace Zallevia.Robotics.Robot.RobotObject
                 {
                     visuManagerObject.ViewSettings.StartVisu = "Visualization";
                     visuManagerObject.ViewSettings.BestFit = false;
-                    visuManagerObject.ViewSettings.ClientSizeMode = VisualClientSizeMode.Dynamic;
+                    visuManagerObject.ViewSettings.ClientSizeMode = VisualClientSizeMode.AutoDetect;
 
                     Guid visuObjectGuid = APEnvironment.ObjectMgr.AddObject(
                         projectHandle, 
@@ -459,7 +457,7 @@ namespace Zallevia.Robotics.Robot.RobotObject
                     webVisuManagerObject.ViewSettings.UpdateRate = 200;
                     webVisuManagerObject.ViewSettings.CommBufferSize = 50000;
                     webVisuManagerObject.ViewSettings.BestFit = false;
-                    webVisuManagerObject.ViewSettings.ClientSizeMode = VisualClientSizeMode.Fix;
+                    webVisuManagerObject.ViewSettings.ClientSizeMode = VisualClientSizeMode.Specified;
                     webVisuManagerObject.ViewSettings.ClientSize = new System.Drawing.Size(1499, 1934);
 
                     string webVisuObjectName = webVisualizationFactory.ObjectBaseName;
@@ -639,26 +637,26 @@ namespace Zallevia.Robotics.Robot.RobotObject
             // Create default administrator group and user
             IVisuGroup admins = userMgmt.GetGroups().Create(Common.VISU_DEFAULT_GROUP_ADMIN_NAME);
             userMgmt.GetGroups().AddGroupToObject(admins, -1, userMgmt);
-            IVisuUser defaultAdmin = userMgmt.GetUser().Create(Common.VISU_DEFAULT_USER_ADMIN_NAME, Common.VISU_DEFAULT_USER_ADMIN_FULLNAME, Common.VISU_DEFAULT_USER_ADMIN_PWD, admins.Name, "");
+            IVisuUser defaultAdmin = userMgmt.GetUser().Create(Common.VISU_DEFAULT_USER_ADMIN_NAME, Common.VISU_DEFAULT_USER_ADMIN_FULLNAME, Common.VISU_DEFAULT_USER_ADMIN_PWD, admins.Name, "", false, true);
             userMgmt.GetUser().AddUserToObject(defaultAdmin, -1, userMgmt);
             admins.AddMember(defaultAdmin);
 
             // Create default service group and user
             IVisuGroup service = userMgmt.GetGroups().Create(Common.VISU_DEFAULT_GROUP_SERVICE_NAME);
             userMgmt.GetGroups().AddGroupToObject(service, -1, userMgmt);
-            IVisuUser defaultService = userMgmt.GetUser().Create(Common.VISU_DEFAULT_USER_SERVICE_NAME, Common.VISU_DEFAULT_USER_SERVICE_FULLNAME, Common.VISU_DEFAULT_USER_SERVICE_PWD, service.Name, "");
+            IVisuUser defaultService = userMgmt.GetUser().Create(Common.VISU_DEFAULT_USER_SERVICE_NAME, Common.VISU_DEFAULT_USER_SERVICE_FULLNAME, Common.VISU_DEFAULT_USER_SERVICE_PWD, service.Name, "", false, true);
             userMgmt.GetUser().AddUserToObject(defaultService, -1, userMgmt);
             service.AddMember(defaultService);
 
             // Create default operator group and user
             IVisuGroup operators = userMgmt.GetGroups().Create(Common.VISU_DEFAULT_GROUP_OPERATOR_NAME);
             userMgmt.GetGroups().AddGroupToObject(operators, -1, userMgmt);
-            IVisuUser defaultOperator = userMgmt.GetUser().Create(Common.VISU_DEFAULT_USER_OPERATOR_NAME, Common.VISU_DEFAULT_USER_OPERATOR_FULLNAME, Common.VISU_DEFAULT_USER_OPERATOR_PWD, operators.Name, "");
+            IVisuUser defaultOperator = userMgmt.GetUser().Create(Common.VISU_DEFAULT_USER_OPERATOR_NAME, Common.VISU_DEFAULT_USER_OPERATOR_FULLNAME, Common.VISU_DEFAULT_USER_OPERATOR_PWD, operators.Name, "", false, true);
             userMgmt.GetUser().AddUserToObject(defaultOperator, -1, userMgmt);
             operators.AddMember(defaultOperator);
 
             // Create default none group
-            IVisuGroup none = userMgmt.GetGroups().Create(Common.VISU_DEFAULT_GROUP_NONE_NAME, false, 0, _3S.ElreVia.VisualObject.TimeUnit.Minutes, false, "");
+            IVisuGroup none = userMgmt.GetGroups().Create(Common.VISU_DEFAULT_GROUP_NONE_NAME, false, 0, _3S.ElreVia.VisualObject.TimeUnit.Minute, false, "");
             userMgmt.GetGroups().AddGroupToObject(none, -1, userMgmt);
 
             APEnvironment.ObjectMgr.SetObject(visuManagerObject.MetaObject, true, null);
@@ -672,7 +670,7 @@ namespace Zallevia.Robotics.Robot.RobotObject
         private static void CreateFrameAndAddToVisu(int projectHandle, Guid objectGuid, string stVisuName, IVisualObject vo, int width, int height)
         {
             IFrameCreator2 frameCreator = (IFrameCreator2)Helper.ElreViaHelper.VisualElemFactory.CreateInstance("VisuFbFrame");
-            frameCreator.ScaleType = VisuEnumIsotropicType.VISU_ISOTROPIC_NONE;
+            frameCreator.ScaleType = VisuEnumIsotropicType.ANISOTROPIC;
             frameCreator.SetContainedVisualizations(new string[] { stVisuName }, projectHandle, objectGuid);
             IVisualElem frame = frameCreator.CreateVisualElement("MyFrame");
             frame.Identification = Guid.NewGuid();

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using _3S.ElreVia;
 using _3S.ElreVia.AxisGroupObject;
-using _3S.ElreVia.Controls.Objects;
 using _3S.ElreVia.Core;
 using _3S.ElreVia.Core.Components;
 using _3S.ElreVia.Core.Objects;

@@ -202,11 +202,11 @@ namespace Zallevia.Robotics.Robot.RobotObjectHandle
 
                 if ( _wizard.MainKinematic?.FBName != null ) {
                     string RepModeOut = "";
-                    if ( _wizard.MainKinematic.FBName.Equals( Zallevia.Robotics.Helper.Common.ZALLEVIA_IDENTIFIER_TRIPOD ) )
+                    if ( _wizard.MainKinematic.FBName.Equals( Common.ZALLEVIA_IDENTIFIER_TRIPOD ) )
                     {
                         RepModeOut = Common.RepositionModeType.Linear.ToString();
                     }
-                    else if (_wizard.MainKinematic.FBName.StartsWith( Zallevia.Robotics.Helper.Common.ZALLEVIA_IDENTIFIER ))
+                    else if (_wizard.MainKinematic.FBName.StartsWith( Common.ZALLEVIA_IDENTIFIER ))
                     {
                         RepModeOut = Common.RepositionModeType.PTP.ToString();
                     }

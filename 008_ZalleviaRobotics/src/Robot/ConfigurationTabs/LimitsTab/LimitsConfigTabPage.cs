@@ -45,7 +45,7 @@ namespace Zallevia.Robotics.Robot.ConfigurationTabs.LimitsTab
             LimitsTabItemViewModel.ReducedAxisSpeedViewItems.Clear();
             LimitsTabItemViewModel.ReloadReducedAxisSpeedSettingsMainKinematic();
             LimitsTabItemViewModel.ReloadReducedAxisSpeedSettingsToolKinematic();
-            LimitsTabItemViewModel.HasMainKinematic = _robotEditor?.GetMainKinematics() != null;
+            LimitsTabItemViewModel.HasMainKinematic = _robotEditor?.GetMainKinematics(false) != null;
             _reloading = false;
         }
 

@@ -67,7 +67,7 @@ namespace Zallevia.Robotics.Robot.ConfigurationTabs.ToolTab
 
         private void OnSelectToolKinematicCommand()
         {
-            KinematicsHelper.TryCreateKinematicsSelector(this.Editor, runAsTool: true);
+            KinematicsHelper.TryCreateKinematicsSelector(this.Editor, isToolKinematic: true);
         }
     }
 }

@@ -1,0 +1,91 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using Xunit;
+using Zallevia.Robotics.FTLFileSystem;
+using Zallevia.Robotics.FTLSync;
+using Zallevia.Robotics.FTLSync.Model;
+using Zallevia.Robotics.FTLSync.Services;
+
+namespace Robotics.Tests
+{
+    public class SyncTests
+    {
+        internal static FTLProject Project(string name, params (string Program, string Code)[] programs)
+        {
+            var project = new FTLProject($"$PlcLogic$/R/ftl/{name}.tt", "R");
+            foreach (var (program, code) in programs)
+            {
+                var ftlProgram = new FTLProgram { Name = project.Path + "/" + program, ParentDirectory = project };
+                ftlProgram.CodeFile = File(project, program + ".tip", code);
+                project.AddProgram(ftlProgram);
+            }
+            return project;
+        }
+
+        internal static FTLFile File(FTLProject project, string name, string text)
+        {
+            return new FTLFile(project.Path + "/" + name) { ParentDirectory = project, Content = Stream(text), IsContentDataInitialized = true };
+        }
+
+        private static Stream Stream(string text) => new MemoryStream(Encoding.UTF8.GetBytes(text));
+
+        [Fact]
+        public void ComparesProjectsAndProgramsOfBothSides()
+        {
+            var local = new[] { Project("P", ("A", "Lin(p1)"), ("B", "Lin(p2)"), ("C", "")) };
+            var remote = new[] { Project("P", ("A", "Lin(p1)"), ("B", "Lin(p3)")), Project("Q") };
+
+            var items = FTLSyncCompareItemCreationHelper.CreateCompareItems(local, remote, CompareMode.Full);
+
+            var states = items.ToDictionary(i => i.LocalDisplayName + "|" + i.RemoteDisplayName, i => i.ComparisonState);
+            Assert.Equal(ComparisonState.Unequal, states["P|P"]);
+            Assert.Equal(ComparisonState.Equal, states["A|A"]);
+            Assert.Equal(ComparisonState.Unequal, states["B|B"]);
+            Assert.Equal(ComparisonState.LocalOnly, states["C|"]);
+            Assert.Equal(ComparisonState.TargetOnly, states["|Q"]);
+        }
+
+        [Fact]
+        public void AnItemThatBecomesEqualDropsItsAction()
+        {
+            var local = Project("P", ("A", "Lin(p1)"));
+            var remote = Project("P", ("A", "Lin(p2)"));
+            var item = new FTLProgramCompareItem(local.FTLPrograms[0], remote.FTLPrograms[0], CompareMode.Full) { SelectedAction = SyncAction.ToTarget };
+
+            remote.FTLPrograms[0].CodeFile.Content = Stream("Lin(p1)");
+
+            Assert.Equal(ComparisonState.Equal, item.ComparisonState);
+            Assert.Equal(SyncAction.None, item.SelectedAction);
+        }
+
+        [Fact]
+        public void AFileMayLoseItsContent()
+        {
+            var file = new FTLFile("$PlcLogic$/R/ftl/P.tt/_globalvars.tid") { Content = Stream("a : DINT;") };
+
+            file.Content = null;
+
+            Assert.Equal(0ul, file.Size);
+        }
+
+        private class PlcDirectory : FTLRemoteSyncFileRepository
+        {
+            internal override Task<IEnumerable<string>> GetFtlFullFileNamesAsync(string ftlProjectDirectoryName)
+            {
+                return Task.FromResult(new[] { "FastMove.tip", "FastMove.tid", "Move.tip", "Move.tid" }.Select(f => ftlProjectDirectoryName + "/" + f));
+            }
+        }
+
+        [Fact]
+        public async Task PairsProgramFilesByTheirWholeName()
+        {
+            var project = await new PlcDirectory().LoadFtlProjectContentAsync("$PlcLogic$/R/ftl/P.tt", "R", false);
+
+            Assert.Equal(new[] { "$PlcLogic$/R/ftl/P.tt/FastMove", "$PlcLogic$/R/ftl/P.tt/Move" }, project.FTLPrograms.Select(p => p.Name).OrderBy(n => n));
+        }
+    }
+}
