@@ -29,6 +29,7 @@ namespace ElreviaRemoteStarter
                     return Zallevia.Common.Commandline.FluentProcess.Create()
                         .WithWorkingDirectory(Environment.CurrentDirectory)
                         .WithFileName(elreviaStarterPath)
+                        .WithArgument(string.Join(" ", Array.ConvertAll(args, arg => $"\"{arg}\"")))
                         .HideConsole()
                         .AsAdministrator()
                         .Start((Stream)null, true);

@@ -1,5 +1,7 @@
+using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.IO;
+using Microsoft.CSharp;
 using Xunit;
 
 namespace Programs.Tests
@@ -62,6 +64,21 @@ namespace Programs.Tests
             var (exitCode, output) = ProgramRun.Run(folder, "ElreviaRemoteStarter.exe");
             Assert.Equal(0, exitCode);
             Assert.Contains($"is installed at {installDir}.", output);
+        }
+
+        [Fact]
+        public void RemoteStarterHandsItsArgumentsToANewerStarterInTheTarget()
+        {
+            var folder = ProgramRun.NewFolder();
+            var install = Directory.CreateDirectory(Path.Combine(folder, "target", "ELREVIA", "Install")).FullName;
+            // The newer starter: a higher assembly version, printing the arguments it gets.
+            var newer = new CSharpCodeProvider().CompileAssemblyFromSource(
+                new CompilerParameters { GenerateExecutable = true, OutputAssembly = Path.Combine(install, "ElreviaStarter.exe") },
+                "[assembly: System.Reflection.AssemblyVersion(\"99.0.0.0\")] static class P { static void Main(string[] a) " +
+                "{ System.Console.WriteLine(\"args=[\" + string.Join(\",\", a) + \"]\"); } }");
+            Assert.Empty(newer.Errors);
+            File.WriteAllText(Path.Combine(folder, "Packager.txt"), $"[toolpackagerdata]\ntarget={Path.Combine(folder, "target")}\n");
+            Assert.Contains("args=[/uninstall]", ProgramRun.Run(folder, "ElreviaRemoteStarter.exe", "/uninstall").Output);
         }
     }
 }
