@@ -7,6 +7,8 @@ namespace Zallevia.DeviceTool.ElreVia.WinPlc
     {
         public static DeviceIdentification Parse(string input)
         {
+            if (input == null)
+                throw new ArgumentNullException(nameof(input));
             if (!TryParse(input, out var deviceIdentification))
             {
                 throw new FormatException($"Unable to parse device identification from '{input}'");
@@ -17,7 +19,7 @@ namespace Zallevia.DeviceTool.ElreVia.WinPlc
 
         public static bool TryParse(string input, out DeviceIdentification deviceIdentification)
         {
-            string[] deviceIdentificationParts = input.Split(';');
+            string[] deviceIdentificationParts = input?.Split(';') ?? new string[0];
             if ((deviceIdentificationParts.Length >= 2) && (deviceIdentificationParts.Length <= 3) &&
                 int.TryParse(deviceIdentificationParts[0], out var productCode))
             {

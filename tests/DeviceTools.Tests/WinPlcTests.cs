@@ -50,6 +50,17 @@ namespace DeviceTools.Tests
         }
 
         [Fact]
+        public void A_connector_without_device_identification_is_named_missing()
+        {
+            var parameters = Fake<IParameterSet>.Of((m, a) => null);
+            var connector = Fake<IConnector>.Of((m, a) => m.Name == "get_ParameterSet" ? parameters : null);
+
+            var error = Assert.Throws<CdsException>(() => new FieldbusManager(null).AddMaster(Guid.NewGuid(), connector));
+
+            Assert.Contains("Missing ElreviaDeviceIdentification parameter", error.Message);
+        }
+
+        [Fact]
         public void An_unknown_fieldbus_type_is_named_in_its_error()
         {
             var factory = new FieldbusMasterManagerFactory(null);

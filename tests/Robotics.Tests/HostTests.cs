@@ -88,6 +88,8 @@ namespace Robotics.Tests
             var result = await validator.ValidateAsync(Ide.Objects[Container].Object);
             Assert.False(result.IsValid);
             Assert.StartsWith("Failed to validate object type", result.ErrorMessage);
+            // The refusal reaches the compile as a warning of the validator's language model.
+            Assert.Contains("{warning 'FTL Validation: Failed to validate object type", validator.GetLanguageModel());
         }
 
         [Fact]

@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 using _3S.ElreVia.Utilities;
 using Xunit;
 
@@ -56,6 +58,14 @@ namespace Utilities.Tests
                 stream.WriteByte((byte)'c');
             }
             Assert.Equal("abc", File.ReadAllText(path));
+        }
+
+        [Fact]
+        public void AppendAllLinesKeepsItsEncoding()
+        {
+            string path = Path.GetTempFileName();
+            AuthFile.AppendAllLines(path, new[] { "a" }, Encoding.Unicode);
+            Assert.Equal("a" + Environment.NewLine, File.ReadAllText(path, Encoding.Unicode));
         }
     }
 }

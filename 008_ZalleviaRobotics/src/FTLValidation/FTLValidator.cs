@@ -122,7 +122,7 @@ namespace Zallevia.Robotics.FTLValidation
 
         public string GetLanguageModel()
         {
-            return string.Empty;
+            return GetDeclarationSnippetForWarningGvl();
         }
     }
 }

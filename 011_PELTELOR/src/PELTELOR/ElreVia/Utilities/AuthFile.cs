@@ -325,9 +325,13 @@ namespace _3S.ElreVia.Utilities
                     AuthFile.CreateSignatureFile(path, data);
                 }
             }
-            else
+            else if (encoding == null)
             {
                 File.AppendAllLines(path, contents);
+            }
+            else
+            {
+                File.AppendAllLines(path, contents, encoding);
             }
         }
 
