@@ -3,8 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Zallevia.ElreVia.Contract;
+using Zallevia.EngineeringTool.GenericElreviaDevice;
 using Zallevia.FunctionTool.ElreVia;
 using Zallevia.Plugin.Contract.Metadata;
+using Zallevia.SuiteUI.Contract.ToolView;
+using Zallevia.SuiteUI.WPF.Contract;
 using Zallevia.Tool.Contract;
 using Zallevia.ToolData.Contract;
 
@@ -12,7 +15,8 @@ namespace SuiteTool
 {
     /// <summary>
     ///   Does what the suite does with its ELREVIA tool: creates it, initializes and starts it, takes its engine,
-    ///   project data service and WinPLC device tool factory, then stops and disposes it.
+    ///   project data service and WinPLC device tool factory, then stops and disposes it; then the same for the tool of
+    ///   a generic ELREVIA device, with its workspace and view provider.
     /// </summary>
     internal static class Program
     {
@@ -87,6 +91,17 @@ namespace SuiteTool
 
             await tool.StopAsync();
             tool.Dispose();
+
+            // The tool the suite creates for a generic ELREVIA device.
+            var deviceTool = new GenericElreviaDeviceTool();
+            deviceTool.StateChanged += (sender, args) => Console.WriteLine($"Device tool state: {args.State}");
+            await deviceTool.InitializeAsync(new ExampleHost());
+            await deviceTool.StartAsync();
+            var workspace = await deviceTool.GetServiceAsync<ICustomWorkspace>();
+            var viewProvider = await deviceTool.GetServiceAsync<IWpfViewProviderService>();
+            Console.WriteLine($"Device tool workspace: {workspace?.GetType().Name}, view provider: {viewProvider?.GetType().Name}");
+            await deviceTool.StopAsync();
+            deviceTool.Dispose();
         }
     }
 }
