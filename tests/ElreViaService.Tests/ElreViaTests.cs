@@ -7,6 +7,7 @@ using _3S.ElreVia.Core.Components;
 using Xunit;
 using Zallevia.ElreVia.Contract;
 using Zallevia.FunctionTool.ElreViaService;
+using Zallevia.FunctionTool.ElreViaService.View;
 
 namespace ElreViaService.Tests
 {
@@ -84,6 +85,19 @@ namespace ElreViaService.Tests
             Assert.Null(manager.ActiveWorkspace);
             Assert.Empty(manager.Workspaces);
             Assert.Equal(id, destroyed);
+        }
+
+        [Fact]
+        public void A_view_added_to_a_workspace_is_announced_as_its_active_view()
+        {
+            var workspace = new Workspace(Guid.NewGuid());
+            var view = new CdsView(null, Guid.NewGuid(), null);
+            CdsView added = null, activeWhenAdded = null;
+            workspace.ViewAdded += (s, v) => { added = v; activeWhenAdded = workspace.ActiveView; };
+
+            workspace.AddView(view);
+            Assert.Same(view, added);
+            Assert.Same(view, activeWhenAdded);
         }
 
         [Fact]

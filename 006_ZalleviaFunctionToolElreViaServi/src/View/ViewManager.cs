@@ -23,6 +23,8 @@ namespace Zallevia.FunctionTool.ElreViaService.View
         {
         }
 
+        public event EventHandler<CdsView> ViewAdded;
+
         public event EventHandler<CdsView> ViewRemoved;
 
         public event EventHandler Disposed;
@@ -74,6 +76,7 @@ namespace Zallevia.FunctionTool.ElreViaService.View
         {
             _views.Add(view);
             ActiveView = view;
+            ViewAdded?.Invoke(this, view);
         }
 
         public void RemoveView(CdsView view)
