@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using Zallevia.FunctionTool.ElreViaService;
 using Zallevia.SuiteUI.Contract;
 using Zallevia.SuiteUI.Contract.Dialog;
+using Zallevia.SuiteUI.PlugInSide.Dialog;
 using Zallevia.ToolSuite.SDK.Threading;
 
 namespace Zallevia.FunctionTool.ElreVia
@@ -61,6 +62,14 @@ namespace Zallevia.FunctionTool.ElreVia
             {
                 return _hostDialogService?.ShowMessageDialogAsync(text, caption, icon, buttons);
             }, null) ?? Task.FromResult(0);
+        }
+
+        public Task ShowMessageDialogAsync(string message, string caption, DialogIcon icon, DialogButtons buttons)
+        {
+            return SafeInvoke<Task>(() =>
+            {
+                return _hostDialogService?.ShowMessageDialogAsync(message, caption, icon, buttons);
+            }, null) ?? Task.CompletedTask;
         }
 
         public Task<DialogResult> ShowOpenFileDialogAsync(IFileDialog openFileDialog)

@@ -17,7 +17,7 @@ namespace SuiteTool.Tests
 {
     public class FunctionToolTests
     {
-        private class HostWithoutServices : IHost
+        internal class HostWithoutServices : IHost
         {
             public Guid InstanceGuid => Guid.Empty;
 

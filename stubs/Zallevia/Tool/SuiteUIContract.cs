@@ -56,7 +56,7 @@ namespace Zallevia.SuiteUI.Contract.Dialog
 	{
 	}
 
-	public interface IHostDialogService2 : IDisposable
+	public interface IHostDialogService2 : IHostDialogService, IDisposable
 	{
 		event EventHandler DialogOpening;
 
