@@ -82,7 +82,7 @@ namespace Zallevia.FunctionTool.ElreViaService
             {
                 switch (change.Action)
                 {
-                    case PSChangeAction.ObjectAdded:
+                    case PSChangeAction.Add:
                         var addedObject = change.AffectedNode.ObjectGuid;
 
                         DisableObjectCommandsForDisabledDevices(change.AffectedNode);
@@ -99,7 +99,7 @@ namespace Zallevia.FunctionTool.ElreViaService
                         }
 
                         break;
-                    case PSChangeAction.ObjectRemoved:
+                    case PSChangeAction.Remove:
                         ElreVia.Singleton.CommandManager.CleanupDisabledObjectCommands();
                         break;
                 }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using _3S.ElreVia.Core.Components;
+using _3S.ElreVia.Core.Objects;
 using Xunit;
 using Zallevia.ElreVia.Contract;
 using Zallevia.FunctionTool.ElreViaService;
@@ -37,6 +38,31 @@ namespace ElreViaService.Tests
             }
             finally
             {
+                TestElreVia.Release(elreVia);
+            }
+        }
+
+        [Fact]
+        public void An_object_that_the_IDE_removes_takes_its_disabled_commands_along()
+        {
+            var elreVia = TestElreVia.Create();
+            APEnvironment.Engine = new FakeEngine();
+            try
+            {
+                Guid obj = Guid.NewGuid(), cmd = Guid.NewGuid();
+                elreVia.CommandManager.DisableObjectCommands(obj, new[] { cmd });
+                elreVia.State = ElreViaState.Started;
+                new HostDataManager();
+                var ide = new FakeProjectStructure();
+                elreVia.ProjectManager.ProjectStructure.Link(ide);
+
+                ide.Raise(PSChangeAction.Remove, new FakeNode { ObjectGuid = obj });
+
+                Assert.False(elreVia.CommandManager.IsObjectCommandDisabled(obj, cmd));
+            }
+            finally
+            {
+                APEnvironment.Engine = null;
                 TestElreVia.Release(elreVia);
             }
         }

@@ -5,10 +5,14 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Threading;
+using _3S.ElreVia.Core;
+using _3S.ElreVia.Core.Commands;
 using _3S.ElreVia.Core.Components;
 using _3S.ElreVia.Core.Device;
 using _3S.ElreVia.Core.LanguageModel;
+using _3S.ElreVia.Core.Objects;
 using _3S.ElreVia.Core.Online;
+using _3S.ElreVia.Core.Views;
 using _3S.ElreVia.DeviceObject;
 using Zallevia.FunctionTool.ElreViaService;
 using Zallevia.ToolSuite.SDK.Data;
@@ -135,5 +139,136 @@ namespace ElreViaService.Tests
         public bool IsExcludedFromBuild(int projectHandle, Guid objectGuid) => false;
         public IScanner CreateScanner(string text) => new Scanner(text);
         public IScanner CreateScanner(string text, bool a, bool b, bool c, bool d) => new Scanner(text);
+    }
+    /// <summary>The IDE's object manager: the project holds no objects.</summary>
+    [TypeGuid("{5A0B6C1E-2F3D-4E5A-9B8C-7D6E5F4A3B2D}")]
+    public class FakeObjectManager : IObjectManager19
+    {
+        public event EventHandler<ObjectAddingEventArgs> ObjectAdding;
+        public event EventHandler<ObjectEventArgs> ObjectAdded;
+        public event EventHandler<ObjectCancelEventArgs> ObjectRemoving;
+        public event EventHandler<ObjectRemovedEventArgs> ObjectRemoved;
+        public event EventHandler<ObjectMovingEventArgs> ObjectMoving;
+        public event EventHandler<ObjectMovedEventArgs> ObjectMoved;
+        public event EventHandler<ObjectRenamingEventArgs> ObjectRenaming;
+        public event EventHandler<ObjectRenamedEventArgs> ObjectRenamed;
+        public event EventHandler<ObjectCancelEventArgs> ObjectModificationRequested;
+        public event EventHandler<ObjectEventArgs> ObjectModifying;
+        public event EventHandler<ObjectModifiedEventArgs> ObjectModified;
+        public event EventHandler<ObjectEventArgs> ObjectLoaded;
+        public event EventHandler<ProjectClosedEventArgs> ProjectClosed;
+        public event EventHandler<PromptEncryptionPasswordEventArgs> ProvideEncryptionPassword;
+        public IObjectFactoryManager ObjectFactoryManager => null;
+        public bool IsObjectLoaded(int projectHandle, Guid objectGuid) => false;
+        public bool ExistsObject(int projectHandle, Guid objectGuid) => false;
+        public Guid[] GetAllObjects(int projectHandle) => new Guid[0];
+        public Guid[] GetAllObjects(int projectHandle, string name) => new Guid[0];
+        public IMetaObject GetObjectToRead(int projectHandle, Guid objectGuid) => throw new NotSupportedException();
+        public IMetaObject GetObjectToModify(int projectHandle, Guid objectGuid) => throw new NotSupportedException();
+        public IMetaObjectStub GetMetaObjectStub(int projectHandle, Guid objectGuid) => throw new NotSupportedException();
+        public void SetObject(IMetaObject metaObject, bool commit = true, object reserved = null) => throw new NotSupportedException();
+        public Guid AddObject(int projectHandle, Guid parentObjectGuid, Guid objectGuid, IObject obj, string name, int index = -1) => throw new NotSupportedException();
+        public void RenameObject(int projectHandle, Guid objectGuid, string newName) => throw new NotSupportedException();
+        public string GetUniqueName(int projectHandle, Guid parentObjectGuid, Guid namespaceGuid, string baseName, ref Guid conflictingObjectGuid) => baseName;
+        public IProjectStructure GetProjectStructure(int projectHandle) => null;
+        public IStructuredView GetStructuredView(int projectHandle, Guid structuredViewGuid) => null;
+        public IUndoManager GetUndoManager(int projectHandle) => null;
+    }
+
+    /// <summary>The IDE's engine, in one: its project manager with the one open project, and a command manager without commands.</summary>
+    internal class FakeEngine : IEngine5, IProjectManager, IProject, ICommandManager12
+    {
+        public object CommandManager => this;
+        public IProjectManager Projects => this;
+        public IEditorManager EditorManager => null;
+        public IFrame Frame { get; set; }
+        public IMessageService2 MessageService => null;
+        public IOEMCustomization OEMCustomization => null;
+        public string SettingsFolder => null;
+        public event Action UIReady;
+        public void Initialize() { }
+        public void Shutdown() { }
+        public void ReportUIReady() { }
+
+        public event PrimaryProjectSwitchedEventHandler PrimaryProjectSwitched;
+        IProject[] IProjectManager.Projects => new IProject[] { this };
+        public IProject PrimaryProject => this;
+        public IProject GetProjectByHandle(int handle) => this;
+        public IProject OpenProject(string path) => throw new NotSupportedException();
+        public IProject CreateProject(string path) => throw new NotSupportedException();
+        public void CloseProject(IProject project) { }
+
+        public int Handle => 1;
+        public string Path => "Test.project";
+        public bool Dirty => false;
+        public Guid ActiveApplication { get; set; }
+        public ISVNode[] SelectedSVNodes { get; set; }
+        public event ProjectEventHandler SelectionChanged;
+        public bool HasAttribute(ProjectAttributes attribute) => false;
+        public void SelectSVNode(ISVNode node, bool addToSelection) { }
+        public void SelectSVNodes(ISVNode[] nodes, bool addToSelection) { }
+        public void DeselectSVNode(ISVNode node) { }
+        public void DeselectSVNodes(ISVNode[] nodes) { }
+        public void Save() { }
+        public void SaveAs(string path) { }
+
+        public event EventHandler<CommandExecutingEventArgs> CommandExecuting;
+        public event EventHandler<CommandExecutedEventArgs> CommandExecuted;
+        public ICommand[] Commands => new ICommand[0];
+        public ICommand GetCommand(Guid commandGuid) => null;
+        public ICommand GetBatchCommand(string[] tokens) => null;
+        public ICommand[] GetCommands(Guid categoryGuid) => new ICommand[0];
+        public ICommandCategory GetCategory(Guid categoryGuid) => null;
+        public bool GetCommandEnabled(Guid commandGuid) => false;
+        public bool IsCommandVisible(Guid commandGuid, bool contextMenu) => false;
+        public void ExecuteCommand(Guid commandGuid, string[] batchArguments) { }
+        public void ExecuteTextCommand(Guid commandGuid, string text, bool invokedByContextMenu) { }
+        public string[] CreateStandardCommandBatchArguments(Guid commandGuid, bool invokedByContextMenu) => null;
+        public string[] CreateToggleCommandBatchArguments(Guid commandGuid, bool invokedByContextMenu) => null;
+        public string[] CreateListCommandBatchArguments(Guid commandGuid, int index, bool invokedByContextMenu) => null;
+    }
+
+    /// <summary>The IDE's structure of the open project: raises the changes it is given.</summary>
+    internal class FakeProjectStructure : IProjectStructure
+    {
+        private class Change : IPSChange
+        {
+            public IPSNode AffectedNode { get; set; }
+            public PSChangeAction Action { get; set; }
+        }
+
+        public int ProjectHandle => 1;
+        public event EventHandler<PSChangedEventArgs> Changed;
+        public void Raise(PSChangeAction action, IPSNode node) => Changed?.Invoke(this, new PSChangedEventArgs(new IPSChange[] { new Change { Action = action, AffectedNode = node } }));
+        public IPSNode[] GetNodes() => new IPSNode[0];
+        public IPSNode FindNode(Guid objectGuid, bool recursive) => null;
+        public IPSNode[] GetAllNodes() => new IPSNode[0];
+        public void RemoveNodes(IPSNode[] nodes) { }
+        public void CopyToStream(IPSNode[] nodes, Stream stream, bool recursive) { }
+        public bool CanPasteFromStream(Stream stream) => false;
+        public void PasteFromStream(Stream stream, EventHandler<PSPasteEventArgs> pasteHandler, EventHandler<PSPasteConflictEventArgs> pasteConflictHandler) { }
+    }
+
+    /// <summary>An object at the top of the IDE's project structure.</summary>
+    internal class FakeNode : IPSNode
+    {
+        public int ProjectHandle => 1;
+        public Guid ObjectGuid { get; set; }
+        public Type ObjectType => typeof(object);
+        public Type[] EmbeddedObjectTypes => new Type[0];
+        public IPSNode ParentNode => null;
+        public int Index => 0;
+        public bool IsFolder => false;
+        public bool OrderedSubObjects => false;
+        public string GetName(bool resolveLocalizedDisplayName) => "Object";
+        public string GetFullName() => "Object";
+        public IPSNode[] GetNodes() => new IPSNode[0];
+        public IPSNode FindNode(Guid objectGuid, bool recursive) => null;
+        public IObject GetObject(bool toModify) => null;
+        public IPSNode AddNode(Guid objectGuid, IObject obj, string name) => throw new NotSupportedException();
+        public void Move(IPSNode newParentNode, int newIndex) => throw new NotSupportedException();
+        public void Remove() => throw new NotSupportedException();
+        public void Rename(string newName) => throw new NotSupportedException();
+        public void PasteFromStream(Stream stream, EventHandler<PSPasteEventArgs> pasteHandler, EventHandler<PSPasteConflictEventArgs> pasteConflictHandler) => throw new NotSupportedException();
     }
 }

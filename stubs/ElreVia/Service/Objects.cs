@@ -172,8 +172,6 @@ namespace _3S.ElreVia.Core.Objects
 		Remove,
 		Move,
 		UpdatePropValue,
-		ObjectAdded,
-		ObjectRemoved,
 	}
 
 	public interface IPSChange
