@@ -71,7 +71,11 @@ namespace Zallevia.FunctionTool.ElreViaService
             _application = _applicationContext.GetApplicationAsync().ResultEx();
             _applicationElementService = ElreVia.Singleton.GetHostServicesAsync<ICtrApplicationElementService>().ResultEx().FirstOrDefault();
             _notificationManager?.CtrApplicationEventsAsync.AddHandler(GenerateElreviaProject);
+            _notificationManager?.CtrApplicationElementEventsAsync.AddHandler(OnElementUpdated);
             APEnvironment.ObjectMgr.ProjectClosed += OnProjectClosed;
+            APEnvironment.ObjectMgr.ProjectLoadFinished += OnProjectLoadedFinished;
+            APEnvironment.ObjectMgr.ObjectRenamed += ObjectMgr_ObjectRenamed;
+            APEnvironment.ObjectMgr.ObjectModified += ObjectMgr_ObjectModified;
         }
 
         private CtrApplicationElementData FindElementByInstanceName(CtrApplicationElementData root, string instanceName)

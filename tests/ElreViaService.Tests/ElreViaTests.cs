@@ -2,10 +2,12 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using _3S.ElreVia.Core.Components;
 using _3S.ElreVia.Core.Objects;
 using Xunit;
+using Zallevia.ApplicationModel.Contract;
 using Zallevia.ElreVia.Contract;
 using Zallevia.FunctionTool.ElreViaService;
 
@@ -59,6 +61,29 @@ namespace ElreViaService.Tests
                 ide.Raise(PSChangeAction.Remove, new FakeNode { ObjectGuid = obj });
 
                 Assert.False(elreVia.CommandManager.IsObjectCommandDisabled(obj, cmd));
+            }
+            finally
+            {
+                APEnvironment.Engine = null;
+                TestElreVia.Release(elreVia);
+            }
+        }
+
+        [Fact]
+        public async Task Once_the_IDE_has_loaded_the_project_the_suites_element_updates_reach_ElreVia()
+        {
+            var model = new FakeApplicationModel();
+            var elreVia = TestElreVia.Create("Test", model);
+            APEnvironment.Engine = new FakeEngine();
+            try
+            {
+                elreVia.State = ElreViaState.Started;
+                new ApplicationModelManager();
+                ((FakeObjectManager)APEnvironment.ObjectMgr).FinishLoading();
+
+                await model.ElementEvents.Raise(model.Application, new CtrApplicationElementEventArgs { GeneratorIds = new Guid[0] });
+
+                Assert.True(model.Application.DataRead);
             }
             finally
             {

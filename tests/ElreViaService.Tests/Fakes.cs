@@ -14,21 +14,26 @@ using _3S.ElreVia.Core.Objects;
 using _3S.ElreVia.Core.Online;
 using _3S.ElreVia.Core.Views;
 using _3S.ElreVia.DeviceObject;
+using Zallevia.ApplicationModel.Contract;
 using Zallevia.FunctionTool.ElreViaService;
 using Zallevia.ToolSuite.SDK.Data;
 
 namespace ElreViaService.Tests
 {
-    /// <summary>An ElreVia service on the calling thread, with no host services.</summary>
+    /// <summary>An ElreVia service on the calling thread, with the host services it is given.</summary>
     internal static class TestElreVia
     {
-        private class NoHostServices : IHostServiceProvider
+        private class HostServices : IHostServiceProvider
         {
-            public Task<IEnumerable<T>> GetServicesAsync<T>() => Task.FromResult(Enumerable.Empty<T>());
+            private readonly object[] _services;
+
+            public HostServices(object[] services) => _services = services;
+
+            public Task<IEnumerable<T>> GetServicesAsync<T>() => Task.FromResult(_services.OfType<T>());
         }
 
-        public static ElreVia Create(string profileName = "Test") =>
-            new ElreVia(Dispatcher.CurrentDispatcher, profileName, new Version(1, 0), true, new object[0], true, new NoHostServices(), false, null);
+        public static ElreVia Create(string profileName = "Test", params object[] hostServices) =>
+            new ElreVia(Dispatcher.CurrentDispatcher, profileName, new Version(1, 0), true, new object[0], true, new HostServices(hostServices), false, null);
 
         public static void Release(ElreVia elreVia) => ((IDisposable)elreVia.DataService).Dispose();
     }
@@ -140,7 +145,7 @@ namespace ElreViaService.Tests
         public IScanner CreateScanner(string text) => new Scanner(text);
         public IScanner CreateScanner(string text, bool a, bool b, bool c, bool d) => new Scanner(text);
     }
-    /// <summary>The IDE's object manager: the project holds no objects.</summary>
+    /// <summary>The IDE's object manager: the project holds no objects; it tells when the project has finished loading.</summary>
     [TypeGuid("{5A0B6C1E-2F3D-4E5A-9B8C-7D6E5F4A3B2D}")]
     public class FakeObjectManager : IObjectManager19
     {
@@ -158,6 +163,8 @@ namespace ElreViaService.Tests
         public event EventHandler<ObjectEventArgs> ObjectLoaded;
         public event EventHandler<ProjectClosedEventArgs> ProjectClosed;
         public event EventHandler<PromptEncryptionPasswordEventArgs> ProvideEncryptionPassword;
+        public event EventHandler<ProjectLoadFinishedEventArgs> ProjectLoadFinished;
+        public void FinishLoading() => ProjectLoadFinished?.Invoke(this, new ProjectLoadFinishedEventArgs(1));
         public IObjectFactoryManager ObjectFactoryManager => null;
         public bool IsObjectLoaded(int projectHandle, Guid objectGuid) => false;
         public bool ExistsObject(int projectHandle, Guid objectGuid) => false;
@@ -270,5 +277,44 @@ namespace ElreViaService.Tests
         public void Remove() => throw new NotSupportedException();
         public void Rename(string newName) => throw new NotSupportedException();
         public void PasteFromStream(Stream stream, EventHandler<PSPasteEventArgs> pasteHandler, EventHandler<PSPasteConflictEventArgs> pasteConflictHandler) => throw new NotSupportedException();
+    }
+    /// <summary>The suite's application model: raises the element events it is given.</summary>
+    internal class FakeApplicationModel : ICtrApplicationNotificationManager, ICtrApplicationContext
+    {
+        internal class Events<T> : IAsyncEventSource<T>
+        {
+            private Func<object, T, Task> _handlers;
+
+            public void AddHandler(Func<object, T, Task> handler) => _handlers += handler;
+
+            public Task Raise(object sender, T args) => _handlers?.Invoke(sender, args) ?? Task.CompletedTask;
+        }
+
+        public FakeApplicationElement Application { get; } = new FakeApplicationElement();
+        public Events<CtrApplicationElementEventArgs> ElementEvents { get; } = new Events<CtrApplicationElementEventArgs>();
+        public IAsyncEventSource<CtrApplicationEventArgs> CtrApplicationEventsAsync { get; } = new Events<CtrApplicationEventArgs>();
+        public IAsyncEventSource<CtrApplicationElementEventArgs> CtrApplicationElementEventsAsync => ElementEvents;
+        public Task<ICtrApplicationElement> GetApplicationAsync() => Task.FromResult<ICtrApplicationElement>(Application);
+        public Task<IEnumerable<CtrElementDefinitionData>> GetElementDefinitionsUsedInApplicationAsync() => throw new NotSupportedException();
+        public Task<CtrRenderedElementData[]> GetRenderedElementsAsync(string plcName) => throw new NotSupportedException();
+    }
+
+    /// <summary>An element of the suite's application: notes when its data is read.</summary>
+    internal class FakeApplicationElement : ICtrApplicationElement
+    {
+        public bool DataRead { get; private set; }
+        public Guid Id => Guid.Empty;
+        public string DefinitionID => "Element";
+        public string Name => "Element";
+        public string UniqueInstanceName => "Element";
+        public IEnumerable<ICtrApplicationElement> Children => new ICtrApplicationElement[0];
+        public Task<ICtrApplicationElement> GetChildApplicationElementByIdAsync(Guid id) => throw new NotSupportedException();
+        public Task<ICtrParameter> GetParameterByIdAsync(string id) => throw new NotSupportedException();
+
+        public Task<CtrApplicationElementData> ExportDataAsync()
+        {
+            DataRead = true;
+            return Task.FromResult(new CtrApplicationElementData());
+        }
     }
 }

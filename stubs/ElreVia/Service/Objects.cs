@@ -457,6 +457,8 @@ namespace _3S.ElreVia.Core.Objects
 
 		event EventHandler<ProjectClosedEventArgs> ProjectClosed;
 
+		event EventHandler<ProjectLoadFinishedEventArgs> ProjectLoadFinished;
+
 		event EventHandler<PromptEncryptionPasswordEventArgs> ProvideEncryptionPassword;
 
 		bool IsObjectLoaded(int projectHandle, Guid objectGuid);

@@ -91,6 +91,8 @@ namespace Zallevia.ApplicationModel.Contract
 	public interface ICtrApplicationNotificationManager
 	{
 		IAsyncEventSource<CtrApplicationEventArgs> CtrApplicationEventsAsync { get; }
+
+		IAsyncEventSource<CtrApplicationElementEventArgs> CtrApplicationElementEventsAsync { get; }
 	}
 
 	public interface ICtrParameter
