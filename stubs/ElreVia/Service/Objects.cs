@@ -172,8 +172,6 @@ namespace _3S.ElreVia.Core.Objects
 		Remove,
 		Move,
 		UpdatePropValue,
-		ObjectAdded,
-		ObjectRemoved,
 	}
 
 	public interface IPSChange
@@ -458,6 +456,8 @@ namespace _3S.ElreVia.Core.Objects
 		event EventHandler<ObjectEventArgs> ObjectLoaded;
 
 		event EventHandler<ProjectClosedEventArgs> ProjectClosed;
+
+		event EventHandler<ProjectLoadFinishedEventArgs> ProjectLoadFinished;
 
 		event EventHandler<PromptEncryptionPasswordEventArgs> ProvideEncryptionPassword;
 
