@@ -152,6 +152,21 @@ namespace ElreViaService.Tests
         }
 
         [Fact]
+        public void Next_editor_announces_the_other_editor_as_the_active_view()
+        {
+            var workspace = new Workspace(Guid.NewGuid());
+            var first = new CdsEditorView(new FakeEditorView(), Guid.NewGuid(), null);
+            var second = new CdsEditorView(new FakeEditorView(), Guid.NewGuid(), null);
+            workspace.AddView(first);
+            workspace.AddView(second);
+            CdsView activated = null;
+            workspace.ActiveViewChanged += (s, v) => activated = v;
+
+            workspace.NextEditor();
+            Assert.Same(first, activated);
+        }
+
+        [Fact]
         public void Progress_reports_each_step_until_all_jobs_are_done()
         {
             var reported = new System.Collections.Generic.List<string>();

@@ -278,6 +278,23 @@ namespace ElreViaService.Tests
         public void Rename(string newName) => throw new NotSupportedException();
         public void PasteFromStream(Stream stream, EventHandler<PSPasteEventArgs> pasteHandler, EventHandler<PSPasteConflictEventArgs> pasteConflictHandler) => throw new NotSupportedException();
     }
+
+    /// <summary>An IDE editor view with no control.</summary>
+    internal class FakeEditorView : IEditorView
+    {
+        public System.Windows.Forms.Control Control => null;
+        public System.Windows.Forms.Control[] Panes => null;
+        public string Caption => "Editor";
+        public string Description => null;
+        public System.Drawing.Icon SmallIcon => null;
+        public System.Drawing.Icon LargeIcon => null;
+        public IEditor Editor => null;
+        public bool CanExecuteStandardCommand(Guid commandGuid) => false;
+        public void ExecuteStandardCommand(Guid commandGuid) { }
+        public void GetSelection(out long position, out int length) { position = 0; length = 0; }
+        public void Select(long position, int length) { }
+    }
+
     /// <summary>The suite's application model: raises the element events it is given.</summary>
     internal class FakeApplicationModel : ICtrApplicationNotificationManager, ICtrApplicationContext
     {

@@ -27,6 +27,8 @@ namespace Zallevia.FunctionTool.ElreViaService.View
 
         public event EventHandler<CdsView> ViewRemoved;
 
+        public event EventHandler<CdsView> ActiveViewChanged;
+
         public event EventHandler Disposed;
 
         public IEnumerable<CdsView> Views => _views;
@@ -36,10 +38,15 @@ namespace Zallevia.FunctionTool.ElreViaService.View
             get => _activeView;
             set
             {
+                var changed = _activeView != value;
                 _activeView = value;
                 if (value is CdsEditorView editorView)
                 {
                     _editorViewInFront = editorView;
+                }
+                if (changed)
+                {
+                    ActiveViewChanged?.Invoke(this, value);
                 }
             }
         }

@@ -20,6 +20,7 @@ namespace Zallevia.FunctionTool.ElreViaWPF.ViewModels
 			Tabs = new ObservableCollection<CdsTabViewModel>(workspace.Views.Select(view => new CdsTabViewModel(view)));
 			workspace.ViewAdded += Workspace_ViewAdded;
 			workspace.ViewRemoved += Workspace_ViewRemoved;
+			workspace.ActiveViewChanged += Workspace_ActiveViewChanged;
 		}
 
 		public Workspace Workspace { get; }
@@ -51,6 +52,11 @@ namespace Zallevia.FunctionTool.ElreViaWPF.ViewModels
 			var tab = Tabs.First(t => t.View == view);
 			Tabs.Remove(tab);
 			tab.Dispose();
+			OnPropertyChanged(nameof(SelectedTab));
+		}
+
+		private void Workspace_ActiveViewChanged(object sender, CdsView view)
+		{
 			OnPropertyChanged(nameof(SelectedTab));
 		}
 	}
