@@ -263,6 +263,7 @@ namespace Zallevia.DeviceTool.ElreVia.WinPlc
                     await _dialogService.ShowMessageDialogAsync(string.Format(Resources.ElreVia_DeviceIsNotInstalled, _plcDeviceIdentificationString), Resources.ElreVia_DeviceNotFound, DialogIcon.Warning, DialogButtons.Ok);
                     return;
                 }
+                _fieldbusConnectionManager?.Dispose();
                 _fieldbusConnectionManager = new FieldbusConnectionManager(_componentDataService, _lazyElrevia, _fieldbusManager, _ecMasterConnector);
             }
 
