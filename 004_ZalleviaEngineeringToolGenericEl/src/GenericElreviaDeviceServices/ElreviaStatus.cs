@@ -223,7 +223,7 @@ namespace Zallevia.EngineeringTool.GenericElreviaDevice.GenericElreviaDeviceServ
                 // Start with a letter or underscore (position 0).
                 var validName = Regex.Replace(originalName, @"^[^a-zA-Z_]+", InvalidCharReplacement);
                 // All chars (position >0) must be one of [a-zA-Z0-9_].
-                validName = Regex.Replace(validName, @"[^\d\w]+", InvalidCharReplacement);
+                validName = Regex.Replace(validName, @"[^a-zA-Z0-9_]+", InvalidCharReplacement);
                 // Don't start or end with "_"
                 return validName.Trim(InvalidCharReplacement.ToCharArray());
             }
@@ -482,7 +482,16 @@ namespace Zallevia.EngineeringTool.GenericElreviaDevice.GenericElreviaDeviceServ
         public void Dispose()
         {
             if (_onlineDeviceHost != null) EventHelper.RemoveHandler(_onlineDeviceHost.ConnectionStateChanged, OnConnectionStatusChanged);
+            if (_onlineManager != null) EventHelper.RemoveHandler(_onlineManager.InitCompleted, OnOnlineManagerInitCompleted);
             if(_slaveConnectorParameterSet != null) EventHelper.RemoveHandler(_slaveConnectorParameterSet.ParametersChanged, _slaveConnectorParameterSet_ParametersChanged);
+            var cdsDeviceRepositoryEvents = _serviceProvider.HostServices.GenericElreVia.GetInstance<ICdsDeviceRepositoryEvents>();
+            if (cdsDeviceRepositoryEvents != null)
+            {
+                EventHelper.RemoveHandler(cdsDeviceRepositoryEvents.DescriptionUninstalled, DescriptionUninstalledEventHandler);
+                EventHelper.RemoveHandler(cdsDeviceRepositoryEvents.DescriptionInstalled, DescriptionInstalledEventHandler);
+            }
+            var componentPropertyChanged = _serviceProvider.HostServices.HostComponentDataService.Component.PropertyChanged;
+            if (componentPropertyChanged != null) EventHelper.RemoveHandler(componentPropertyChanged, OnComponentPropertyChanged);
             if (Workspace != null)
             {
                 _serviceProvider.HostServices.ElreVia.WorkspaceManager.DestroyWorkspace(Workspace.InstanceGuid);
