@@ -65,7 +65,7 @@ namespace Zallevia.EngineeringTool.GenericElreviaDevice.GenericElreviaDeviceServ
 
         public void Dispose()
         {
-
+            _serviceProvider.InternalServices.ElreviaStatus.DeviceObjectIdChanged -= ElreviaStatus_DeviceObjectIdChanged;
         }
     }
 }
