@@ -7,6 +7,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Input;
+using log4net;
 using Zallevia.ElreVia.Contract;
 using Zallevia.ElreVia.Contract.Command;
 using Zallevia.Theme.Infrastructure;
@@ -36,7 +37,9 @@ namespace Zallevia.EngineeringTool.GenericElreviaDevice.UI.Elrevia
             // Task.Run moves the host call off the calling thread, so a bound button returns at
             // once; the command parameter is not used.
             ExecutionCommand = new RelayCommand(obj => System.Threading.Tasks.Task.Run(() =>
-                                                    _elrevia.CommandManager.ExecuteStandardCommand(_commandGuid, false)));
+                                                    _elrevia.CommandManager.ExecuteStandardCommand(_commandGuid, false))
+                                                    .ContinueWith(task => LogManager.GetLogger(typeof(StandardCommand)).Error(task.Exception),
+                                                        System.Threading.Tasks.TaskContinuationOptions.OnlyOnFaulted));
         }
 
         private void Command_PropertyChanged(object sender, PropertyChangedEventArgs e)
