@@ -263,7 +263,7 @@ namespace Zallevia.FunctionTool.ElreViaService
                     {
                         return;
                     }
-                    if (value != currentParameter.Value)
+                    if (value.ToString() != currentParameter.Value?.ToString())
                     {
                         await this._applicationElementService.UpdateParameterAsync(currentParameter, value);
                     }
@@ -356,7 +356,7 @@ namespace Zallevia.FunctionTool.ElreViaService
                                                         _logger.Warn("Serializable Value " + parameterMapping.ElreviaName + " not found in elrevia object " + actualFile.Name + ".");
                                                     }
                                                     CtrParameterData actualParameter = elementData.Parameters.ToList().Find(p => p.Id == parameterMapping.ParameterId);
-                                                    if (actualParameter != null && actualValue != null && actualValue.ToString() != actualParameter.Value.ToString())
+                                                    if (actualParameter != null && actualValue != null && actualParameter.Value != null && actualValue.ToString() != actualParameter.Value.ToString())
                                                     {
                                                         currentParametersToUpdate.Add((actualParameter, parameterMapping));
                                                     }
@@ -368,7 +368,7 @@ namespace Zallevia.FunctionTool.ElreViaService
                                                         foreach ((CtrParameterData actualParameter, CtrParameterMappingData parameterMapping) in currentParametersToUpdate)
                                                         {
                                                             object actualValue = genericObject.GetSerializableValue(parameterMapping.ElreviaName);
-                                                            object newValue = null;
+                                                            object newValue = actualValue;
                                                             if (parameterMapping.MappingType == CtrMappingElreviaType.Value)
                                                             {
                                                                 var type = actualValue.GetType();
@@ -386,7 +386,7 @@ namespace Zallevia.FunctionTool.ElreViaService
                                                                     MotionPluginHelper.SingleAxisReference selectedSoftmotionObjectInSelector = null;
                                                                     foreach (var current in listOfSoftmotionObjects)
                                                                     {
-                                                                        if (current.ReferenceName == referenceMetaObject.Name)
+                                                                        if (referenceMetaObject != null && current.CustomName == referenceMetaObject.Name)
                                                                         {
                                                                             selectedSoftmotionObjectInSelector = current;
                                                                         }
@@ -1121,7 +1121,7 @@ namespace Zallevia.FunctionTool.ElreViaService
                                     MotionPluginHelper.SingleAxisReference selectedSoftmotionObjectInSelector = null;
                                     foreach (var current in listOfSoftmotionObjects)
                                     {
-                                        if (current.CustomName == referenceMetaObject.Name)
+                                        if (referenceMetaObject != null && current.CustomName == referenceMetaObject.Name)
                                         {
                                             selectedSoftmotionObjectInSelector = current;
                                         }
@@ -1402,6 +1402,7 @@ namespace Zallevia.FunctionTool.ElreViaService
                 finally
                 {
                     File.Delete(tmpFile);
+                    File.Delete(Path.ChangeExtension(tmpFile, null));
                 }
             }
 
@@ -1412,9 +1413,11 @@ namespace Zallevia.FunctionTool.ElreViaService
                     return;
                 }
                 IMetaObject metaToSet = null;
-                TObj objectToSet = APEnvironment.ObjectMgr.GetObjectToModify(projectHandle, objectGuid).Object as TObj;
+                IMetaObject metaToModify = APEnvironment.ObjectMgr.GetObjectToModify(projectHandle, objectGuid);
+                TObj objectToSet = metaToModify.Object as TObj;
                 if (objectToSet == null)
                 {
+                    APEnvironment.ObjectMgr.SetObject(metaToModify);
                     throw new NullReferenceException();
                 }
                 try
@@ -1426,6 +1429,10 @@ namespace Zallevia.FunctionTool.ElreViaService
                     if (metaToSet != null && metaToSet.IsToModify)
                     {
                         APEnvironment.ObjectMgr.SetObject(metaToSet);
+                    }
+                    else if (metaToSet == null)
+                    {
+                        APEnvironment.ObjectMgr.SetObject(metaToModify, false);
                     }
                 }
             }
@@ -1450,7 +1457,7 @@ namespace Zallevia.FunctionTool.ElreViaService
                         Version curVersion = Version.Parse(curVersionString);
                         if (usedLibInProject != null)
                         {
-                            if (!(usedLibInProject?.Version > curVersion))
+                            if (!(usedLibInProject?.Version < curVersion))
                             {
                                 continue;
                             }
