@@ -93,7 +93,7 @@ namespace Zallevia.FunctionTool.ElreViaService
                     }
                     catch (Exception exception)
                     {
-                        ElreVia.Singleton.Frame.MessageService.Error(string.Format(Resources.ElreVia_UnableToArchive, exception.Message));
+                        ElreVia.Singleton.Invoke(() => ElreVia.Singleton.Frame.MessageService.Error(string.Format(Resources.ElreVia_UnableToArchive, exception.Message)));
                     }
 
                     _logger.Debug($"{nameof(ArchiveService)}.{nameof(this.Archive)}() finished");
