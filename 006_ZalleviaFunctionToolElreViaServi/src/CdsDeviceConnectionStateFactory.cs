@@ -41,7 +41,7 @@ namespace Zallevia.FunctionTool.ElreViaService
                 || host.IsDisposed)
             {
                 host = new CdsOnlineDeviceHost(objectId);
-                _cache.TryAdd(objectId, host);
+                _cache[objectId] = host;
             }
 
             return host;
