@@ -246,6 +246,11 @@ namespace Zallevia.FunctionTool.ElreViaService
                 allPossibleDiagnosisFlags |= status;
             }
 
+            if (_psNode == null)
+            {
+                return (overallModuleStatus, diagnosisRunningAsExpected, diagnosisStatusAvailable);
+            }
+
             var excludedFromBuild = APEnvironment.LanguageModelMgr.IsExcludedFromBuild(_psNode.ProjectHandle, _psNode.ObjectGuid);
             var deviceController = APEnvironment.DeviceControllerOrNull;
             if (deviceController != null && !excludedFromBuild)
