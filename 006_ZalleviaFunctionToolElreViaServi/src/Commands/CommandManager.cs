@@ -44,7 +44,7 @@ namespace Zallevia.FunctionTool.ElreViaService.Commands
                     _commands.Add(cmd, command);
                 }
             }
-            ElreVia.Singleton.Tick500 += (o, eventArgs) => this.UpdateStates();
+            ElreVia.Singleton.Tick500 += OnTick500;
 
             RegisterCustomCommand(new UndoCommand());
             RegisterCustomCommand(new RedoCommand());
@@ -60,6 +60,11 @@ namespace Zallevia.FunctionTool.ElreViaService.Commands
             RegisterCustomCommand(new DynamicStandardCommand(APEnvironment.CommandManager.GetCommand(TypeGuids.Commands.Project.DisableDevice) as IStandardCommand));
             _commandManager.CommandExecuting += CommandManagerOnCommandExecuting;
             _commandManager.CommandExecuted += CommandManagerOnCommandExecuted;
+        }
+
+        private void OnTick500(object sender, object eventArgs)
+        {
+            this.UpdateStates();
         }
 
         private void RegisterCustomCommand(CdsCommandWrapper customCommand)
@@ -454,6 +459,7 @@ namespace Zallevia.FunctionTool.ElreViaService.Commands
             {
                 _commandManager.CommandExecuting -= CommandManagerOnCommandExecuting;
                 _commandManager.CommandExecuted -= CommandManagerOnCommandExecuted;
+                ElreVia.Singleton.Tick500 -= OnTick500;
             }
         }
 
