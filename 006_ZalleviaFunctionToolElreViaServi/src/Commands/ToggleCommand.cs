@@ -55,7 +55,9 @@ namespace Zallevia.FunctionTool.ElreViaService.Commands
 		/// are not cached by ETA (= Excecute Tool Action)</param>
 		public string[] CreateBatchArguments(bool invokedByContextMenu)
 		{
-			return ElreVia.Singleton.Invoke(() => (ElreViaCommand as _3S.ElreVia.Core.Commands.IToggleCommand2)?.CreateBatchArguments(invokedByContextMenu));
+			return ElreVia.Singleton.Invoke(() => ElreViaCommand is _3S.ElreVia.Core.Commands.IToggleCommand2 toggleCommand2
+				? toggleCommand2.CreateBatchArguments(invokedByContextMenu)
+				: ((_3S.ElreVia.Core.Commands.IToggleCommand)ElreViaCommand).CreateBatchArguments());
 		}
 	}
 }
