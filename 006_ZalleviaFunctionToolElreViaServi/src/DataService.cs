@@ -334,7 +334,16 @@ namespace Zallevia.FunctionTool.ElreViaService
 
         public Task LoadAsync(IEnumerable<IDataSet> dataSetsToLoad)
         {
-            var task = ElreVia.Singleton.InvokeAsyncIfRequired(() => Load(dataSetsToLoad));
+            Task task;
+            try
+            {
+                task = ElreVia.Singleton.InvokeAsyncIfRequired(() => Load(dataSetsToLoad));
+            }
+            catch (Exception exception)
+            {
+                // Load ran on this thread: its error goes to the returned task, as it does when it is dispatched
+                task = Task.FromException(exception);
+            }
 
             if (ElreVia.Singleton.State >= Zallevia.ElreVia.Contract.ElreViaState.DVPInterfaceInitialized)
             {
@@ -477,6 +486,7 @@ namespace Zallevia.FunctionTool.ElreViaService
             catch (Exception exception)
             {
                 _logger.Error(() => $"{nameof(DataService)}.{nameof(Load)}(project = '{ProjectName}'): Error when loading project: '{exception.Message}'");
+                throw;
             }
         }
         #endregion
@@ -485,8 +495,7 @@ namespace Zallevia.FunctionTool.ElreViaService
 
         public Task ResetAsync()
         {
-            ElreVia.Singleton.InvokeAsyncIfRequired(Reset);
-            return Task.CompletedTask;
+            return ElreVia.Singleton.InvokeAsyncIfRequired(Reset);
         }
 
         private void Reset()
