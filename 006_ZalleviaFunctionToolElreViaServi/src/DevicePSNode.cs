@@ -64,7 +64,7 @@ namespace Zallevia.FunctionTool.ElreViaService
 
                 return obj.Connectors.OfType<_3S.ElreVia.DeviceObject.IConnector8>()
                         .FirstOrDefault((conn) => conn.Interface == connectorInterface)
-                        ?.HostParameterSet.GetParameter(parameterID);
+                        ?.HostParameterSet?.GetParameter(parameterID);
             });
         }
     }
