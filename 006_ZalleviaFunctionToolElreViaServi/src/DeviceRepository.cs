@@ -85,7 +85,7 @@ namespace Zallevia.FunctionTool.ElreViaService
                     innerResults = innerResults.OrderBy(di => di, DeviceDescriptionComparer);
                 }
 
-                return innerResults.Select(dev => new DeviceDescription(dev));
+                return innerResults.Select(dev => new DeviceDescription(dev)).ToList();
             });
         }
 
