@@ -500,7 +500,7 @@ namespace Zallevia.FunctionTool.ElreViaService
 
                 if (_profileName == null)
                 {
-                    var dialog = new SelectProfileDialog();
+                    using var dialog = new SelectProfileDialog();
                     if (dialog.ShowDialog() == DialogResult.OK)
                         _profileName = dialog.Profile;
                     else
@@ -1027,13 +1027,14 @@ namespace Zallevia.FunctionTool.ElreViaService
                 StateChanged += StateChangedEventHandler;
 
                 cts.Token.Register(() => tcs.TrySetCanceled());
-                ct.Register(() => cts.Cancel());
+                var ctRegistration = ct.Register(() => cts.Cancel());
 
                 var stateTask = tcs.Task;
                 stateTask.ContinueWith(t =>
                 {
                     StateChanged -= StateChangedEventHandler;
 
+                    ctRegistration.Dispose();
                     cts.Dispose();
                     _stateWaitCancellationTokenSources.Remove(cts);
                 }, TaskScheduler.FromCurrentSynchronizationContext());
