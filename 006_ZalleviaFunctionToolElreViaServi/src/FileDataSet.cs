@@ -50,9 +50,9 @@ namespace Zallevia.FunctionTool.ElreViaService
                     return null;
                 try
                 {
-                    // FileMode.Open with the default access opens the file read-write and
-                    // unshared. The caller owns the returned stream and must dispose it.
-                    return File.Open(_filePath, FileMode.Open);
+                    // The file is opened read-only and shared for reading. The caller owns the
+                    // returned stream and must dispose it.
+                    return File.Open(_filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
                 }
                 catch
                 {
