@@ -1082,7 +1082,8 @@ namespace Zallevia.FunctionTool.ElreViaService
             }
 
             CdsEditorView cdsEditorView = viewManager.FindView<CdsEditorView>(factoryGuid, instanceData,
-                view => view.InnerView.Equals(editorView));
+                view => view.Editor.ProjectHandle == metaObject.ProjectHandle &&
+                        view.Editor.ObjectGuid == metaObject.ObjectGuid);
             if (cdsEditorView != null)
             {
                 viewManager.EditorViewInFront = cdsEditorView;
@@ -1136,6 +1137,7 @@ namespace Zallevia.FunctionTool.ElreViaService
             APEnvironment.Engine.EditorManager.SaveEditor(modalEditorView.Editor,
                 dialogResult == DialogResult.OK);
             APEnvironment.Engine.EditorManager.CloseEditor(modalEditorView.Editor);
+            modalEditorView.Form.Dispose();
         }
 
         #endregion
@@ -1446,6 +1448,7 @@ namespace Zallevia.FunctionTool.ElreViaService
                     return null;
                 }
 
+                txtCursor = txtCursor.Replace("[Cursor:", string.Empty).TrimEnd(']').Trim();
                 var p = typeof(Cursors).GetProperty(txtCursor, BindingFlags.Static | BindingFlags.Public);
                 return p?.GetValue(null) as Cursor ?? Cursors.Default;
             }
