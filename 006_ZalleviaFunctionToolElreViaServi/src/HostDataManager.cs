@@ -214,6 +214,11 @@ namespace Zallevia.FunctionTool.ElreViaService
                                 connectors.Items.ToArray(), null));
                     }
 
+                    if (e.Action == ItemListChangeAction.Replace)
+                    {
+                        goto case ItemListChangeAction.Add;
+                    }
+
                     break;
             }
         }
@@ -237,6 +242,11 @@ namespace Zallevia.FunctionTool.ElreViaService
                         connector.ParameterSet.ParametersChanged.RemoveHandler(OnConnectorParametersChanged);
 
                         EnableAllObjectCommands(connector.Id);
+                    }
+
+                    if (e.Action == ItemListChangeAction.Replace)
+                    {
+                        goto case ItemListChangeAction.Add;
                     }
 
                     break;
@@ -317,7 +327,7 @@ namespace Zallevia.FunctionTool.ElreViaService
 
                     foreach (var connectorDeviceGuid in FlattenObjectTree(guid))
                     {
-                        if (objectGuids.Contains(guid))
+                        if (objectGuids.Contains(connectorDeviceGuid))
                         {
                             // Multiple or identical device object ids assigned to connectors prevents removing commands
                             return;
