@@ -13,6 +13,8 @@ namespace Zallevia.FunctionTool.ElreViaService
 
         private readonly TypeInfo _menuHandlerTypeInfo;
 
+        private readonly Exception _menuHandlerError;
+
         public MainFormWrapper(IFrame9 frame)
             : base(frame)
         {
@@ -21,11 +23,18 @@ namespace Zallevia.FunctionTool.ElreViaService
                 this._menuHandler = base.ObjTypeInfo.GetDeclaredField("_menuHandler").GetValue(this.Obj);
                 this._menuHandlerTypeInfo = this._menuHandler?.GetType().GetTypeInfo();
             }
-            catch { }
+            catch (Exception ex)
+            {
+                this._menuHandlerError = ex;
+            }
         }
 
         public ContextMenuStrip CreateContextMenu(Guid defaultCommandGuid, Guid[] additionalCommandGuids, ContextMenuFilterCallback filterCallback)
         {
+            if (this._menuHandlerTypeInfo == null)
+            {
+                throw new InvalidOperationException("Menu handler is not available.", this._menuHandlerError);
+            }
             return (ContextMenuStrip)this._menuHandlerTypeInfo
             .GetDeclaredMethod("CreateContextMenu")
             .Invoke(this._menuHandler, new object[] { defaultCommandGuid, additionalCommandGuids, filterCallback });
