@@ -308,7 +308,7 @@ namespace Zallevia.FunctionTool.ElreViaService
             {
                 if (Silent)
                 {
-                    return -1;
+                    return bCancellable ? -1 : nInitialSelection;
                 }
                 _logger.Info($"MultipleChoicePrompt(string stMessage, string[] options, int nInitialSelection, bool bCancellable, string stMessageKey, params object[] messageArguments):\n{stMessage}\n{nInitialSelection}\n{bCancellable}\n{stMessageKey}");
                 _logger.Info("Options:");
@@ -521,7 +521,7 @@ namespace Zallevia.FunctionTool.ElreViaService
             {
                 if (Silent)
                 {
-                    return -1;
+                    return bCancellable ? -1 : nInitialSelection;
                 }
                 _logger.Info($"MultipleChoicePromptWithDetails(string stMessage, string[] options, int nInitialSelection, bool bCancellable, EventHandler detailsClickHandler, EventArgs detailsClickArgs, string stMessageKey, params object[] messageArguments):\n{stMessage}");
                 return _elreviaMessageService.MultipleChoicePromptWithDetails(stMessage, options, nInitialSelection, bCancellable, detailsClickHandler, detailsClickArgs, stMessageKey, messageArguments);
