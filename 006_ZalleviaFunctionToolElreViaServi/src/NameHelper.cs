@@ -22,7 +22,7 @@ namespace Zallevia.FunctionTool.ElreViaService
         public UniqueNameResult GetUniqueDeviceName(int projectHandle, Guid parentObjectGuid, Guid namespaceGuid, string baseName)
         {
             IEnumerable<Guid> potentialConflicts;
-            if (namespaceGuid == Guid.Empty || !(potentialConflicts = GetPotentialConflicts(namespaceGuid, baseName)).Any())
+            if (namespaceGuid == Guid.Empty || !(potentialConflicts = GetPotentialConflicts(projectHandle, namespaceGuid, baseName)).Any())
                 return new UniqueNameResult(baseName, Guid.Empty);
 
             var rootStub = GetRootStub(projectHandle, parentObjectGuid);
@@ -35,7 +35,7 @@ namespace Zallevia.FunctionTool.ElreViaService
             {
                 conflictRootGuid = temp;
                 uniqueName = baseName.EndsWith("_") ? $"{baseName}{seq}" : $"{baseName}_{seq}";
-                potentialConflicts = GetPotentialConflicts(namespaceGuid, uniqueName);
+                potentialConflicts = GetPotentialConflicts(projectHandle, namespaceGuid, uniqueName);
                 seq++;
             }
 
@@ -61,9 +61,9 @@ namespace Zallevia.FunctionTool.ElreViaService
             return APEnvironment.ObjectMgr.GetObjectToRead(projectHandle, objectGuid)?.Object.CheckName(name) ?? false;
         }
 
-        IEnumerable<Guid> GetPotentialConflicts(Guid namespaceGuid, string name)
+        IEnumerable<Guid> GetPotentialConflicts(int projectHandle, Guid namespaceGuid, string name)
         {
-            return APEnvironment.ObjectMgr.GetAllObjects(ElreVia.Singleton.ProjectManager.ProjectHandle, name).Where(o => APEnvironment.ObjectMgr.GetMetaObjectStub(ElreVia.Singleton.ProjectManager.ProjectHandle, o).Namespace == namespaceGuid);
+            return APEnvironment.ObjectMgr.GetAllObjects(projectHandle, name).Where(o => APEnvironment.ObjectMgr.GetMetaObjectStub(projectHandle, o).Namespace == namespaceGuid);
         }
 
         static IMetaObjectStub GetRootStub(int projectHandle, Guid objectGuid)
