@@ -139,20 +139,22 @@ namespace Zallevia.FunctionTool.ElreViaService
             {
                 return null;
             }
+            var wasConnected = true;
             try
             {
+                wasConnected = gateway2.IsConnected;
                 if (!gateway2.IsConnected)
                     gateway2.Connect();
                 if (!gateway2.IsConnected)
                     return null;
 
-                _currentJob = new AddressResolveJob(gateway2, type, flags);
+                _currentJob = new AddressResolveJob(gateway2, type, flags) { OwnsConnection = !wasConnected };
                 await Task.Factory.FromAsync((callback, state) => gateway2.BeginResolveBlockDriverAddress(type, (byte)flags, (byte)48, GetIPAddressAndPortBytes(ip, usPort), DeviceCallback, callback, state), ResolveBlkDrvAddrComplete, _currentJob);
                 return _currentJob.Address;
             }
             finally
             {
-                if (gateway2.IsConnected)
+                if (!wasConnected && gateway2.IsConnected)
                     gateway2.Disconnect();
                 _currentJob = null;
                 _mutex.Release();
@@ -173,6 +175,11 @@ namespace Zallevia.FunctionTool.ElreViaService
             public BlockDriverType BlockDriverType { get; }
 
             public BlockDriverFlags BlockDriverFlags { get; }
+
+            /// <summary>
+            /// Whether the gateway connection was opened for this job.
+            /// </summary>
+            public bool OwnsConnection { get; set; }
 
             /// <summary>
             /// The resolved device address.
@@ -197,7 +204,7 @@ namespace Zallevia.FunctionTool.ElreViaService
             }
             finally
             {
-                if (job.Gateway.IsConnected)
+                if (job.OwnsConnection && job.Gateway.IsConnected)
                     job.Gateway.Disconnect();
             }
         }
