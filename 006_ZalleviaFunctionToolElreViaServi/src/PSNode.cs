@@ -290,7 +290,7 @@ namespace Zallevia.FunctionTool.ElreViaService
 
         ICdsPSNode ICdsPSNode.FindNode(Guid objectGuid, bool recursive)
         {
-            return FindNode(objectGuid, recursive);
+            return ElreVia.Singleton.Invoke(() => FindNode(objectGuid, recursive));
         }
     }
 
