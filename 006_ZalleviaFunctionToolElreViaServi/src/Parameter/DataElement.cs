@@ -102,7 +102,7 @@ namespace Zallevia.FunctionTool.ElreViaService.Parameter
             {
                 return ElreVia.Singleton.Invoke(() => InnerObject.SubElements.Cast<IDataElement>()
                     .Select(se => se.Wrap())
-                    .OfType<ICdsDataElement2>(), DispatcherPriority.Normal);
+                    .OfType<ICdsDataElement2>().ToArray(), DispatcherPriority.Normal);
             }
         }
 
