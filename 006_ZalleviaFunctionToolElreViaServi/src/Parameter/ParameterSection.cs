@@ -90,7 +90,7 @@ public class ParameterSection(IParameterSection parameterSection)
             if (innerObjekt is IParameterSection3 parameterSection3)
             {
                 return ElreVia.Singleton.Invoke(() =>
-                    parameterSection3.SubSections.Select(s => new ParameterSection(s)));
+                    parameterSection3.SubSections.Select(s => new ParameterSection(s)).ToList());
             }
 
             throw OperationNotSupported(nameof(Id));
