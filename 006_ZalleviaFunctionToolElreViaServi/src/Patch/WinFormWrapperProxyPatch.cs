@@ -131,7 +131,8 @@ namespace Zallevia.FunctionTool.ElreViaService.Patch
             else
             {
                 // If it was only 'ServiceNotification' we would not need the 'DefaultDesktopOnly' flag anymore
-                __6 = MessageBoxOptions.DefaultDesktopOnly;
+                if ((__6 & MessageBoxOptions.ServiceNotification) == 0)
+                    __6 |= MessageBoxOptions.DefaultDesktopOnly;
             }
 
             return true;
