@@ -693,7 +693,7 @@ namespace Zallevia.FunctionTool.ElreViaService
             // If creating POU for certain device, find the node for device and select it's application
             if (deviceNodeGuid != Guid.Empty)
             {
-                var app = FindNode(deviceNodeGuid).GetAllNodes().FirstOrDefault(node => node.IsApplication);
+                var app = FindNode(deviceNodeGuid)?.GetAllNodes().FirstOrDefault(node => node.IsApplication);
                 if (app == null)
                 {
                     return new Contract.Result<PSNode>(null, "Unable to add POU - no application found for given device");
@@ -923,6 +923,7 @@ namespace Zallevia.FunctionTool.ElreViaService
 
         public void Dispose()
         {
+            APEnvironment.ObjectMgr.ObjectAdding -= ObjectMgr_ObjectAdding;
             Link(null);
             _devicesStructuredView = null; // structured view is not diposable
             _pousStructuredView = null; // structured view is not diposable
