@@ -79,6 +79,7 @@ namespace Zallevia.FunctionTool.ElreViaService.Scan
                 catch 
                 {
                     scanData = Enumerable.Empty<ScannedDevice>();
+                    scanResult.SetError((int)CmpError.CMPERR_FAILED, ScanStrings.FunctionScan);
                 }
             }
 
@@ -320,6 +321,7 @@ namespace Zallevia.FunctionTool.ElreViaService.Scan
                 }
                 catch
                 {
+                    SetError((int)CmpError.CMPERR_FAILED, ScanStrings.FunctionScan);
                 }
             }
         }
