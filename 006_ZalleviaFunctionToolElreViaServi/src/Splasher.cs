@@ -12,15 +12,21 @@ namespace Zallevia.FunctionTool.ElreViaService
     {
         static SplashForm _form;
         static Task _task;
+        static TaskCompletionSource<SplashForm> _ready;
 
 
         public static void Show()
         {
             if (_task == null)
             {
+                var ready = new TaskCompletionSource<SplashForm>();
+                _ready = ready;
                 _task = Task.Run(() =>
                 {
-                    _form = new SplashForm();
+                    var form = new SplashForm();
+                    var handle = form.Handle;
+                    _form = form;
+                    ready.TrySetResult(form);
                     Application.Run(_form);
                 });
             }
@@ -28,8 +34,13 @@ namespace Zallevia.FunctionTool.ElreViaService
 
         public static async void Close()
         {
-            if (_form != null)
+            if (_task != null)
             {
+                await Task.WhenAny(_ready.Task, _task);
+                if (_form == null)
+                {
+                    return;
+                }
                 try
                 {
                     _form.BeginInvoke(new System.Action(() => _form.Close()));
