@@ -64,6 +64,7 @@ namespace Zallevia.FunctionTool.ElreViaWPF.ViewModels.Menu
         public void Insert(int index, MenuItemViewModelBase item)
         {
             _items.Insert(index, item);
+            item.Parent = this;
             Refresh();
         }
 
