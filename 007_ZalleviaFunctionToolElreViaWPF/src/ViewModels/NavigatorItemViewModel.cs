@@ -282,6 +282,7 @@ namespace Zallevia.FunctionTool.ElreViaWPF.ViewModels
 			{
 				sb.Append(" (loading)");
 				Name = sb.ToString();
+				objMgr.ObjectLoaded -= ObjectLoaded;
 				objMgr.ObjectLoaded += ObjectLoaded;
 				return;
 			}
@@ -554,7 +555,7 @@ namespace Zallevia.FunctionTool.ElreViaWPF.ViewModels
 					if (ds.GetDataSourceState(_psNode.ProjectHandle, _psNode.ObjectGuid, out dsState))
 					{
 						AutomatedTestReadyImageSource imageSource;
-						if ((dsState & DataSourceState.ConnectionVerified) == DataSourceState.ConnectionVerified)
+						if ((dsState & DataSourceState.ConnectionVerified) != DataSourceState.ConnectionVerified)
 						{
 							imageSource = ImageSources.ModuleError;
 						}
