@@ -365,6 +365,11 @@ namespace Zallevia.FunctionTool.ElreViaWPF.ViewModels.Toolbar
                 return;
             }
 
+            if (!online)
+            {
+                online = APEnvironment.OnlineMgr.GetLoggedInApplications(false).Any(app => app.ApplicationGuid != applicationObjectGuid && (rootNode == null || rootNode.FindNode(app.ApplicationGuid, true) != null));
+            }
+
             UpdateOnlineState(online);
         }
 
