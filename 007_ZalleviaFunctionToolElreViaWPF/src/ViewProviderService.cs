@@ -327,7 +327,8 @@ namespace Zallevia.FunctionTool.ElreViaWPF
 		{
 			var control = (System.Windows.Forms.Control)sender;
 			control.Disposed -= this.Control_Disposed;
-			var deviceEditorFrame = this._deviceEditorsByControl[control];
+			if (!this._deviceEditorsByControl.TryGetValue(control, out var deviceEditorFrame))
+				return;
 			this._deviceEditorsByControl.Remove(control);
 			var page = deviceEditorFrame.BaseDeviceEditors.SelectMany(baseDeviceEditor => baseDeviceEditor.Pages)
 								.FirstOrDefault(p => p.InnerPage.Control == control);
