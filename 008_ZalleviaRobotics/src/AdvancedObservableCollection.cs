@@ -168,14 +168,16 @@ namespace Zallevia.Robotics
             {
                 if (_suppressCollectionChanged) return;
                 
+                NotifyCollectionChangedEventHandler[] handlers;
                 lock (_collectionChangedLock)
                 {
-                    // Handlers run while the lock is held, so another thread that subscribes or
-                    // unsubscribes waits until delivery has finished.
-                    foreach (var handler in _collectionChangedHandlers)
-                    {
-                        RaiseCollectionChangedThreadSafe(handler, e);
-                    }
+                    // Handlers run on a copy taken under the lock and after the lock is released,
+                    // so subscribing or unsubscribing during delivery neither waits nor breaks the loop.
+                    handlers = _collectionChangedHandlers.ToArray();
+                }
+                foreach (var handler in handlers)
+                {
+                    RaiseCollectionChangedThreadSafe(handler, e);
                 }
             }
         }
@@ -186,19 +188,21 @@ namespace Zallevia.Robotics
         /// <param name="e">Arguments of the event being raised.</param>
         protected override void OnPropertyChanged(PropertyChangedEventArgs e)
         {
+            PropertyChangedEventHandler[] handlers;
             lock (_propertyChangedLock)
             {
-                foreach (var handler in _propertyChangedHandlers)
-                {
-                    // Same dispatch rule as RaiseCollectionChangedThreadSafe. A handler whose
-                    // target is a DispatcherObject the calling thread cannot access runs
-                    // synchronously on that object's dispatcher at DataBind priority; any other
-                    // handler runs on the calling thread.
-                    if (handler.Target is DispatcherObject dispatchObject && !dispatchObject.CheckAccess())
-                        dispatchObject.Dispatcher.Invoke(DispatcherPriority.DataBind, handler, this, e);
-                    else
-                        handler(this, e);
-                }
+                handlers = _propertyChangedHandlers.ToArray();
+            }
+            foreach (var handler in handlers)
+            {
+                // Same dispatch rule as RaiseCollectionChangedThreadSafe. A handler whose
+                // target is a DispatcherObject the calling thread cannot access runs
+                // synchronously on that object's dispatcher at DataBind priority; any other
+                // handler runs on the calling thread.
+                if (handler.Target is DispatcherObject dispatchObject && !dispatchObject.CheckAccess())
+                    dispatchObject.Dispatcher.Invoke(DispatcherPriority.DataBind, handler, this, e);
+                else
+                    handler(this, e);
             }
         }
 
@@ -213,19 +217,21 @@ namespace Zallevia.Robotics
             // so it delivers even if the flag is still set.
             using (BlockReentrancy())
             {
+                NotifyCollectionChangedEventHandler[] handlers;
                 lock (_collectionChangedLock)
                 {
-                    foreach (var handler in _collectionChangedHandlers)
-                    {
-                        //special handling for CollectionViews since they do not support multiple items
-                        var arg = handler.Target is System.ComponentModel.ICollectionView
-                            ? new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset)
-                            : e;
-                        // Example: a bulk add of three items reaches ordinary handlers as one Add
-                        // event with three NewItems. A handler whose target is a collection view
-                        // receives a Reset instead and re-reads the whole collection.
-                        RaiseCollectionChangedThreadSafe(handler, arg);
-                    }
+                    handlers = _collectionChangedHandlers.ToArray();
+                }
+                foreach (var handler in handlers)
+                {
+                    //special handling for CollectionViews since they do not support multiple items
+                    var arg = handler.Target is System.ComponentModel.ICollectionView
+                        ? new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset)
+                        : e;
+                    // Example: a bulk add of three items reaches ordinary handlers as one Add
+                    // event with three NewItems. A handler whose target is a collection view
+                    // receives a Reset instead and re-reads the whole collection.
+                    RaiseCollectionChangedThreadSafe(handler, arg);
                 }
             }
         }
@@ -241,12 +247,14 @@ namespace Zallevia.Robotics
             // so its event is raised whatever the flag says.
             using (BlockReentrancy())
             {
+                NotifyCollectionChangedEventHandler[] handlers;
                 lock (_collectionChangedLock)
                 {
-                    foreach (var handler in _collectionChangedHandlers)
-                    {
-                        RaiseCollectionChangedThreadSafe(handler, e);
-                    }
+                    handlers = _collectionChangedHandlers.ToArray();
+                }
+                foreach (var handler in handlers)
+                {
+                    RaiseCollectionChangedThreadSafe(handler, e);
                 }
             }
         }
@@ -294,11 +302,17 @@ namespace Zallevia.Robotics
             // by the flag. The base Count and indexer PropertyChanged notifications are not
             // suppressed and still arrive once per item.
             _suppressCollectionChanged = true;
-            foreach (var item in items)
+            try
             {
-                Add(item);
+                foreach (var item in items)
+                {
+                    Add(item);
+                }
             }
-            _suppressCollectionChanged = false;
+            finally
+            {
+                _suppressCollectionChanged = false;
+            }
             // The event carries the copied list, so subscribers see the new items in input order.
             OnCollectionChangedMultiItem(new NotifyCollectionChangedEventArgs(
                 NotifyCollectionChangedAction.Add, items));
@@ -323,19 +337,21 @@ namespace Zallevia.Robotics
             //if collectionToRemove is empty, the RaiseCollectionChanged event will be raised for no reason
             if (items.Count == 0) return;
             
+            var removed = new List<T>();
             _suppressCollectionChanged = true;
             foreach (var item in items)
             {
                 // Each call removes only the first equal element, so duplicates in the input
                 // remove one occurrence per entry. Example: removing [a, a] from [a, b, a] leaves
                 // [b].
-                Remove(item);
+                if (Remove(item)) removed.Add(item);
             }
             _suppressCollectionChanged = false;
-            // One Remove event, holding all input items and no index, is raised for the whole
-            // batch.
+            if (removed.Count == 0) return;
+            // One Remove event, holding the items actually removed and no index, is raised for
+            // the whole batch.
             OnCollectionChangedMultiItem(new NotifyCollectionChangedEventArgs(
-                NotifyCollectionChangedAction.Remove, items));
+                NotifyCollectionChangedAction.Remove, removed));
         }
 
         /// <summary>
