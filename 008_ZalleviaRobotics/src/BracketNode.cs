@@ -64,6 +64,7 @@ namespace Zallevia.Robotics {
             AddLink(LPAREN, RPAREN, AllForwardNodesToConstruct, AllBackwardNodesToConstruct, ALL_BRACKET_NODES);
             AddLink(LBRACKET, RBRACKET, AllForwardNodesToConstruct, AllBackwardNodesToConstruct, ALL_BRACKET_NODES);
             AddLink(CASE, END_CASE, AllForwardNodesToConstruct, AllBackwardNodesToConstruct, ALL_BRACKET_NODES);
+            AddLink(CASE, ELSE, AllForwardNodesToConstruct, AllBackwardNodesToConstruct, ALL_BRACKET_NODES);
             AddLink(ELSE, END_IF, AllForwardNodesToConstruct, AllBackwardNodesToConstruct, ALL_BRACKET_NODES);
             AddLink(ELSE, END_CASE, AllForwardNodesToConstruct, AllBackwardNodesToConstruct, ALL_BRACKET_NODES);
             AddLink(IF, ELSE, AllForwardNodesToConstruct, AllBackwardNodesToConstruct, ALL_BRACKET_NODES);
