@@ -16,11 +16,22 @@ namespace Zallevia.Robotics.DataGrid
         {
             if (d is System.Windows.Controls.DataGrid dataGrid)
             {
+                dataGrid.Columns.CollectionChanged -= ColumnsOnCollectionChanged;
+                var topLevelGroupStyle   = StyleManager.GetGroupStyleByName("TopLevelGroupStyle");
+                var lowerLevelGroupStyle = StyleManager.GetGroupStyleByName("LowerLevelGroupStyle");
+                dataGrid.GroupStyle.Remove(topLevelGroupStyle);
+                dataGrid.GroupStyle.Remove(lowerLevelGroupStyle);
+
+                if (!(bool)e.NewValue)
+                {
+                    return;
+                }
+
                 dataGrid.Columns.CollectionChanged += ColumnsOnCollectionChanged;
                 dataGrid.Style                     =  StyleManager.GetStyleByName("ZalleviaDataGridStyle");
 
-                dataGrid.GroupStyle.Add(StyleManager.GetGroupStyleByName("TopLevelGroupStyle"));
-                dataGrid.GroupStyle.Add(StyleManager.GetGroupStyleByName("LowerLevelGroupStyle"));
+                dataGrid.GroupStyle.Add(topLevelGroupStyle);
+                dataGrid.GroupStyle.Add(lowerLevelGroupStyle);
             }
         }
 
