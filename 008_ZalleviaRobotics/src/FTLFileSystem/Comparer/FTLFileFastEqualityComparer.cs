@@ -25,9 +25,8 @@ namespace Zallevia.Robotics.FTLFileSystem.Comparer
         public int GetHashCode(FTLFile fileBase)
         {
             var file = fileBase;
-            int hCode = file.Path == null ? 0 : file.Path.GetHashCode();
-            int hCode2 = Convert.ToInt32(file.Size).GetHashCode();
-            return hCode ^ hCode2;
+            int hCode = file.Path == null ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(file.Path);
+            return hCode;
         }
     }
 }
