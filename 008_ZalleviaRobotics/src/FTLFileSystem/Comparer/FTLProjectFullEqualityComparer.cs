@@ -49,7 +49,7 @@ namespace Zallevia.Robotics.FTLFileSystem.Comparer
 
         public int GetHashCode(FTLProject dir)
         {
-            return dir.Path != null ? dir.Path.GetHashCode() : 0;
+            return dir.Path != null ? System.StringComparer.InvariantCultureIgnoreCase.GetHashCode(dir.Path) : 0;
         }
     }
 }
