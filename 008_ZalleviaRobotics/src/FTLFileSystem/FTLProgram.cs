@@ -130,10 +130,13 @@ namespace Zallevia.Robotics.FTLFileSystem
             {
                 CodeFileChanged();
             }
+
+            IsContentDataInitialized = GetIsContentDataInitialized();
         }
 
         private void VariablesFileOnPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
+            IsContentDataInitialized = GetIsContentDataInitialized();
             if (VariablesFileChanged != null)
             {
                 VariablesFileChanged();
