@@ -182,6 +182,11 @@ namespace Zallevia.Robotics.FTLProgram
 				ed.Undo();
 				return;
 		    }
+		    if (commandGuid == Common.GUID_EDITREDO)
+		    {
+				ed.Redo();
+				return;
+		    }
 		    if (commandGuid == Common.GUID_EDITCUT)
 		    {
 				ed.Cut();

@@ -254,6 +254,8 @@ namespace _3S.ElreVia.Controls.Controls
 
 		public void Undo() { }
 
+		public void Redo() { }
+
 		public void Cut() { }
 
 		public void Copy() { }
