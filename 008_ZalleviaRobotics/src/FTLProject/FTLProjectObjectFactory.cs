@@ -64,7 +64,9 @@ namespace Zallevia.Robotics.FTLProject
 
         public IObject Create()
         {
-            return new FTLProjectObject();
+            // Routing the parameterless call through the batch overload keeps every creation
+            // inside the Begin/End online-modification pair.
+            return Create(new string[0]);
         }
 
         public IObject Create(string[] stBatchArguments)
