@@ -74,11 +74,16 @@ namespace Zallevia.Robotics.FTLSync.Services
                 
                 if (includeChildren)
                 {
+                    var success = true;
                     foreach (var program in project.FTLPrograms)
                     {
-                        await WriteFTLProgramAsync(projectHandle, program, ct).ConfigureAwait(false);
+                        success &= await WriteFTLProgramAsync(projectHandle, program, ct).ConfigureAwait(false);
                     }
-                    await WriteFTLFileAsync(projectHandle, project.FTLProjectVariables, ct).ConfigureAwait(false);
+                    if (project.FTLProjectVariables != null)
+                    {
+                        success &= await WriteFTLFileAsync(projectHandle, project.FTLProjectVariables, ct).ConfigureAwait(false);
+                    }
+                    return success;
                 }
             }
             catch (AddObjectConstraintException)
