@@ -67,7 +67,9 @@ namespace Zallevia.Robotics.FTLSync.UI
 
                 // cancel the synchronization and let the model manage the closing of the form afterwards
                 await _syncDialogViewModel.RequestCancelAsync().ConfigureAwait(false);
-
+            }
+            else
+            {
                 base.OnFormClosing(e);
             }
         }
