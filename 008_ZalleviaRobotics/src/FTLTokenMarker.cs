@@ -927,7 +927,9 @@ namespace Zallevia.Robotics
                     if (currentChar >= '0' && currentChar <= '9')
                     {
                         LexNumber(currentChar, ref currentColumn, stLine);
-                        tokenHandler.HandleToken(INTEGER, tokenStartPos, currentColumn - tokenStartPos, graphics, null);
+                        var numberText = stLine.Substring(tokenStartPos, currentColumn - tokenStartPos);
+                        var numberToken = numberText.IndexOf('#') < 0 && numberText.IndexOfAny(new[] { '.', 'E', 'e' }) >= 0 ? REAL : INTEGER;
+                        tokenHandler.HandleToken(numberToken, tokenStartPos, currentColumn - tokenStartPos, graphics, null);
 
                         continue;
                     }
