@@ -77,7 +77,6 @@ namespace Zallevia.Robotics.Helper
 
                     var bytesTotal = file.Length;
                     asyncResult = fileDownload.BeginDownload(true, null, null);
-                    await Task.Factory.FromAsync(asyncResult, _ => { }).ConfigureAwait(false);
                     await Task.Factory.FromAsync(ElreViaHelper.DispatchAsync(() =>
                     {
                         progressCallback = APEnvironment.Engine?.StartLengthyOperation();
@@ -137,6 +136,8 @@ namespace Zallevia.Robotics.Helper
                             }
                         }
                     }
+
+                    await Task.Factory.FromAsync(asyncResult, _ => { }).ConfigureAwait(false);
                 }
                 catch (Exception ex)
                 {
@@ -228,7 +229,6 @@ namespace Zallevia.Robotics.Helper
                     }
 
                     asyncResult = fileUpload.BeginUpload(true, null, null);
-                    await Task.Factory.FromAsync(asyncResult, _ => { }).ConfigureAwait(false);
                     await Task.Factory.FromAsync(ElreViaHelper.DispatchAsync(() =>
                     {
                         progressCallback = APEnvironment.Engine?.StartLengthyOperation();
@@ -289,6 +289,8 @@ namespace Zallevia.Robotics.Helper
                             }
                         }
                     }
+
+                    await Task.Factory.FromAsync(asyncResult, _ => { }).ConfigureAwait(false);
                 }
                 catch (Exception ex)
                 {
@@ -414,6 +416,7 @@ namespace Zallevia.Robotics.Helper
                             }
                             catch (Exception)
                             {
+                                return false;
                             }
                         }
                     }
