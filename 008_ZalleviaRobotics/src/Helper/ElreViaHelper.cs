@@ -65,7 +65,13 @@ namespace Zallevia.Robotics.Helper
         public static Guid GetMainTaskObjectGuid(int projectHandle, Guid robotObjectGuid)
         {
             Guid taskGuid = Guid.Empty;
-            var taskConfigObject = GetOrCreateTaskConfigObject(projectHandle, GetParentApplication(projectHandle, robotObjectGuid).ObjectGuid);
+            var parentApplication = GetParentApplication(projectHandle, robotObjectGuid);
+            if (parentApplication == null)
+            {
+                return taskGuid;
+            }
+
+            var taskConfigObject = GetOrCreateTaskConfigObject(projectHandle, parentApplication.ObjectGuid);
 
             if (taskConfigObject == null)
             {
@@ -171,7 +177,7 @@ namespace Zallevia.Robotics.Helper
             var projectContainerMetaObjects = APEnvironment.ObjectMgrUtilities.GetAllMetaObjectStubs(projectHandle, typeof(IFTLProjectContainerObject));
             foreach (var mos in projectContainerMetaObjects)
             {
-                if (GetParentRobot(projectHandle, mos.ObjectGuid).Name == robotName)
+                if (GetParentRobot(projectHandle, mos.ObjectGuid)?.Name == robotName)
                 {
                     yield return (IFTLProjectContainerObject)APEnvironment.ObjectMgr.GetObjectToRead(projectHandle, mos.ObjectGuid).Object;
                 }
@@ -323,8 +329,8 @@ namespace Zallevia.Robotics.Helper
 
         public static IEnumerable<IRobotObjectHandle> GetRobotObjectHandles(int projectHandle)
         {
-            var robotContainerMetaObjects = APEnvironment.ObjectMgrUtilities.GetAllMetaObjectStubs(projectHandle, typeof(IRobotContainerObject));
             var activeAppGuid = GetActiveApplicationGuid(ref projectHandle);
+            var robotContainerMetaObjects = APEnvironment.ObjectMgrUtilities.GetAllMetaObjectStubs(projectHandle, typeof(IRobotContainerObject));
 
             if (activeAppGuid == Guid.Empty)
             {
@@ -365,7 +371,7 @@ namespace Zallevia.Robotics.Helper
             var name = assembly?.GetName().Name;
             var version = assembly?.GetName().Version;
 
-            if (name != null && name.Equals("ELREVIA") && version?.Major == 3 && version.Minor == 5 && version.Build >= 15)
+            if (name != null && name.Equals("ELREVIA") && version != null && (version.Major > 3 || (version.Major == 3 && (version.Minor > 5 || (version.Minor == 5 && version.Build >= 15)))))
             {
                 return true;
             }
@@ -439,11 +445,13 @@ namespace Zallevia.Robotics.Helper
                 return;
             }
 
-            var obj = APEnvironment.ObjectMgr.GetObjectToModify(projectHandle, objectGuid).Object as TObj;
+            var metaToModify = APEnvironment.ObjectMgr.GetObjectToModify(projectHandle, objectGuid);
+            var obj = metaToModify.Object as TObj;
 
             if (obj == null)
             {
-                throw new NullReferenceException(string.Format(Resources.Error_CouldNotModifyObject_Message, nameof(TObj), objectGuid));
+                APEnvironment.ObjectMgr.SetObject(metaToModify, true, null);
+                throw new NullReferenceException(string.Format(Resources.Error_CouldNotModifyObject_Message, typeof(TObj).Name, objectGuid));
             }
 
             IMetaObject meta = null;
@@ -456,6 +464,10 @@ namespace Zallevia.Robotics.Helper
                 if (meta?.IsToModify == true)
                 {
                     APEnvironment.ObjectMgr.SetObject(meta, true, null);
+                }
+                else if (meta == null)
+                {
+                    APEnvironment.ObjectMgr.SetObject(metaToModify, false, null);
                 }
             }
         }
