@@ -273,7 +273,7 @@ namespace Zallevia.Robotics.Helper
 
             try
             {
-                _allToolKinematicFBs ??= GetAllToolKinematicFBs(editor)?.ToList();
+                _allToolKinematicFBs = GetAllToolKinematicFBs(editor)?.ToList();
             }
             catch (InvalidProjectHandleException)
             {
@@ -310,7 +310,7 @@ namespace Zallevia.Robotics.Helper
                 {
                     foreach (IParameterValue parameter in kinematicConfig.ParameterValues)
                     {
-                        changed = axisGroupObjectToRead.ToolKinematics?.ParameterValues?.Any(p => p.Name == parameter.Name && p.Value != parameter.Value) == true;
+                        changed |= axisGroupObjectToRead.ToolKinematics?.ParameterValues?.Any(p => p.Name == parameter.Name && p.Value != parameter.Value) == true;
                     }
                 }
             }
