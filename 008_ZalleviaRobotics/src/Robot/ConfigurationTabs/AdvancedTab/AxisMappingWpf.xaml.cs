@@ -15,7 +15,7 @@ namespace Zallevia.Robotics.Robot.ConfigurationTabs.AdvancedTab
                 typeof(_3S.ElreVia.AxisGroupEditor.I3SControl), typeof(AxisMappingWpf),
                 new PropertyMetadata(null, AxisMappingChanged));
 
-        private static ScrollViewer _scrollViewer;
+        private ScrollViewer _scrollViewer;
 
         public _3S.ElreVia.AxisGroupEditor.I3SControl AxisMapping
         {
@@ -26,7 +26,8 @@ namespace Zallevia.Robotics.Robot.ConfigurationTabs.AdvancedTab
         private static void AxisMappingChanged(DependencyObject dependencyObject,
             DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
         {
-            WindowsFormsHost windowsFormsHost = (dependencyObject as AxisMappingWpf)?.AxisMappingWindowsFormsHost;
+            AxisMappingWpf view = dependencyObject as AxisMappingWpf;
+            WindowsFormsHost windowsFormsHost = view?.AxisMappingWindowsFormsHost;
 
             if (windowsFormsHost == null)
                 return;
@@ -47,15 +48,15 @@ namespace Zallevia.Robotics.Robot.ConfigurationTabs.AdvancedTab
                         (System.Windows.Forms.UserControl)dependencyPropertyChangedEventArgs.NewValue
                     }
                 };
-                windowsFormsHost.Child.MouseWheel += ChildOnMouseWheel;
-                _scrollViewer = Helper.XamlHelper.FindParentOfType<ScrollViewer>(windowsFormsHost);
+                windowsFormsHost.Child.MouseWheel += view.ChildOnMouseWheel;
+                view._scrollViewer = Helper.XamlHelper.FindParentOfType<ScrollViewer>(windowsFormsHost);
             }
             catch (System.ComponentModel.Win32Exception)
             {
             }
         }
 
-        private static void ChildOnMouseWheel(object sender, System.Windows.Forms.MouseEventArgs e)
+        private void ChildOnMouseWheel(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             _scrollViewer?.ScrollToVerticalOffset(_scrollViewer.VerticalOffset - e.Delta);
         }
