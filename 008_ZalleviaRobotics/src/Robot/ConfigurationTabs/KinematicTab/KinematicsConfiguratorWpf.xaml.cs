@@ -19,7 +19,7 @@ namespace Zallevia.Robotics.Robot.ConfigurationTabs.KinematicTab
 			nameof(KinematicsConfigurator), typeof(IKinematicsConfigurator), typeof(KinematicsConfiguratorWpf),
 			new PropertyMetadata(null, KinematicsConfiguratorChanged));
 
-		private static ScrollViewer _scrollViewer;
+		private ScrollViewer _scrollViewer;
 
         public IKinematicsConfigurator KinematicsConfigurator
         {
@@ -49,11 +49,11 @@ namespace Zallevia.Robotics.Robot.ConfigurationTabs.KinematicTab
                              }
                          };
 
-            host.Child.MouseWheel += ChildOnMouseWheel;
-            _scrollViewer = XamlHelper.FindParentOfType<ScrollViewer>(host);
+            host.Child.MouseWheel += configurator.ChildOnMouseWheel;
+            configurator._scrollViewer = XamlHelper.FindParentOfType<ScrollViewer>(host);
         }
 
-		private static void ChildOnMouseWheel(object sender, MouseEventArgs e)
+		private void ChildOnMouseWheel(object sender, MouseEventArgs e)
 		{
             _scrollViewer?.ScrollToVerticalOffset(_scrollViewer.VerticalOffset - e.Delta);
 		}
