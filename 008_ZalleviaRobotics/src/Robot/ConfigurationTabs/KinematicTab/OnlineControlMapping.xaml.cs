@@ -19,7 +19,7 @@ namespace Zallevia.Robotics.Robot.ConfigurationTabs.KinematicTab
 			nameof(OnlineControl), typeof(System.Windows.Forms.UserControl), typeof(OnlineControlMappingWpf),
 			new PropertyMetadata(null, OnlineControlChanged));
 
-		private static ScrollViewer _scrollViewer;
+		private ScrollViewer _scrollViewer;
 
         public System.Windows.Forms.UserControl OnlineControl
         {
@@ -43,11 +43,11 @@ namespace Zallevia.Robotics.Robot.ConfigurationTabs.KinematicTab
             ((System.Windows.Forms.UserControl)dependencyPropertyChangedEventArgs.NewValue).Dock = DockStyle.Fill;
             host.Child = (System.Windows.Forms.UserControl) dependencyPropertyChangedEventArgs.NewValue;
 
-            host.Child.MouseWheel += ChildOnMouseWheel;
-            _scrollViewer = XamlHelper.FindParentOfType<ScrollViewer>(host);
+            host.Child.MouseWheel += configurator.ChildOnMouseWheel;
+            configurator._scrollViewer = XamlHelper.FindParentOfType<ScrollViewer>(host);
         }
 
-		private static void ChildOnMouseWheel(object sender, MouseEventArgs e)
+		private void ChildOnMouseWheel(object sender, MouseEventArgs e)
 		{
             _scrollViewer?.ScrollToVerticalOffset(_scrollViewer.VerticalOffset - e.Delta);
 		}
