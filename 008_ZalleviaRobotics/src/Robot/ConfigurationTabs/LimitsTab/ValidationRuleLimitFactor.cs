@@ -44,7 +44,7 @@ namespace Zallevia.Robotics.Robot.ConfigurationTabs.LimitsTab
 			Validate(object value, CultureInfo cultureInfo)
 		{
 			string val = value as string ?? "";
-			bool parseResult = double.TryParse(val, out double parsedVal);
+			bool parseResult = double.TryParse(val, NumberStyles.Float | NumberStyles.AllowThousands, cultureInfo, out double parsedVal);
 			ValidationResult result = ValidationResult.ValidResult;
 
             if (string.IsNullOrEmpty((string)value))
