@@ -68,8 +68,11 @@ namespace Zallevia.Robotics.Robot.ConfigurationTabs
 			// Modification is only enabled while the device is not connected.
 			IsModificationEnabled = !ElreViaHelper.GetOnlineDevice(_projectHandle)?.IsConnected ?? false;
 			var onlDevice = ElreViaHelper.GetOnlineDevice(_projectHandle);
-			onlDevice.AfterDeviceLogin += OnDeviceOnlineStateChange;
-			onlDevice.AfterDeviceLogout += OnDeviceOnlineStateChange;
+			if (onlDevice != null)
+			{
+				onlDevice.AfterDeviceLogin += OnDeviceOnlineStateChange;
+				onlDevice.AfterDeviceLogout += OnDeviceOnlineStateChange;
+			}
 
 			// Subscribe to the BeforeCompile event to put the language model before compiling.
 			APEnvironment.LanguageModelMgr.BeforeCompile += LanguageModelMgrOnBeforeCompile;
@@ -98,9 +101,10 @@ namespace Zallevia.Robotics.Robot.ConfigurationTabs
 		internal protected void PrepareDispose()
 		{
 			ErrorMessages?.Clear();
+			APEnvironment.LanguageModelMgr.BeforeCompile -= LanguageModelMgrOnBeforeCompile;
 
-			// The device is looked up again by project handle; when none is found, only the
-			// messages are cleared.
+			// The device is looked up again by project handle; when none is found, nothing more
+			// is done.
 			var onlDevice = ElreViaHelper.GetOnlineDevice(_projectHandle);
 			if (onlDevice == null)
 				return;
