@@ -21,10 +21,14 @@ namespace Zallevia.Robotics.Robot.ConfigurationTabs
             public override ValidationResult Validate(object value, CultureInfo cultureInfo, BindingExpressionBase owner)
             {
                 ValidationResult res = Validate(value, cultureInfo);
-                // A valid value returns here without touching ErrorMessages, so an entry stored
-                // earlier under the same key stays in the dictionary.
+                // A valid value removes any entry stored earlier under the same key and returns here.
                 if (res == ValidationResult.ValidResult)
                 {
+                    if (owner is BindingExpression validExp && validExp.ResolvedSourcePropertyName != null
+                        && validExp.DataItem is ICustomErrorMessages validContext && validContext.ErrorMessages != null)
+                    {
+                        validContext.ErrorMessages.Remove(validExp.ResolvedSourcePropertyName);
+                    }
                     return res;
                 }
 
@@ -51,10 +55,10 @@ namespace Zallevia.Robotics.Robot.ConfigurationTabs
 
             public override ValidationResult Validate(object value, CultureInfo cultureInfo)
             {
-                // The parse uses the current thread culture, not the cultureInfo argument. For
+                // The parse uses the cultureInfo argument. For
                 // example, "" and null fail as empty, "abc" fails as invalid characters, "-2.5"
                 // parses but is below 0, and "0" passes.
-                bool result = double.TryParse(value as string ?? "", out double val);
+                bool result = double.TryParse(value as string ?? "", NumberStyles.Float | NumberStyles.AllowThousands, cultureInfo, out double val);
                 var validationResult = ValidationResult.ValidResult;
 
                 if (string.IsNullOrEmpty((string)value))
