@@ -48,6 +48,7 @@ namespace Zallevia.Robotics.Robot.RobotObject
 		private bool _toolOffsetChanged;
 
 		private OnlineState _onlineState;
+		private IOnlineDevice3 _onlineDevice;
 
 
 		#endregion
@@ -127,7 +128,6 @@ namespace Zallevia.Robotics.Robot.RobotObject
 
 			Controls.Add(VerticalTabControl);
 		
-			ElreViaHelper.GetOnlineDevice(_projectHandle).BeforeDeviceLogin += BeforeDeviceLogin;
 			APEnvironment.LanguageModelMgr.BeforeCompile+= LanguageModelMgrOnBeforeCompile;
 		}
 
@@ -276,8 +276,8 @@ namespace Zallevia.Robotics.Robot.RobotObject
 
 		private void ReplaceParamValue(IKinematicsConfig kinematicToRead, string parameterName, uint parameterId, double newValue)
 		{
-			//Get tool kinematic to edit
-			var toolKinematicsToEdit = GetToolKinematics(true);
+			//Get kinematic to edit
+			var toolKinematicsToEdit = kinematicToRead != null && ReferenceEquals(kinematicToRead, GetMainKinematics(false)) ? GetMainKinematics(true) : GetToolKinematics(true);
 			if (toolKinematicsToEdit == null)
 				return;
 
@@ -287,7 +287,7 @@ namespace Zallevia.Robotics.Robot.RobotObject
 			if (parameters == null || parameters.Length == 0)
 			{
 				var newParam = kinematicToRead?.CreateParameterValue(parameterName, parameterId, newValue.ToString(CultureInfo.CurrentCulture)); //Create new ParameterValue Object
-				toolKinematicsToEdit.ParameterValues.Insert((int)parameterId, newParam); //Add the new Parameter Object
+				toolKinematicsToEdit.ParameterValues.Insert(Math.Min((int)parameterId, toolKinematicsToEdit.ParameterValues.Count), newParam); //Add the new Parameter Object
 				return;
 			}
 
@@ -363,7 +363,12 @@ namespace Zallevia.Robotics.Robot.RobotObject
 				objectGuid = ((IRobotObjectHandle)APEnvironment.ObjectMgr.GetObjectToRead(projectHandle, metaObjectStub.ObjectGuid).Object).LinkedRobotObjectGuid;
 
 			_metaObject = null;
+			if (_onlineDevice != null)
+				_onlineDevice.BeforeDeviceLogin -= BeforeDeviceLogin;
 			_projectHandle = projectHandle;
+			_onlineDevice = ElreViaHelper.GetOnlineDevice(_projectHandle);
+			if (_onlineDevice != null)
+				_onlineDevice.BeforeDeviceLogin += BeforeDeviceLogin;
 			_robotObjectGuid = objectGuid;
 			
 			if (!IsDummy && !_editorIsInitialized)
@@ -546,6 +551,13 @@ namespace Zallevia.Robotics.Robot.RobotObject
 
 				if (VerticalTabControl?.TabPages != null && !VerticalTabControl.IsDisposed)
 				VerticalTabControl.TabPages.Clear();
+
+				if (_toolTabPage != null && !_toolTabPage.IsDisposed)
+					_toolTabPage.Dispose();
+
+				if (_onlineDevice != null)
+					_onlineDevice.BeforeDeviceLogin -= BeforeDeviceLogin;
+				APEnvironment.LanguageModelMgr.BeforeCompile -= LanguageModelMgrOnBeforeCompile;
 
 				components?.Dispose();
 			}
