@@ -85,7 +85,7 @@ namespace Zallevia.Robotics.Robot.RobotObject
             LanguageModelMgrOnBeforeCompile(this, null);
         }
 
-        public RobotObject(uint id)
+        public RobotObject(uint id) : this()
         {
             Id = id;
 
@@ -110,7 +110,7 @@ namespace Zallevia.Robotics.Robot.RobotObject
         {
             get
             {
-                return _tasks ?? new RobotAxisGroupTasks();
+                return _tasks ?? (_tasks = new RobotAxisGroupTasks());
             }
 
             set
