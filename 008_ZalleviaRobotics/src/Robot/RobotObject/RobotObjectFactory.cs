@@ -167,6 +167,7 @@ namespace Zallevia.Robotics.Robot.RobotObject
                 if (mainTaskGuid == Guid.Empty)
                 {
                     AddMainTask(parentObject);
+                    mainTaskGuid = ElreViaHelper.GetMainTaskObjectGuid(projectHandle, robotObjectGuid);
                 }
                 AddRobotProgramCallToBusTask(projectHandle, robotMetaObjectName, parentObject, mainTaskGuid);
             }
@@ -261,7 +262,18 @@ namespace Zallevia.Robotics.Robot.RobotObject
             }
 
             ITaskObject3 newTaskObject = APEnvironment.ObjectMgr.GetObjectToRead(projectHandle, mainTaskGuid).Object as ITaskObject3;
-            SetMainTaskDefaultValues(newTaskObject);
+            ElreViaHelper.ModifyObject<ITaskObject3>(
+                projectHandle,
+                mainTaskGuid,
+                mainTaskObjectToModify =>
+                {
+                    if (mainTaskObjectToModify != null)
+                    {
+                        SetMainTaskDefaultValues(mainTaskObjectToModify);
+                    }
+                    return mainTaskObjectToModify?.MetaObject;
+                }
+            );
 
             IEnumerable<IPouObject> pous = (APEnvironment.ObjectMgr.GetObjectToRead(projectHandle, mainTaskGuid).Object as ITaskObject)
                 ?.POUs?.Cast<IPouObject>();
