@@ -192,7 +192,7 @@ namespace Zallevia.Robotics.Robot.RobotObject
             // A null main kinematic leaves the label showing the empty resource text.
             SelectedKinematicNameLabel.Text = MainKinematic != null ? MainKinematic.FBName : Resources.Resources.Empty;
             // The object is removed once its kinematics are read; later calls use only the editor.
-            APEnvironment.ObjectMgr.RemoveObject(projectHandle, objectGuid);
+            cleanTempObjects(projectHandle, objectGuid);
 
             // SetReducedAxisSpeedSettings runs after the index reset, and without an argument it
             // clears the list and adds only the main axes.
