@@ -85,7 +85,7 @@ namespace Zallevia.Robotics.Robot
                 return false;
 
             if ( stName.Length > Common.MAX_IDENTIFIER_LENGTH ) {
-                throw new ArgumentOutOfRangeException();
+                return false;
             }
 
             return Common.IsValidName( stName );
