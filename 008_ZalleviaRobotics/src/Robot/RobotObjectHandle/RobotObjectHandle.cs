@@ -47,10 +47,29 @@ namespace Zallevia.Robotics.Robot.RobotObjectHandle
 		{
 			try
 			{
-				APEnvironment.ObjectMgr.ObjectRemoved += ObjectMgrOnObjectRemoved;
+				APEnvironment.ObjectMgr.ObjectRemoved += new ObjectRemovedListener(this).OnObjectRemoved;
 			}
 			catch (NullReferenceException) //for jett tests
 			{}
+		}
+
+		private sealed class ObjectRemovedListener
+		{
+			private readonly WeakReference<RobotObjectHandle> _owner;
+
+			public ObjectRemovedListener(RobotObjectHandle owner)
+			{
+				_owner = new WeakReference<RobotObjectHandle>(owner);
+			}
+
+			public void OnObjectRemoved(object sender, ObjectRemovedEventArgs e)
+			{
+				RobotObjectHandle owner;
+				if (_owner.TryGetTarget(out owner))
+					owner.ObjectMgrOnObjectRemoved(sender, e);
+				else
+					APEnvironment.ObjectMgr.ObjectRemoved -= OnObjectRemoved;
+			}
 		}
 
 		private void ObjectMgrOnObjectRemoved(object sender, ObjectRemovedEventArgs e)
