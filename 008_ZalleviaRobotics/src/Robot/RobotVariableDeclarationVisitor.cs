@@ -256,6 +256,7 @@ namespace Zallevia.Robotics.Robot
                         Int32 upperborderint;
                         if ( !( Int32.TryParse( lowerborderstr, out lowerborderint ) && Int32.TryParse( upperborderstr, out upperborderint ) ) )
                         {
+                            isvalidDeclaration = false;
                             varDeclStatement.AddError( String.Format( "{0}: ", Zallevia.Robotics.Resources.Resources.Error_FTL_InvalidIdentifier ) + String.Format( Resources.Resources.Error_FTL_InvalidArrayBorders, varDeclStatement.DeclaredType, lowerborderstr, upperborderstr ) );
                         }
                     }
