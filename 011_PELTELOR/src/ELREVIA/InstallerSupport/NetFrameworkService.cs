@@ -76,7 +76,7 @@ namespace ELREVIA.InstallerSupport
 				throw new ArgumentNullException("assemblyName");
 			}
 
-			string strPublicKeyToken = BitConverter.ToString(assemblyName.GetPublicKeyToken()).Replace("-", "");
+			string strPublicKeyToken = BitConverter.ToString(assemblyName.GetPublicKeyToken() ?? new byte[0]).Replace("-", "");
 			if (_dictAssemblyNameToPublicKeyToken.Count > 0)
 			{
 				string publicKeyString;
