@@ -185,6 +185,12 @@ namespace _3S.ElreVia.Utilities
 		{
 			_bDataChanged = true;
 			base.SetLength(value);
+			if (_streamForSignature == null && _bDoAuthentication && _actionCreateSignatureFile != null)
+			{
+				_streamForSignature = new MemoryStream();
+				if (_existingBytes != null)
+					_streamForSignature.Write(_existingBytes, 0, _existingBytes.Length);
+			}
 			if (_streamForSignature != null)
 				_streamForSignature.SetLength(value);
 		}
