@@ -67,6 +67,7 @@ namespace _3S.ElreVia.Utilities
 
 			_mode = mode;
 			_stream = stream;
+			_leaveOpen = leaveOpen;
 			_stTsaTimestampServiceUrl = stTsaTimestampServiceUrl;
 
 			if (mode == ZipArchiveMode.Create)
@@ -237,6 +238,8 @@ namespace _3S.ElreVia.Utilities
 					DecryptedStream.CopyTo(_stream);
 				}
 			}
+			if (!_leaveOpen && DecryptedStream != _stream)
+				_stream.Dispose();
 		}
 
 		private void SignArchive()
@@ -332,7 +335,7 @@ namespace _3S.ElreVia.Utilities
 				{
 					algorithm.IV = saltBytes;
 
-					using (var cryptoStream = new CryptoStream(outputStream, algorithm.CreateEncryptor(), CryptoStreamMode.Write))
+					using (var cryptoStream = new CryptoStream(outputStream, algorithm.CreateEncryptor(), CryptoStreamMode.Write, true))
 					{
 						int read = 0;
 						byte[] buf = new byte[BUFFER_SIZE];
@@ -362,10 +365,11 @@ namespace _3S.ElreVia.Utilities
 
 			inputStream.Read(byKeyBytes, 0, CHECKSUM_SIZE_ENCRYPTION);
 
-			SymmetricAlgorithm symmetricAlgorithm = CreateRijndaelAlgorithm(byKeyBytes, byKeyCSBytes);
+			using (SymmetricAlgorithm symmetricAlgorithm = CreateRijndaelAlgorithm(byKeyBytes, byKeyCSBytes))
+			{
 			symmetricAlgorithm.IV = byStreamHeader;
 
-			using (var cryptoStream = new CryptoStream(inputStream, symmetricAlgorithm.CreateDecryptor(), CryptoStreamMode.Read))
+			using (var cryptoStream = new CryptoStream(inputStream, symmetricAlgorithm.CreateDecryptor(), CryptoStreamMode.Read, true))
 			{
 				int read = 0;
 				byte[] buf = new byte[BUFFER_SIZE];
@@ -375,6 +379,7 @@ namespace _3S.ElreVia.Utilities
 				}
 
 				outputStream.Position = 0;
+			}
 			}
 
 			return byKeyBytes;
@@ -404,6 +409,7 @@ namespace _3S.ElreVia.Utilities
 		private readonly ZipArchive _zip;
 		private readonly ZipArchiveMode _mode;
 		private readonly Stream _stream;
+		private readonly bool _leaveOpen;
 		private readonly string _stTsaTimestampServiceUrl;
 		internal Org.BouncyCastle.X509.X509Certificate _tsaTSACertificate = null;
 	}
