@@ -383,8 +383,8 @@ namespace _3S.ElreVia.Utilities
                 default:
                     throw new ArgumentException("origin");
             }
-            // Returns the absolute _position, which includes _origin.
-            return _position;
+            // Returns the new position relative to _origin, the same value Position reports.
+            return _position - _origin;
         }
 
         public override void SetLength(Int64 value)
