@@ -371,7 +371,7 @@ namespace _3S.ElreVia.Utilities
 			{
 				Rational diffh = v - k;
 				round = (sumq - v <= diffh);
-                k = sumq;
+                if (round) k = sumq;
 			}
 			if (round)
 			{
