@@ -24,8 +24,10 @@ namespace _3S.ElreVia.Utilities
                 throw new ArgumentNullException("g");
             }
 
-            GraphicsPath gp = GetRoundedRect(new RectangleF(x, y, fWidth, fHeight), fRadius);
-            g.FillPath(brush, gp);
+            using (GraphicsPath gp = GetRoundedRect(new RectangleF(x, y, fWidth, fHeight), fRadius))
+            {
+                g.FillPath(brush, gp);
+            }
         }
 
         public static void FillRoundRectangle(Graphics g, Brush brush, Rectangle rect, int nRadius)
@@ -55,8 +57,10 @@ namespace _3S.ElreVia.Utilities
                 throw new ArgumentNullException("g");
             }
 
-            GraphicsPath gp = GetRoundedRect(new RectangleF(x, y, fWidth, fHeight), fRadius);
-            g.DrawPath(pen, gp);
+            using (GraphicsPath gp = GetRoundedRect(new RectangleF(x, y, fWidth, fHeight), fRadius))
+            {
+                g.DrawPath(pen, gp);
+            }
         }
 
         public static void DrawRoundRectangle(Graphics g, Pen pen, Rectangle rect, int nRadius)
@@ -210,7 +214,10 @@ namespace _3S.ElreVia.Utilities
                     g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 
                     // Draw the large Icon image scaled down to (iNewSize x iNewSize).
-                    g.DrawImage(ico.ToBitmap(), new Rectangle(0, 0, iNewSize, iNewSize));
+                    using (Bitmap bmpIco = ico.ToBitmap())
+                    {
+                        g.DrawImage(bmpIco, new Rectangle(0, 0, iNewSize, iNewSize));
+                    }
                 }
                 return IconFromBitmap(bmp);
             }
@@ -245,6 +252,7 @@ namespace _3S.ElreVia.Utilities
                     g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                     // Draw the larger Icon image scaled down to (iNewSize x iNewSize).
                     g.DrawImage(bmpSource, dstImageSize, srcImageSize, GraphicsUnit.Pixel);
+                    bmpSource.Dispose();
                     return IconFromBitmap(bmp);
                 }
             }
