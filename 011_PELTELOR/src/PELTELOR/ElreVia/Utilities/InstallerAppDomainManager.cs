@@ -1076,7 +1076,7 @@ namespace _3S.ElreVia.Utilities {
         {
 
             string simpleName = candidate.Name + ".dll";
-            string vertokenname = Path.Combine(candidate.Name, candidate.Version.ToString(), simpleName);
+            string vertokenname = Path.Combine(candidate.Name, candidate.Version?.ToString() ?? string.Empty, simpleName);
             string stPublicKeyToken = GetPublicKeyToken(candidate.GetPublicKeyToken());
             var result = new List<string>(3 + (String.IsNullOrEmpty(stPublicKeyToken) ? 2 : 5) * (gacSearchPath == null ? 0 : gacSearchPath.Length));
 
@@ -1090,7 +1090,7 @@ namespace _3S.ElreVia.Utilities {
             
             // compatibility interfaces also consider the neighbouring common folder
             if (baseDir.Replace("\\", "").EndsWith(COMPATIBILITY_INTERFACES_FOLDER, StringComparison.OrdinalIgnoreCase))
-                result.Add(Path.GetFullPath(Path.Combine(baseDir, "..\\Common\\")));
+                result.Add(Path.GetFullPath(Path.Combine(baseDir, "..\\Common\\", simpleName)));
 
 
             if (gacSearchPath != null) {
@@ -1101,9 +1101,9 @@ namespace _3S.ElreVia.Utilities {
                     result.Add(Path.GetFullPath(Path.Combine(baseDir, localSearchPath, vertokenname)));
 
                     if (!String.IsNullOrEmpty(stPublicKeyToken)) {
-                        result.Add(Path.GetFullPath(Path.Combine(baseDir, localSearchPath, "GAC_MSIL", candidate.Name, candidate.Version.ToString() + "__" + stPublicKeyToken, simpleName)));
-                        result.Add(Path.GetFullPath(Path.Combine(baseDir, localSearchPath, "GAC_32", candidate.Name, candidate.Version.ToString() + "__" + stPublicKeyToken, simpleName)));
-                        result.Add(Path.GetFullPath(Path.Combine(baseDir, localSearchPath, "GAC_64", candidate.Name, candidate.Version.ToString() + "__" + stPublicKeyToken, simpleName)));
+                        result.Add(Path.GetFullPath(Path.Combine(baseDir, localSearchPath, "GAC_MSIL", candidate.Name, candidate.Version + "__" + stPublicKeyToken, simpleName)));
+                        result.Add(Path.GetFullPath(Path.Combine(baseDir, localSearchPath, "GAC_32", candidate.Name, candidate.Version + "__" + stPublicKeyToken, simpleName)));
+                        result.Add(Path.GetFullPath(Path.Combine(baseDir, localSearchPath, "GAC_64", candidate.Name, candidate.Version + "__" + stPublicKeyToken, simpleName)));
                     }
                 }
             }
