@@ -2008,7 +2008,7 @@ namespace _3S.ElreVia.Utilities {
 				if (array == null) throw new ArgumentNullException("array");
 				if (array.Rank != 1) throw new ArgumentException(ExceptionMessages.Arg_RankMultiDimNotSupported);
 				if (index < array.GetLowerBound(0)) throw new ArgumentOutOfRangeException("index", ExceptionMessages.ArgumentOutOfRange_NeedNonNegNum);
-				if (array.GetUpperBound(0) + array.Length - index < Count) throw new ArgumentException(ExceptionMessages.Argument_InvalidOffLen);
+				if (array.GetUpperBound(0) + 1 - index < Count) throw new ArgumentException(ExceptionMessages.Argument_InvalidOffLen);
 
 				try
 				{
