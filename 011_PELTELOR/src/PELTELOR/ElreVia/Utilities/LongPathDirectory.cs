@@ -76,7 +76,11 @@ namespace _3S.ElreVia.Utilities
                     {
                         try
                         {
-                            DeleteStubbornly(stSubDir, true, bChangePermissions, true, false, 1);
+                            FileAttributes attrSub;
+                            bool bIsLink = LongPathUtils.TryGetDirectoryAttributes(
+                                LongPathUtils.NormalizeLongPath(stSubDir, "path"), out attrSub) == 0
+                                && (attrSub & FileAttributes.ReparsePoint) != 0;
+                            DeleteStubbornly(stSubDir, !bIsLink, bChangePermissions, true, false, 1);
                         }
                         catch (IOException e)
                         {
@@ -166,7 +170,7 @@ namespace _3S.ElreVia.Utilities
                 System.Diagnostics.Debug.WriteLine(string.Format("Exception in SafeDeleteDir({0}):", stDir));
                 System.Diagnostics.Debug.WriteLine(ex);
             }
-            System.Diagnostics.Debug.WriteLine("Could not recover from last exception, giving up on {0}.", stDir);
+            System.Diagnostics.Debug.WriteLine(string.Format("Could not recover from last exception, giving up on {0}.", stDir));
             return false;
         }
 
