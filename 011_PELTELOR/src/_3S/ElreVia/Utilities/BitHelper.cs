@@ -594,6 +594,7 @@ namespace _3S.ElreVia.Utilities
 		/// <summary>
 		/// Union of long and double.
 		/// </summary>
+		[ThreadStatic]
 		private static Int64Union ms_union;
 	}
 }
