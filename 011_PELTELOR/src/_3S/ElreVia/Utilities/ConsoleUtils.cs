@@ -186,7 +186,7 @@ namespace _3S.ElreVia.Utilities
 				}
 
 				// Update display.
-				if( line.Length < Console.BufferWidth - 4 ) // Due to Console's line splitting update should stop at about 4 characters before the right margin.
+				if( line.Length < Console.BufferWidth - nCursorLeftStart ) // Due to Console's line splitting update should stop before the right margin, at the same point the Backspace handling uses.
 					Console.Write( bHidden ? '*' : key.KeyChar );
 
 				// Append char to account for next input key.
