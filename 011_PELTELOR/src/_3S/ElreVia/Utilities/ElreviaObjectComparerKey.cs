@@ -206,7 +206,7 @@ namespace _3S.ElreVia.Utilities
 
             if (_type == null)
             {
-                return false;
+                return obj is CompareableType && ((CompareableType)obj)._type == null;
             }
 
             if (obj is CompareableType)
