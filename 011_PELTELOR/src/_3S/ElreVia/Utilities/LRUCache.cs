@@ -986,9 +986,9 @@ namespace _3S.ElreVia.Utilities
 		[DebuggerStepThrough]
 		public bool Remove(KeyValuePair<TKey, TValue> item)
 		{
-			// Only the key is used: the pair's value is not compared, so the entry under that key
-			// is removed whatever value it holds.
-			return this.Remove(item.Key);
+			// The entry under that key is removed only when its value matches the pair's value,
+			// compared as in Contains.
+			return Contains(item) && this.Remove(item.Key);
 		}
 
 		#endregion
