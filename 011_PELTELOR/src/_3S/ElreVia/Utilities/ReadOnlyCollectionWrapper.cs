@@ -46,6 +46,8 @@ namespace _3S.ElreVia.Utilities
 
         public bool Contains(Tpub item)
         {
+            if (item == null)
+                return default(Tinner) == null && _collection.Contains(default(Tinner));
             return (item is Tinner) && (_collection.Contains((Tinner)item));
         }
 
