@@ -126,7 +126,7 @@ namespace _3S.ElreVia.Utilities
 					if (!found.IsInterface)						//for objects (not interfaces) the last implemented object is pushed on the stack
 					{
 						Type baseType = found.BaseType;
-						if (baseType != typeof(object))
+						if (baseType != null && baseType != typeof(object))
 						{
 							ArrayList alNew = new ArrayList(al);
 							alNew.Add(baseType);
