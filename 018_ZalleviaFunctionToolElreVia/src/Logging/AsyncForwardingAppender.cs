@@ -25,8 +25,11 @@ namespace Zallevia.FunctionTool.ElreVia.Logging
         protected override void OnClose()
         {
             // Fire and forget shutdown.
-            Task.Run(() => _backgroundWorker.Shutdown(-1));
-            lock (_syncRoot) _innerAppenderAttachable?.RemoveAllAppenders();
+            Task.Run(() =>
+            {
+                _backgroundWorker.Shutdown(-1);
+                lock (_syncRoot) _innerAppenderAttachable?.RemoveAllAppenders();
+            });
         }
 
         private void ProcessItem(object sender, LoggingEvent e)
@@ -38,6 +41,7 @@ namespace Zallevia.FunctionTool.ElreVia.Logging
         {
             var threadName = loggingEvent.ThreadName;
             var identity = loggingEvent.Identity;
+            loggingEvent.Fix = FixFlags.Partial | FixFlags.UserName | FixFlags.Identity;
             _backgroundWorker.Add(loggingEvent);
         }
 
