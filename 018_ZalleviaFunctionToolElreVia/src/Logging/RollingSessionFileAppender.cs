@@ -85,7 +85,7 @@ namespace Zallevia.FunctionTool.ElreVia.Logging
             {
                 return Path.GetFileNameWithoutExtension(baseFileName) + "*" + Path.GetExtension(baseFileName);
             }
-            return baseFileName + '*';
+            return baseFileName + "*.log";
         }
 
         public override void ActivateOptions()
