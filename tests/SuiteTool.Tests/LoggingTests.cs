@@ -48,6 +48,20 @@ namespace SuiteTool.Tests
         }
 
         [Fact]
+        public void PruningLeavesFilesThatAreNoSessionLogs()
+        {
+            Directory.CreateDirectory(_folder);
+            var other = Path.Combine(_folder, "ElreVia.config");
+            File.WriteAllText(other, "settings");
+
+            var appender = new RollingSessionFileAppender { File = Path.Combine(_folder, "ElreVia"), MaxBackups = 0, Layout = new PatternLayout("%message%newline") };
+            appender.ActivateOptions();
+            appender.Close();
+
+            Assert.True(File.Exists(other));
+        }
+
+        [Fact]
         public void TheToolsConfigurationHandsEveryLineToTheRegisteredCallback()
         {
             var configuration = Path.Combine(Path.GetDirectoryName(typeof(DelegateAppender).Assembly.Location), "ElreVia.log4net");
