@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using log4net;
+using log4net.Appender;
 using log4net.Config;
 using log4net.Core;
 using log4net.Layout;
@@ -59,6 +61,32 @@ namespace SuiteTool.Tests
             appender.Close();
 
             Assert.True(File.Exists(other));
+        }
+
+        [Fact]
+        public void TheBackgroundAppenderWritesWhatIsQueuedWhenItIsClosed()
+        {
+            var inner = new SlowMemoryAppender();
+            var appender = new AsyncForwardingAppender();
+            appender.AddAppender(inner);
+            for (var i = 0; i < 20; i++)
+            {
+                appender.DoAppend(new LoggingEvent(new LoggingEventData { Message = "line " + i, Level = Level.Info, TimeStampUtc = DateTime.UtcNow }));
+            }
+
+            appender.Close();
+            SpinWait.SpinUntil(() => appender.Appenders.Count == 0, 10000);
+
+            Assert.Equal(20, inner.GetEvents().Length);
+        }
+
+        private class SlowMemoryAppender : MemoryAppender
+        {
+            protected override void Append(LoggingEvent loggingEvent)
+            {
+                Thread.Sleep(50);
+                base.Append(loggingEvent);
+            }
         }
 
         [Fact]
