@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using _3S.ElreVia.Core.Components;
@@ -11,6 +13,7 @@ using Zallevia.ApplicationModel.Contract;
 using Zallevia.ElreVia.Contract;
 using Zallevia.FunctionTool.ElreViaService;
 using Zallevia.FunctionTool.ElreViaService.View;
+using Zallevia.ToolData.Contract;
 
 namespace ElreViaService.Tests
 {
@@ -85,6 +88,42 @@ namespace ElreViaService.Tests
                 await model.ElementEvents.Raise(model.Application, new CtrApplicationElementEventArgs { GeneratorIds = new Guid[0] });
 
                 Assert.True(model.Application.DataRead);
+            }
+            finally
+            {
+                APEnvironment.Engine = null;
+                TestElreVia.Release(elreVia);
+            }
+        }
+
+        private class StoredDataSet : IDataSet
+        {
+            public string Identifier { get; set; }
+            public byte[] Content { get; set; }
+            public string DataType => null;
+            public Guid TargetGuid => Guid.Empty;
+            public DataScope DataScope => DataScope.Local;
+            public IEnumerable<KeyValuePair<string, string>> Metadata => new KeyValuePair<string, string>[0];
+            public Stream CreateDataStream() => Content != null ? new MemoryStream(Content) : throw new IOException("The stored data cannot be read");
+            public void Dispose() { }
+        }
+
+        [Fact]
+        public void A_project_whose_stored_data_cannot_be_read_fails_the_load()
+        {
+            var elreVia = TestElreVia.Create();
+            APEnvironment.Engine = new FakeEngine();
+            try
+            {
+                elreVia.State = ElreViaState.DVPInterfaceInitialized;
+
+                var load = elreVia.DataService.LoadAsync(new IDataSet[]
+                {
+                    new StoredDataSet { Identifier = "Test.project", Content = Encoding.UTF8.GetBytes("project") },
+                    new StoredDataSet { Identifier = "TypeDisplayNameOverrides.json" },
+                });
+
+                Assert.IsType<IOException>(load.Exception?.InnerException);
             }
             finally
             {
