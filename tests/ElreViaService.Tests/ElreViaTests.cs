@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using _3S.ElreVia.Core.Components;
 using _3S.ElreVia.Core.Objects;
+using _3S.ElreVia.LibManObject;
 using Xunit;
 using Zallevia.ApplicationModel.Contract;
 using Zallevia.ElreVia.Contract;
@@ -88,6 +89,56 @@ namespace ElreViaService.Tests
                 await model.ElementEvents.Raise(model.Application, new CtrApplicationElementEventArgs { GeneratorIds = new Guid[0] });
 
                 Assert.True(model.Application.DataRead);
+            }
+            finally
+            {
+                APEnvironment.Engine = null;
+                TestElreVia.Release(elreVia);
+            }
+        }
+
+        /// <summary>The IDE's library repository and loader: each "title version" in <see cref="Referenced"/> is installed and referenced.</summary>
+        [TypeGuid("{2846ad45-4ab1-4511-8fb7-fa0376c588d6}")]
+        private class Libraries : IManagedLibraryManager, ILibraryLoader8
+        {
+            private class Library : IManagedLibrary
+            {
+                public string DisplayName { get; set; }
+                public string Title => DisplayName.Split(' ')[0];
+                public string Company => "Vendor";
+                public Version Version => Version.Parse(DisplayName.Split(' ')[1]);
+                public string DefaultNamespace => null;
+                public string[] Dependencies => new string[0];
+            }
+
+            public static string[] Referenced = new string[0];
+            public static string Loaded;
+            public int RepositoryCount => 1;
+            public IManagedLibrary[] GetAllLibraries(bool includeHidden) => Referenced.Select(name => new Library { DisplayName = name }).ToArray();
+            public IManagedLibraryRepository GetRepository(int index) => null;
+            public IManagedLibrary InstallLibrary(IManagedLibraryRepository repository, string path) => null;
+            public string[] GetReferencedLibraries(int projectHandle, Guid applicationObjectGuid, string title, string company) => Referenced;
+            public void ParseDisplayName(string displayName, out string title, out string version, out string company)
+            {
+                var library = new Library { DisplayName = displayName };
+                (title, version, company) = (library.Title, library.Version.ToString(), library.Company);
+            }
+            public void LoadLibrary(string displayName, int projectHandle, Guid applicationObjectGuid, bool asPlaceholder = false) => Loaded = displayName;
+        }
+
+        [Fact]
+        public void Of_the_versions_of_a_library_that_the_project_references_the_highest_is_loaded()
+        {
+            var elreVia = TestElreVia.Create();
+            APEnvironment.Engine = new FakeEngine();
+            try
+            {
+                Libraries.Referenced = new[] { "Lib 1.2.0.0", "Lib 1.5.0.0" };
+                var install = typeof(ApplicationModelManager).GetNestedType("ElreviaHelperFunctions", BindingFlags.NonPublic).GetMethod("InstallAndLoadLibrary");
+
+                install.Invoke(null, new object[] { null, "Lib", "Vendor", null, Guid.Empty });
+
+                Assert.Equal("Lib 1.5.0.0", Libraries.Loaded);
             }
             finally
             {
