@@ -1,14 +1,55 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Threading;
+using System.Threading.Tasks;
+using _3S.ElreVia.Core.Online;
+using _3S.ElreVia.Core.Online.GwClient;
 using _3S.ElreVia.DeviceObject;
 using Xunit;
 using Zallevia.ElreVia.Contract.Scan;
+using Zallevia.FunctionTool.ElreViaService;
 using Zallevia.FunctionTool.ElreViaService.Scan;
 
 namespace ElreViaService.Tests
 {
     public class ScanTests
     {
+        /// <summary>A connected gateway that finds one device for any address.</summary>
+        private class Gateway : IGateway2, ITargetDescription3, IDeviceAddress
+        {
+            public bool IsConnected { get; private set; } = true;
+            public Guid GatewayGuid => Guid.Empty;
+            public string Name => "Gateway";
+            public Guid DriverGuid => Guid.Empty;
+            public GatewayFlags Flags => GatewayFlags.None;
+            public IDeviceAddress Address => this;
+            public void Connect() => IsConnected = true;
+            public void Disconnect() => IsConnected = false;
+            public void EndResolveBlockDriverAddress(IAsyncResult asyncResult) { }
+
+            public IAsyncResult BeginResolveBlockDriverAddress(BlockDriverType type, byte flags, byte timeout, byte[] address, TargetFoundCallback targetFound, AsyncCallback callback, object state)
+            {
+                var done = new TaskCompletionSource<object>(state);
+                done.SetResult(null);
+                targetFound(this, done.Task);
+                callback(done.Task);
+                return done.Task;
+            }
+        }
+
+        [Fact]
+        public async Task Resolving_an_address_leaves_an_already_connected_gateway_connected()
+        {
+            var gateway = new Gateway();
+
+            var address = await OnlineHelper.GetDeviceAddressForIpAddressAsync(IPAddress.Loopback, 11740, gateway, CancellationToken.None);
+
+            Assert.Same(gateway, address);
+            Assert.True(gateway.IsConnected);
+        }
+
         [Fact]
         public void Parser_reads_the_error_code_and_the_connectors_with_their_parameters()
         {
