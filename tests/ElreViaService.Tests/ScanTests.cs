@@ -8,6 +8,7 @@ using _3S.ElreVia.Core.Online;
 using _3S.ElreVia.Core.Online.GwClient;
 using _3S.ElreVia.DeviceObject;
 using Xunit;
+using Zallevia.ElreVia.Contract.Runtime;
 using Zallevia.ElreVia.Contract.Scan;
 using Zallevia.FunctionTool.ElreViaService;
 using Zallevia.FunctionTool.ElreViaService.Scan;
@@ -39,6 +40,25 @@ namespace ElreViaService.Tests
             }
         }
 
+        /// <summary>A device that answers every service with the tag it is given.</summary>
+        private class Device : IOnlineDevice, IServiceWriter, IComplexTagWriter, IDataTagWriter
+        {
+            private readonly FakeTag _answer;
+
+            public Device(FakeTag answer) => _answer = answer;
+
+            public bool IsConnected => true;
+            public void Connect() { }
+            public void Disconnect() { }
+            public IServiceWriter CreateService(long serviceGroup, int service) => this;
+            public IServiceReader ExecuteService(IServiceWriter writer) => _answer;
+            public IComplexTagWriter AddComplexTag(ushort tagId) => this;
+            public IDataTagWriter AddDataTag(int tagId, ContentAlignment alignment) => this;
+            public void Write(ushort value) { }
+            public void Write(uint value) { }
+            public void AlignWithFillByte(byte fillByte) { }
+        }
+
         [Fact]
         public async Task Resolving_an_address_leaves_an_already_connected_gateway_connected()
         {
@@ -48,6 +68,16 @@ namespace ElreViaService.Tests
 
             Assert.Same(gateway, address);
             Assert.True(gateway.IsConnected);
+        }
+
+        [Fact]
+        public async Task A_truncated_scan_answer_is_reported_as_failed()
+        {
+            var answer = new FakeTag(0, new FakeTag(0x81, new FakeTag(3, new object[0])));
+
+            var result = await ScanJob.RunAsync(new Device(answer), new ScanRoot(1, 0), null, CancellationToken.None);
+
+            Assert.Equal(CmpError.CMPERR_FAILED, result.ErrorCode);
         }
 
         [Fact]
