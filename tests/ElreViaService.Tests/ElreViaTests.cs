@@ -75,6 +75,24 @@ namespace ElreViaService.Tests
         }
 
         [Fact]
+        public void Adding_a_POU_for_a_device_that_is_not_in_the_project_gives_an_error()
+        {
+            var elreVia = TestElreVia.Create();
+            APEnvironment.Engine = new FakeEngine();
+            try
+            {
+                var result = elreVia.ProjectManager.ProjectStructure.AddPou(Guid.NewGuid());
+
+                Assert.True(result.HasErrors);
+            }
+            finally
+            {
+                APEnvironment.Engine = null;
+                TestElreVia.Release(elreVia);
+            }
+        }
+
+        [Fact]
         public async Task Once_the_IDE_has_loaded_the_project_the_suites_element_updates_reach_ElreVia()
         {
             var model = new FakeApplicationModel();
