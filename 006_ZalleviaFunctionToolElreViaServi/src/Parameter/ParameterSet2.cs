@@ -186,7 +186,7 @@ internal class ParameterSet2(IParameterSet5 parameterSet) : ParameterSet(paramet
     }
 
     public IEnumerable<ICdsParameterSection> GetTopLevelSections() => ElreVia.Singleton.Invoke(() =>
-        InnerObject.GetTopLevelSections().Select(s => new ParameterSection(s)));
+        InnerObject.GetTopLevelSections().Select(s => new ParameterSection(s)).ToList());
 
     public void BeginUpdate()
     {
