@@ -26,7 +26,7 @@ namespace Zallevia.Robotics.FTLSync
                 var projectObjectsInContainer = FTLHelper.GetFTLProjectObjects(projectHandle, container);
                 foreach (var projectObject in projectObjectsInContainer)
                 {
-                    var foundProjectObjectPath = CreateLocalFTLProjectPath(ElreViaHelper.GetParentRobot(projectHandle, projectObject.MetaObject.ObjectGuid).Name, projectObject);
+                    var foundProjectObjectPath = CreateLocalFTLProjectPath(ElreViaHelper.GetParentRobot(projectHandle, projectObject.MetaObject.ObjectGuid)?.Name, projectObject);
                     if (projectPath.Equals(foundProjectObjectPath))
                     { 
                         return projectObject;
