@@ -63,6 +63,19 @@ namespace Robotics.Tests
         }
 
         [Fact]
+        public void ProgramsAreComparedOnceTheirContentIsLoaded()
+        {
+            var local = new FTLProgram { Name = "P.tt/A", CodeFile = new FTLFile("P.tt/A.tip") };
+            var remote = new FTLProgram { Name = "P.tt/A", CodeFile = new FTLFile("P.tt/A.tip") };
+            var item = new FTLProgramCompareItem(local, remote, CompareMode.Full);
+
+            remote.CodeFile.Content = Stream("Lin(p2)");
+            remote.CodeFile.IsContentDataInitialized = true;
+
+            Assert.Equal(ComparisonState.Unequal, item.ComparisonState);
+        }
+
+        [Fact]
         public void AFileMayLoseItsContent()
         {
             var file = new FTLFile("$PlcLogic$/R/ftl/P.tt/_globalvars.tid") { Content = Stream("a : DINT;") };
