@@ -1,10 +1,12 @@
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
+using Zallevia.Robotics;
 using Zallevia.Robotics.FTLFileSystem;
 using Zallevia.Robotics.FTLSync;
 using Zallevia.Robotics.FTLSync.Model;
@@ -73,6 +75,21 @@ namespace Robotics.Tests
             remote.CodeFile.IsContentDataInitialized = true;
 
             Assert.Equal(ComparisonState.Unequal, item.ComparisonState);
+        }
+
+        [Fact]
+        public void AHandlerMayUnsubscribeWhileNotified()
+        {
+            var programs = new AdvancedObservableCollection<FTLProgram>();
+            var received = 0;
+            NotifyCollectionChangedEventHandler once = null;
+            once = (s, e) => programs.CollectionChanged -= once;
+            programs.CollectionChanged += once;
+            programs.CollectionChanged += (s, e) => received++;
+
+            programs.Add(new[] { new FTLProgram(), new FTLProgram() });
+
+            Assert.Equal(1, received);
         }
 
         [Fact]
