@@ -624,7 +624,7 @@ namespace Zallevia.Robotics
         {
             if (string.IsNullOrEmpty(name) || name.Length > Common.MAX_IDENTIFIER_LENGTH)
             {
-                throw new ArgumentOutOfRangeException("name");
+                return false;
             }
 
             if (name.StartsWith("_")) { return false; }
