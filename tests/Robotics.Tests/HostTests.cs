@@ -69,6 +69,14 @@ namespace Robotics.Tests
         }
 
         [Fact]
+        public void NewMainTaskCallsTheRobotProgram()
+        {
+            var tasks = Ide.Get<ITaskConfigObject>(Child(Application, "Task Configuration")).Tasks.ToDictionary(t => t.Name);
+
+            Assert.True(tasks["MainTask"].POUs.Contains("Robot1_PRG"));
+        }
+
+        [Fact]
         public void CopyCutAndPasteAreBlockedWhileARobotIsSelected()
         {
             var original = new FTLValidationCommand();
