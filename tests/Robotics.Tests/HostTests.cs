@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -74,6 +75,16 @@ namespace Robotics.Tests
             var tasks = Ide.Get<ITaskConfigObject>(Child(Application, "Task Configuration")).Tasks.ToDictionary(t => t.Name);
 
             Assert.True(tasks["MainTask"].POUs.Contains("Robot1_PRG"));
+        }
+
+        [Fact]
+        public void NewRobotPutsItsGvlWhenTheProjectHasLoaded()
+        {
+            var robot = Ide.Get<RobotObject>(Ide.Get<RobotObjectHandle>(Handle).LinkedRobotObjectGuid);
+
+            typeof(Main).GetMethod("OnProjectLoadFinished", BindingFlags.NonPublic | BindingFlags.Static, null, Type.EmptyTypes, null).Invoke(null, null);
+
+            Assert.Contains("Robot1 : FR_Robot", Ide.LanguageModels[robot]);
         }
 
         [Fact]
