@@ -88,6 +88,15 @@ namespace Robotics.Tests
         }
 
         [Fact]
+        public void TooLongNamesAreRefused()
+        {
+            var name = new string('a', 33);
+
+            Assert.False(Ide.Get<RobotObjectHandle>(Handle).CheckName(name));
+            Assert.False(Ide.Get<FTLProgramObject>(Program).CheckName(name));
+        }
+
+        [Fact]
         public void CopyCutAndPasteAreBlockedWhileARobotIsSelected()
         {
             var original = new FTLValidationCommand();
