@@ -54,6 +54,18 @@ namespace Utilities.Tests
         }
 
         [Fact]
+        public void TruncatedSignedFileIsSignedAgain()
+        {
+            string path = Path.GetTempFileName();
+            AuthFile.WriteAllText(path, "hello");
+            using (var stream = new AuthFileStream(path, FileMode.Open))
+            {
+                stream.SetLength(2);
+            }
+            Assert.Equal("he", AuthFile.ReadAllText(path));
+        }
+
+        [Fact]
         public void SharedWriteAccessToASignedFileIsRefused()
         {
             string path = Path.GetTempFileName();
