@@ -71,6 +71,22 @@ namespace Utilities.Tests
         }
 
         [Fact]
+        public void SigningLeavesTheCallersStreamOpen()
+        {
+            var output = new MemoryStream();
+            using (var zip = new AuthZipArchive(output, ZipArchiveMode.Create, true) { Certificate = SelfSignedCertificate() })
+            {
+                zip.CreateEntry("a.txt");
+            }
+            output.Position = 0;
+            using (var zip = new AuthZipArchive(output, ZipArchiveMode.Read, true))
+            {
+                Assert.True(zip.IsVerified);
+            }
+            Assert.True(output.CanRead);
+        }
+
+        [Fact]
         public void TamperedArchiveIsRejected()
         {
             byte[] archive = SignedArchive(SelfSignedCertificate());
