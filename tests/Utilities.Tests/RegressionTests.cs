@@ -8,8 +8,8 @@ using Xunit;
 
 namespace Utilities.Tests
 {
-    /// <summary>One test per mended slip; each failed before its mend.</summary>
-    public class SlipTests
+    /// <summary>One test per fixed fault; each failed before its fix.</summary>
+    public class RegressionTests
     {
         [Fact]
         public void EqualsWithAnotherTypeIsFalse()
