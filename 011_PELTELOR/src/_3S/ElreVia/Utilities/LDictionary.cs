@@ -83,8 +83,8 @@ namespace _3S.ElreVia.Utilities
         /// </summary>
         private object _syncRoot;
         /// <summary>
-        /// An index i lives in chunk i &gt;&gt; 11 at offset i &amp; 2047, and the code writes
-        /// these two values as literals. Example: index 5000 is in chunk 2 (5000 / 2048) at offset
+        /// An index i lives in chunk i &gt;&gt; 11 at offset i &amp; 2047.
+        /// Example: index 5000 is in chunk 2 (5000 / 2048) at offset
         /// 904 (5000 - 4096).
         /// </summary>
         private const int CHUNK_SHIFT = 11;
@@ -211,7 +211,7 @@ namespace _3S.ElreVia.Utilities
             {
                 // The hash is masked exactly as in Insert, so the search starts at the bucket
                 // where the key was stored.
-                int num = this._comparer.GetHashCode(key) & 2147483647;
+                int num = this._comparer.GetHashCode(key) & HASH_MASK;
                 int num2 = num % this._arrayLength;     // Modulo Prim-Zahl
                 // num3 follows the previous entry in the chain. While it is -1 the match is the
                 // bucket head, so the bucket itself must be repointed instead of a predecessor's
@@ -251,26 +251,26 @@ namespace _3S.ElreVia.Utilities
             }
             if (this._buckets2 != null)
             {
-                int num = this._comparer.GetHashCode(key) & 2147483647;
+                int num = this._comparer.GetHashCode(key) & HASH_MASK;
                 int num2 = num % this._arrayLength;     // Modulo Prim-Zahl
                 int num3 = -1;
                 // The bucket index is split into chunk and offset the same way as entry indices.
                 // Example: bucket 3000 is chunk 1, offset 952.
-                int num4 = this._buckets2[num2 >> 11][num2 & 2047];
+                int num4 = this._buckets2[num2 >> CHUNK_SHIFT][num2 & CHUNK_MASK];
                 while (num4 >= 0)
                 {
-                    int prim1 = num4 >> 11;     // Division von num4 mit 2^11 = 2048, CHUNK_SHIFT
-                    int prim2 = num4 & 2047;    // num4 modulo 2048, CHUNK_MASK
+                    int prim1 = num4 >> CHUNK_SHIFT;     // Division von num4 mit 2^11 = 2048, CHUNK_SHIFT
+                    int prim2 = num4 & CHUNK_MASK;    // num4 modulo 2048, CHUNK_MASK
                     if (this._entries2[prim1][prim2].HashCode == num && this._comparer.Equals(this._entries2[prim1][prim2].Key, key))
                     {
                         if (num3 < 0)
                         {
-                            this._buckets2[num2 >> 11][num2 & 2047] = this._entries2[prim1][prim2].Next;
+                            this._buckets2[num2 >> CHUNK_SHIFT][num2 & CHUNK_MASK] = this._entries2[prim1][prim2].Next;
                         }
                         else
                         {
-                            int prim3 = num3 >> 11;     // Division von num3 mit 2^11 = 2048, CHUNK_SHIFT
-                            int prim4 = num3 & 2047;    // num3 modulo 2048, CHUNK_MASK
+                            int prim3 = num3 >> CHUNK_SHIFT;     // Division von num3 mit 2^11 = 2048, CHUNK_SHIFT
+                            int prim4 = num3 & CHUNK_MASK;    // num3 modulo 2048, CHUNK_MASK
                             this._entries2[prim3][prim4].Next = this._entries2[prim1][prim2].Next;
                         }
                         // Same release steps as in the single-array case, addressed through chunk
@@ -309,7 +309,7 @@ namespace _3S.ElreVia.Utilities
                 }
                 else
                 {
-                    value = this._entries2[num >> 11][num & 2047].Value;
+                    value = this._entries2[num >> CHUNK_SHIFT][num & CHUNK_MASK].Value;
                 }
                 return true;
             }
@@ -357,7 +357,7 @@ namespace _3S.ElreVia.Utilities
                     {
                         return this._entries1[num].Value;
                     }
-                    return this._entries2[num >> 11][num & 2047].Value;
+                    return this._entries2[num >> CHUNK_SHIFT][num & CHUNK_MASK].Value;
                 }
                 throw new KeyNotFoundException();
             }
@@ -396,11 +396,11 @@ namespace _3S.ElreVia.Utilities
                 {
                     for (int i = 0; i < this._arrayLength; i++)
                     {
-                        this._buckets2[i >> 11][i & 2047] = -1;
+                        this._buckets2[i >> CHUNK_SHIFT][i & CHUNK_MASK] = -1;
                     }
                     // JaggedArray.Clear receives the chunk shift and mask so it can address the
                     // flat range 0 to _count across chunks.
-                    JaggedArray.Clear<Entry>(this._entries2, 0, this._count, 11, 2047);
+                    JaggedArray.Clear<Entry>(this._entries2, 0, this._count, CHUNK_SHIFT, CHUNK_MASK);
                 }
                 this._freeList = -1;
                 this._count = 0;
@@ -424,7 +424,7 @@ namespace _3S.ElreVia.Utilities
             {
                 return EqualityComparer<TValue>.Default.Equals(this._entries1[num].Value, item.Value);
             }
-            return EqualityComparer<TValue>.Default.Equals(this._entries2[num >> 11][num & 2047].Value, item.Value);
+            return EqualityComparer<TValue>.Default.Equals(this._entries2[num >> CHUNK_SHIFT][num & CHUNK_MASK].Value, item.Value);
         }
 
         void ICollection<KeyValuePair<TKey, TValue>>.CopyTo(KeyValuePair<TKey, TValue>[] array, int arrayIndex)
@@ -468,7 +468,7 @@ namespace _3S.ElreVia.Utilities
                 this.Remove(item.Key);
                 return true;
             }
-            if (this._entries2 != null && EqualityComparer<TValue>.Default.Equals(this._entries2[num >> 11][num & 2047].Value, item.Value))
+            if (this._entries2 != null && EqualityComparer<TValue>.Default.Equals(this._entries2[num >> CHUNK_SHIFT][num & CHUNK_MASK].Value, item.Value))
             {
                 this.Remove(item.Key);
                 return true;
@@ -519,7 +519,7 @@ namespace _3S.ElreVia.Utilities
                 {
                     for (int i = 0; i < this._count; i++)
                     {
-                        if (this._entries2[i >> 11][i & 2047].HashCode >= 0 && this._entries2[i >> 11][i & 2047].Value == null)
+                        if (this._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].HashCode >= 0 && this._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].Value == null)
                             return true;
                     }
                 }
@@ -540,7 +540,7 @@ namespace _3S.ElreVia.Utilities
                 {
                     for (int i = 0; i < this._count; i++)
                     {
-                        if (this._entries2[i >> 11][i & 2047].HashCode >= 0 && equalityComparer.Equals(this._entries2[i >> 11][i & 2047].Value, value))
+                        if (this._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].HashCode >= 0 && equalityComparer.Equals(this._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].Value, value))
                             return true;
                     }
                 }
@@ -667,7 +667,7 @@ namespace _3S.ElreVia.Utilities
                         }
                         else
                         {
-                            return this._entries2[num >> 11][num & 2047].Value;
+                            return this._entries2[num >> CHUNK_SHIFT][num & CHUNK_MASK].Value;
                         }
                     }
                 }
@@ -757,8 +757,8 @@ namespace _3S.ElreVia.Utilities
                 {
                     for (int i = 0; i < this._count; i++)
                     {
-                        if (this._entries2[i >> 11][i & 2047].HashCode >= 0)
-                            dictionaryEntryARRAY[index++] = new DictionaryEntry((object)this._entries2[i >> 11][i & 2047].Key, (object)this._entries2[i >> 11][i & 2047].Value);
+                        if (this._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].HashCode >= 0)
+                            dictionaryEntryARRAY[index++] = new DictionaryEntry((object)this._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].Key, (object)this._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].Value);
                     }
                 }
                 return;
@@ -786,8 +786,8 @@ namespace _3S.ElreVia.Utilities
                 {
                     for (int i = 0; i < this._count; i++)
                     {
-                        if (this._entries2[i >> 11][i & 2047].HashCode >= 0)
-                            objects[index++] = new KeyValuePair<TKey, TValue>(this._entries2[i >> 11][i & 2047].Key, this._entries2[i >> 11][i & 2047].Value);
+                        if (this._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].HashCode >= 0)
+                            objects[index++] = new KeyValuePair<TKey, TValue>(this._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].Key, this._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].Value);
                     }
                 }
             }
@@ -838,7 +838,7 @@ namespace _3S.ElreVia.Utilities
             }
             if (this._buckets1 != null)
             {
-                int num = this._comparer.GetHashCode(key) & 2147483647;
+                int num = this._comparer.GetHashCode(key) & HASH_MASK;
                 for (int num2 = this._buckets1[num % this._arrayLength] ; num2 >= 0; num2 = this._entries1[num2].Next)
                 {
                     if ((this._entries1[num2].HashCode == num) && this._comparer.Equals(this._entries1[num2].Key, key))
@@ -849,14 +849,14 @@ namespace _3S.ElreVia.Utilities
             }
             else if (this._buckets2 != null)
             {
-                int num = this._comparer.GetHashCode(key) & 2147483647;
+                int num = this._comparer.GetHashCode(key) & HASH_MASK;
                 // Example with an array length of 5003 and a masked hash of 12000: bucket 12000 %
                 // 5003 = 1994, which is chunk 0, offset 1994.
                 int num3 = num % this._arrayLength;
-                for (int num2 = this._buckets2[num3 >> 11][num3 & 2047]; num2 >= 0; num2 = this._entries2[num2 >> 11][num2 & 2047].Next)
+                for (int num2 = this._buckets2[num3 >> CHUNK_SHIFT][num3 & CHUNK_MASK]; num2 >= 0; num2 = this._entries2[num2 >> CHUNK_SHIFT][num2 & CHUNK_MASK].Next)
                 {
-                    int prim1 = num2 >> 11;
-                    int prim2 = num2 & 2047;
+                    int prim1 = num2 >> CHUNK_SHIFT;
+                    int prim2 = num2 & CHUNK_MASK;
                     if ((this._entries2[prim1][prim2].HashCode == num) && this._comparer.Equals(this._entries2[prim1][prim2].Key, key))
                     {
                         return num2;
@@ -883,7 +883,7 @@ namespace _3S.ElreVia.Utilities
 
             if (this._buckets1 != null)
             {
-                int num = this._comparer.GetHashCode(key) & 2147483647;
+                int num = this._comparer.GetHashCode(key) & HASH_MASK;
                 int num2 = num % this._arrayLength;
                 for (int num3 = this._buckets1 [num2]; num3 >= 0; num3 = this._entries1[num3].Next)
                 {
@@ -937,11 +937,11 @@ namespace _3S.ElreVia.Utilities
                 }
                 else
                 {
-                    this._entries2[index >> 11][index & 2047].HashCode = num;
-                    this._entries2[index >> 11][index & 2047].Next = this._buckets2[num2 >> 11][num2 & 2047];
-                    this._entries2[index >> 11][index & 2047].Key = key;
-                    this._entries2[index >> 11][index & 2047].Value = value;
-                    this._buckets2[num2 >> 11][num2 & 2047] = index;
+                    this._entries2[index >> CHUNK_SHIFT][index & CHUNK_MASK].HashCode = num;
+                    this._entries2[index >> CHUNK_SHIFT][index & CHUNK_MASK].Next = this._buckets2[num2 >> CHUNK_SHIFT][num2 & CHUNK_MASK];
+                    this._entries2[index >> CHUNK_SHIFT][index & CHUNK_MASK].Key = key;
+                    this._entries2[index >> CHUNK_SHIFT][index & CHUNK_MASK].Value = value;
+                    this._buckets2[num2 >> CHUNK_SHIFT][num2 & CHUNK_MASK] = index;
                 }
                 this._version++;
             }
@@ -949,12 +949,12 @@ namespace _3S.ElreVia.Utilities
             {
                 // Same steps as the single-array case on the chunked arrays; each flat index is
                 // split with >> 11 and & 2047 when accessed.
-                int num = this._comparer.GetHashCode(key) & 2147483647;
+                int num = this._comparer.GetHashCode(key) & HASH_MASK;
                 int num2 = num % this._arrayLength;
-                for (int num3 = this._buckets2[num2 >> 11][num2 & 2047]; num3 >= 0; num3 = this._entries2[num3 >> 11][num3 & 2047].Next)
+                for (int num3 = this._buckets2[num2 >> CHUNK_SHIFT][num2 & CHUNK_MASK]; num3 >= 0; num3 = this._entries2[num3 >> CHUNK_SHIFT][num3 & CHUNK_MASK].Next)
                 {
-                    int prim1 = num3 >> 11;
-                    int prim2 = num3 & 2047;
+                    int prim1 = num3 >> CHUNK_SHIFT;
+                    int prim2 = num3 & CHUNK_MASK;
                     if ((this._entries2[prim1][prim2].HashCode == num) && this._comparer.Equals(this._entries2[prim1][prim2].Key, key))
                     {
                         if (add)
@@ -970,7 +970,7 @@ namespace _3S.ElreVia.Utilities
                 if (this._freeCount > 0)
                 {
                     index = this._freeList;
-                    this._freeList = this._entries2[index >> 11][index & 2047].Next;
+                    this._freeList = this._entries2[index >> CHUNK_SHIFT][index & CHUNK_MASK].Next;
                     this._freeCount--;
                 }
                 else
@@ -983,11 +983,11 @@ namespace _3S.ElreVia.Utilities
                     index = this._count;
                     this._count++;
                 }
-                this._entries2[index >> 11][index & 2047].HashCode = num;
-                this._entries2[index >> 11][index & 2047].Next = this._buckets2[num2 >> 11][num2 & 2047];
-                this._entries2[index >> 11][index & 2047].Key = key;
-                this._entries2[index >> 11][index & 2047].Value = value;
-                this._buckets2[num2 >> 11][num2 & 2047] = index;
+                this._entries2[index >> CHUNK_SHIFT][index & CHUNK_MASK].HashCode = num;
+                this._entries2[index >> CHUNK_SHIFT][index & CHUNK_MASK].Next = this._buckets2[num2 >> CHUNK_SHIFT][num2 & CHUNK_MASK];
+                this._entries2[index >> CHUNK_SHIFT][index & CHUNK_MASK].Key = key;
+                this._entries2[index >> CHUNK_SHIFT][index & CHUNK_MASK].Value = value;
+                this._buckets2[num2 >> CHUNK_SHIFT][num2 & CHUNK_MASK] = index;
                 this._version++;
             }
         }
@@ -1003,7 +1003,7 @@ namespace _3S.ElreVia.Utilities
             int prim = HashHelpers.GetPrime(capacity);
 
             // >> 11 entspricht einer Division durch 2048
-            int n = ( prim - 1) >> 11; 
+            int n = ( prim - 1) >> CHUNK_SHIFT; 
             // Example: a length of 2048 gives (2047 >> 11) + 1 = 1 chunk, the single-array layout;
             // 2049 gives 2 chunks; 5003 gives (5002 >> 11) + 1 = 3 chunks.
             int chunkArraySize = n + 1;
@@ -1030,7 +1030,7 @@ namespace _3S.ElreVia.Utilities
                     this._buckets2[i] = new int[2048];
                 }
                 if (chunkArraySize > 0)
-                    this._buckets2[chunkArraySize - 1] = new int[((prim - 1) & 2047) + 1];
+                    this._buckets2[chunkArraySize - 1] = new int[((prim - 1) & CHUNK_MASK) + 1];
 
                 for (int i = 0; i < this._buckets2.Length; i++)
                 {
@@ -1043,7 +1043,7 @@ namespace _3S.ElreVia.Utilities
                     this._entries2[i] = new Entry[2048];
                 }
                 if (chunkArraySize > 0)
-                    this._entries2[chunkArraySize - 1] = new Entry[((prim - 1) & 2047) + 1];
+                    this._entries2[chunkArraySize - 1] = new Entry[((prim - 1) & CHUNK_MASK) + 1];
             }
             // _arrayLength is both the modulus for bucket indices and the total number of entry
             // slots; Insert compares _count against it to decide when to grow.
@@ -1077,7 +1077,7 @@ namespace _3S.ElreVia.Utilities
                 num++;
             }
             int prim = HashHelpers.GetPrime(num);
-            int n = (prim - 1) >> 11;
+            int n = (prim - 1) >> CHUNK_SHIFT;
             int chunkArraySize = n + 1;
 
             if (chunkArraySize <= 1)
@@ -1118,7 +1118,7 @@ namespace _3S.ElreVia.Utilities
                     numArrayARRAY[k] = new int[2048];
                 }
                 if (chunkArraySize > 0)
-                    numArrayARRAY[chunkArraySize - 1] = new int[((prim - 1) & 2047) + 1];
+                    numArrayARRAY[chunkArraySize - 1] = new int[((prim - 1) & CHUNK_MASK) + 1];
                 for (int index = 0; index < numArrayARRAY.Length; index++)
                 {
                     for (int j = 0; j < numArrayARRAY[index].Length; j++)
@@ -1130,7 +1130,7 @@ namespace _3S.ElreVia.Utilities
                     entryARRAYARRAY[k] = new Entry[2048];
                 }
                 if (chunkArraySize > 0)
-                    entryARRAYARRAY[chunkArraySize - 1] = new Entry[((prim - 1) & 2047) + 1];
+                    entryARRAYARRAY[chunkArraySize - 1] = new Entry[((prim - 1) & CHUNK_MASK) + 1];
                 // The source is either the single array (on the first growth past 2048) or an
                 // earlier chunked table. Either way each entry keeps its flat index in the new
                 // chunks.
@@ -1138,22 +1138,22 @@ namespace _3S.ElreVia.Utilities
                 {
                     for (int k = 0; k < this._count; k++)
                     {
-                        entryARRAYARRAY[k >> 11][k & 2047] = this._entries1[k];
+                        entryARRAYARRAY[k >> CHUNK_SHIFT][k & CHUNK_MASK] = this._entries1[k];
                     }
                 }
                 else if (this._entries2 != null)
                 {
                     // JaggedArray.Copy receives the chunk shift and mask to copy the flat range 0
                     // to _count between chunk arrays of different sizes.
-                    JaggedArray.Copy<Entry>(this._entries2, 0, entryARRAYARRAY, 0, this._count, 11, 2047);
+                    JaggedArray.Copy<Entry>(this._entries2, 0, entryARRAYARRAY, 0, this._count, CHUNK_SHIFT, CHUNK_MASK);
                 }
                 // Rebuilds every chain for the new modulus, splitting both the entry index j and
                 // the bucket num8 into chunk and offset.
                 for (int j = 0; j < this._count; j++)
                 {
-                    int num8 = entryARRAYARRAY[j >> 11][j & 2047].HashCode % prim;
-                    entryARRAYARRAY[j >> 11][j & 2047].Next = numArrayARRAY[num8 >> 11][num8 & 2047];
-                    numArrayARRAY[num8>>11][num8 & 2047] = j;
+                    int num8 = entryARRAYARRAY[j >> CHUNK_SHIFT][j & CHUNK_MASK].HashCode % prim;
+                    entryARRAYARRAY[j >> CHUNK_SHIFT][j & CHUNK_MASK].Next = numArrayARRAY[num8 >> CHUNK_SHIFT][num8 & CHUNK_MASK];
+                    numArrayARRAY[num8>>CHUNK_SHIFT][num8 & CHUNK_MASK] = j;
                 }
                 this._buckets1 = null;
                 this._entries1 = null;
@@ -1197,9 +1197,9 @@ namespace _3S.ElreVia.Utilities
             }
             for (int j = 0; j < this._count; j++)
             {
-                if (this._entries2[j >> 11][j & 2047].HashCode >= 0)
+                if (this._entries2[j >> CHUNK_SHIFT][j & CHUNK_MASK].HashCode >= 0)
                 {
-                    array[index++] = new KeyValuePair<TKey, TValue>(this._entries2[j >> 11][j & 2047].Key, this._entries2[j >> 11][j & 2047].Value);
+                    array[index++] = new KeyValuePair<TKey, TValue>(this._entries2[j >> CHUNK_SHIFT][j & CHUNK_MASK].Key, this._entries2[j >> CHUNK_SHIFT][j & CHUNK_MASK].Value);
                 }
             }
         }
@@ -1284,8 +1284,8 @@ namespace _3S.ElreVia.Utilities
 
                 for (int i = 0; i < this._dictionary._count; i++)
                 {
-                    if (this._dictionary._entries2[i >> 11][i & 2047].HashCode >= 0)
-                        array[index++] = this._dictionary._entries2[i >> 11][i & 2047].Key;
+                    if (this._dictionary._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].HashCode >= 0)
+                        array[index++] = this._dictionary._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].Key;
                 }
             }
 
@@ -1376,8 +1376,8 @@ namespace _3S.ElreVia.Utilities
                     {
                         for (int i = 0; i < this._dictionary._count; i++)
                         {
-                            if (this._dictionary._entries2[i >> 11][i & 2047].HashCode >= 0)
-                                objects[index++] = this._dictionary._entries2[i >> 11][i & 2047].Key;
+                            if (this._dictionary._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].HashCode >= 0)
+                                objects[index++] = this._dictionary._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].Key;
                         }
 
                     }
@@ -1483,9 +1483,9 @@ namespace _3S.ElreVia.Utilities
                     {
                         while (this._index < this._dictionary._count)
                         {
-                            if (this._dictionary._entries2[this._index >> 11][this._index & 2047].HashCode >= 0)
+                            if (this._dictionary._entries2[this._index >> CHUNK_SHIFT][this._index & CHUNK_MASK].HashCode >= 0)
                             {
-                                this._currentKey = this._dictionary._entries2[this._index >> 11][this._index & 2047].Key;
+                                this._currentKey = this._dictionary._entries2[this._index >> CHUNK_SHIFT][this._index & CHUNK_MASK].Key;
                                 this._index++;
                                 return true;
                             }
@@ -1583,8 +1583,8 @@ namespace _3S.ElreVia.Utilities
 
                 for (int i = 0; i < this._dictionary._count; i++)
                 {
-                    if (this._dictionary._entries2[i >> 11][i & 2047].HashCode >= 0)
-                        array[index++] = this._dictionary._entries2[i >> 11][i & 2047].Value;
+                    if (this._dictionary._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].HashCode >= 0)
+                        array[index++] = this._dictionary._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].Value;
                 }
             }
 
@@ -1675,8 +1675,8 @@ namespace _3S.ElreVia.Utilities
                     {
                         for (int i = 0; i < this._dictionary._count; i++)
                         {
-                            if (this._dictionary._entries2[i >> 11][i & 2047].HashCode >= 0)
-                                objects[index++] = this._dictionary._entries2[i >> 11][i & 2047].Value;
+                            if (this._dictionary._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].HashCode >= 0)
+                                objects[index++] = this._dictionary._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].Value;
                         }
                     }
                 }
@@ -1770,9 +1770,9 @@ namespace _3S.ElreVia.Utilities
                     {
                         while (this._index < this._dictionary._count)
                         {
-                            if (this._dictionary._entries2[this._index >> 11][this._index & 2047].HashCode >= 0)
+                            if (this._dictionary._entries2[this._index >> CHUNK_SHIFT][this._index & CHUNK_MASK].HashCode >= 0)
                             {
-                                this._currentValue = this._dictionary._entries2[this._index >> 11][this._index & 2047].Value;
+                                this._currentValue = this._dictionary._entries2[this._index >> CHUNK_SHIFT][this._index & CHUNK_MASK].Value;
                                 this._index++;
                                 return true;
                             }
@@ -1878,10 +1878,10 @@ namespace _3S.ElreVia.Utilities
 
                     while (this._index < this._dictionary._count)
                     {
-                        if (this._dictionary._entries2[this._index >> 11][this._index & 2047].HashCode >= 0)
+                        if (this._dictionary._entries2[this._index >> CHUNK_SHIFT][this._index & CHUNK_MASK].HashCode >= 0)
                         {
-                            this._current = new KeyValuePair<TKey, TValue>(this._dictionary._entries2[this._index >> 11][this._index & 2047].Key,
-                                                                           this._dictionary._entries2[this._index >> 11][this._index & 2047].Value);
+                            this._current = new KeyValuePair<TKey, TValue>(this._dictionary._entries2[this._index >> CHUNK_SHIFT][this._index & CHUNK_MASK].Key,
+                                                                           this._dictionary._entries2[this._index >> CHUNK_SHIFT][this._index & CHUNK_MASK].Value);
                             this._index++;
                             return true;
                         }
