@@ -211,66 +211,66 @@ namespace _3S.ElreVia.Utilities
             {
                 // The hash is masked exactly as in Insert, so the search starts at the bucket
                 // where the key was stored.
-                int num = this._comparer.GetHashCode(key) & HASH_MASK;
-                int num2 = num % this._arrayLength;     // Modulo Prim-Zahl
-                // num3 follows the previous entry in the chain. While it is -1 the match is the
+                int hashCode = this._comparer.GetHashCode(key) & HASH_MASK;
+                int bucket = hashCode % this._arrayLength;     // Modulo Prim-Zahl
+                // previous trails the current entry in the chain. While it is -1 the match is the
                 // bucket head, so the bucket itself must be repointed instead of a predecessor's
                 // Next.
-                int num3 = -1;
-                int num4 = this._buckets1[num2];
-                while (num4 >= 0)
+                int previous = -1;
+                int entry = this._buckets1[bucket];
+                while (entry >= 0)
                 {
-                    if (this._entries1[num4].HashCode == num && this._comparer.Equals(this._entries1[num4].Key, key))
+                    if (this._entries1[entry].HashCode == hashCode && this._comparer.Equals(this._entries1[entry].Key, key))
                     {
-                        if (num3 < 0)
+                        if (previous < 0)
                         {
-                            this._buckets1[num2] = this._entries1[num4].Next;
+                            this._buckets1[bucket] = this._entries1[entry].Next;
                         }
                         else
                         {
-                            this._entries1[num3].Next = this._entries1[num4].Next;
+                            this._entries1[previous].Next = this._entries1[entry].Next;
                         }
                         // HashCode -1 marks the slot as free for enumerators, CopyTo and
                         // ContainsValue. Key and Value are reset so the slot no longer keeps the
                         // removed objects reachable, and Next now links into the free list instead
                         // of the bucket chain.
-                        this._entries1[num4].HashCode = -1;
-                        this._entries1[num4].Next = this._freeList;
-                        this._entries1[num4].Key = default(TKey);
-                        this._entries1[num4].Value = default(TValue);
+                        this._entries1[entry].HashCode = -1;
+                        this._entries1[entry].Next = this._freeList;
+                        this._entries1[entry].Key = default(TKey);
+                        this._entries1[entry].Value = default(TValue);
                         // The slot becomes the new head of the free list. _count is not lowered,
                         // so Count drops through _freeCount instead.
-                        this._freeList = num4;
+                        this._freeList = entry;
                         this._freeCount++;
                         this._version++;
                         return true;
                     }
-                    num3 = num4;
-                    num4 = this._entries1[num4].Next;
+                    previous = entry;
+                    entry = this._entries1[entry].Next;
                 }
             }
             if (this._buckets2 != null)
             {
-                int num = this._comparer.GetHashCode(key) & HASH_MASK;
-                int num2 = num % this._arrayLength;     // Modulo Prim-Zahl
-                int num3 = -1;
+                int hashCode = this._comparer.GetHashCode(key) & HASH_MASK;
+                int bucket = hashCode % this._arrayLength;     // Modulo Prim-Zahl
+                int previous = -1;
                 // The bucket index is split into chunk and offset the same way as entry indices.
                 // Example: bucket 3000 is chunk 1, offset 952.
-                int num4 = this._buckets2[num2 >> CHUNK_SHIFT][num2 & CHUNK_MASK];
-                while (num4 >= 0)
+                int entry = this._buckets2[bucket >> CHUNK_SHIFT][bucket & CHUNK_MASK];
+                while (entry >= 0)
                 {
-                    int prim1 = num4 >> CHUNK_SHIFT;     // Division von num4 mit 2^11 = 2048, CHUNK_SHIFT
-                    int prim2 = num4 & CHUNK_MASK;    // num4 modulo 2048, CHUNK_MASK
-                    if (this._entries2[prim1][prim2].HashCode == num && this._comparer.Equals(this._entries2[prim1][prim2].Key, key))
+                    int prim1 = entry >> CHUNK_SHIFT;     // Division von entry mit 2^11 = 2048, CHUNK_SHIFT
+                    int prim2 = entry & CHUNK_MASK;    // entry modulo 2048, CHUNK_MASK
+                    if (this._entries2[prim1][prim2].HashCode == hashCode && this._comparer.Equals(this._entries2[prim1][prim2].Key, key))
                     {
-                        if (num3 < 0)
+                        if (previous < 0)
                         {
-                            this._buckets2[num2 >> CHUNK_SHIFT][num2 & CHUNK_MASK] = this._entries2[prim1][prim2].Next;
+                            this._buckets2[bucket >> CHUNK_SHIFT][bucket & CHUNK_MASK] = this._entries2[prim1][prim2].Next;
                         }
                         else
                         {
-                            int prim3 = num3 >> CHUNK_SHIFT;     // Division von num3 mit 2^11 = 2048, CHUNK_SHIFT
-                            int prim4 = num3 & CHUNK_MASK;    // num3 modulo 2048, CHUNK_MASK
+                            int prim3 = previous >> CHUNK_SHIFT;     // Division von previous mit 2^11 = 2048, CHUNK_SHIFT
+                            int prim4 = previous & CHUNK_MASK;    // previous modulo 2048, CHUNK_MASK
                             this._entries2[prim3][prim4].Next = this._entries2[prim1][prim2].Next;
                         }
                         // Same release steps as in the single-array case, addressed through chunk
@@ -279,15 +279,15 @@ namespace _3S.ElreVia.Utilities
                         this._entries2[prim1][prim2].Next = this._freeList;
                         this._entries2[prim1][prim2].Key = default(TKey);
                         this._entries2[prim1][prim2].Value = default(TValue);
-                        // The free list stores flat indices, so num4 is pushed rather than the
+                        // The free list stores flat indices, so entry is pushed rather than the
                         // chunk and offset pair.
-                        this._freeList = num4;
+                        this._freeList = entry;
                         this._freeCount++;
                         this._version++;
                         return true;
                     }
-                    num3 = num4;
-                    num4 = this._entries2[prim1][prim2].Next;
+                    previous = entry;
+                    entry = this._entries2[prim1][prim2].Next;
                 }
             }
             return false;
@@ -300,16 +300,16 @@ namespace _3S.ElreVia.Utilities
         /// </summary>
         public bool TryGetValue(TKey key, out TValue value)
         {
-            int num = this.FindEntry(key);
-            if (num >= 0)
+            int entry = this.FindEntry(key);
+            if (entry >= 0)
             {
                 if (this._entries1 != null)
                 {
-                    value = this._entries1[num].Value;
+                    value = this._entries1[entry].Value;
                 }
                 else
                 {
-                    value = this._entries2[num >> CHUNK_SHIFT][num & CHUNK_MASK].Value;
+                    value = this._entries2[entry >> CHUNK_SHIFT][entry & CHUNK_MASK].Value;
                 }
                 return true;
             }
@@ -350,14 +350,14 @@ namespace _3S.ElreVia.Utilities
         {
             get
             {
-                int num = this.FindEntry(key);
-                if (num >= 0)
+                int entry = this.FindEntry(key);
+                if (entry >= 0)
                 {
                     if (this._entries1 != null)
                     {
-                        return this._entries1[num].Value;
+                        return this._entries1[entry].Value;
                     }
-                    return this._entries2[num >> CHUNK_SHIFT][num & CHUNK_MASK].Value;
+                    return this._entries2[entry >> CHUNK_SHIFT][entry & CHUNK_MASK].Value;
                 }
                 throw new KeyNotFoundException();
             }
@@ -415,16 +415,16 @@ namespace _3S.ElreVia.Utilities
         /// </summary>
         bool ICollection<KeyValuePair<TKey, TValue>>.Contains(KeyValuePair<TKey, TValue> item)
         {
-            int num = this.FindEntry(item.Key);
-            if (num < 0)
+            int entry = this.FindEntry(item.Key);
+            if (entry < 0)
             {
                 return false;
             }
             if (this._entries1 != null)
             {
-                return EqualityComparer<TValue>.Default.Equals(this._entries1[num].Value, item.Value);
+                return EqualityComparer<TValue>.Default.Equals(this._entries1[entry].Value, item.Value);
             }
-            return EqualityComparer<TValue>.Default.Equals(this._entries2[num >> CHUNK_SHIFT][num & CHUNK_MASK].Value, item.Value);
+            return EqualityComparer<TValue>.Default.Equals(this._entries2[entry >> CHUNK_SHIFT][entry & CHUNK_MASK].Value, item.Value);
         }
 
         void ICollection<KeyValuePair<TKey, TValue>>.CopyTo(KeyValuePair<TKey, TValue>[] array, int arrayIndex)
@@ -458,17 +458,17 @@ namespace _3S.ElreVia.Utilities
         /// </summary>
         bool ICollection<KeyValuePair<TKey, TValue>>.Remove(KeyValuePair<TKey, TValue> item)
         {
-            int num = this.FindEntry(item.Key);
-            if (num < 0)
+            int entry = this.FindEntry(item.Key);
+            if (entry < 0)
             {
                 return false;
             }
-            if (this._entries1 != null && EqualityComparer<TValue>.Default.Equals(this._entries1[num].Value, item.Value))
+            if (this._entries1 != null && EqualityComparer<TValue>.Default.Equals(this._entries1[entry].Value, item.Value))
             {
                 this.Remove(item.Key);
                 return true;
             }
-            if (this._entries2 != null && EqualityComparer<TValue>.Default.Equals(this._entries2[num >> CHUNK_SHIFT][num & CHUNK_MASK].Value, item.Value))
+            if (this._entries2 != null && EqualityComparer<TValue>.Default.Equals(this._entries2[entry >> CHUNK_SHIFT][entry & CHUNK_MASK].Value, item.Value))
             {
                 this.Remove(item.Key);
                 return true;
@@ -658,16 +658,16 @@ namespace _3S.ElreVia.Utilities
             {
                 if (LDictionary<TKey, TValue>.IsCompatibleKey(key))
                 {
-                    int num = this.FindEntry((TKey)key);
-                    if (num >= 0)
+                    int entry = this.FindEntry((TKey)key);
+                    if (entry >= 0)
                     {
                         if (this._entries1 != null)
                         {
-                            return this._entries1[num].Value;
+                            return this._entries1[entry].Value;
                         }
                         else
                         {
-                            return this._entries2[num >> CHUNK_SHIFT][num & CHUNK_MASK].Value;
+                            return this._entries2[entry >> CHUNK_SHIFT][entry & CHUNK_MASK].Value;
                         }
                     }
                 }
@@ -742,15 +742,15 @@ namespace _3S.ElreVia.Utilities
                 this.CopyTo(arrayInternal, index);
                 return;
             }
-            DictionaryEntry[] dictionaryEntryARRAY = array as DictionaryEntry[];
-            if (dictionaryEntryARRAY != null)
+            DictionaryEntry[] dictionaryEntries = array as DictionaryEntry[];
+            if (dictionaryEntries != null)
             {
                 if (this._entries1 != null)
                 {
                     for (int i = 0; i < this._count; i++)
                     {
                         if (this._entries1[i].HashCode >= 0)
-                            dictionaryEntryARRAY[index++] = new DictionaryEntry((object)this._entries1[i].Key, (object)this._entries1[i].Value);
+                            dictionaryEntries[index++] = new DictionaryEntry((object)this._entries1[i].Key, (object)this._entries1[i].Value);
                     }
                 }
                 else
@@ -758,7 +758,7 @@ namespace _3S.ElreVia.Utilities
                     for (int i = 0; i < this._count; i++)
                     {
                         if (this._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].HashCode >= 0)
-                            dictionaryEntryARRAY[index++] = new DictionaryEntry((object)this._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].Key, (object)this._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].Value);
+                            dictionaryEntries[index++] = new DictionaryEntry((object)this._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].Key, (object)this._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].Value);
                     }
                 }
                 return;
@@ -838,28 +838,28 @@ namespace _3S.ElreVia.Utilities
             }
             if (this._buckets1 != null)
             {
-                int num = this._comparer.GetHashCode(key) & HASH_MASK;
-                for (int num2 = this._buckets1[num % this._arrayLength] ; num2 >= 0; num2 = this._entries1[num2].Next)
+                int hashCode = this._comparer.GetHashCode(key) & HASH_MASK;
+                for (int entry = this._buckets1[hashCode % this._arrayLength] ; entry >= 0; entry = this._entries1[entry].Next)
                 {
-                    if ((this._entries1[num2].HashCode == num) && this._comparer.Equals(this._entries1[num2].Key, key))
+                    if ((this._entries1[entry].HashCode == hashCode) && this._comparer.Equals(this._entries1[entry].Key, key))
                     {
-                        return num2;
+                        return entry;
                     }
                 }
             }
             else if (this._buckets2 != null)
             {
-                int num = this._comparer.GetHashCode(key) & HASH_MASK;
+                int hashCode = this._comparer.GetHashCode(key) & HASH_MASK;
                 // Example with an array length of 5003 and a masked hash of 12000: bucket 12000 %
                 // 5003 = 1994, which is chunk 0, offset 1994.
-                int num3 = num % this._arrayLength;
-                for (int num2 = this._buckets2[num3 >> CHUNK_SHIFT][num3 & CHUNK_MASK]; num2 >= 0; num2 = this._entries2[num2 >> CHUNK_SHIFT][num2 & CHUNK_MASK].Next)
+                int bucket = hashCode % this._arrayLength;
+                for (int entry = this._buckets2[bucket >> CHUNK_SHIFT][bucket & CHUNK_MASK]; entry >= 0; entry = this._entries2[entry >> CHUNK_SHIFT][entry & CHUNK_MASK].Next)
                 {
-                    int prim1 = num2 >> CHUNK_SHIFT;
-                    int prim2 = num2 & CHUNK_MASK;
-                    if ((this._entries2[prim1][prim2].HashCode == num) && this._comparer.Equals(this._entries2[prim1][prim2].Key, key))
+                    int prim1 = entry >> CHUNK_SHIFT;
+                    int prim2 = entry & CHUNK_MASK;
+                    if ((this._entries2[prim1][prim2].HashCode == hashCode) && this._comparer.Equals(this._entries2[prim1][prim2].Key, key))
                     {
-                        return num2;
+                        return entry;
                     }
                 }
             }
@@ -883,11 +883,11 @@ namespace _3S.ElreVia.Utilities
 
             if (this._buckets1 != null)
             {
-                int num = this._comparer.GetHashCode(key) & HASH_MASK;
-                int num2 = num % this._arrayLength;
-                for (int num3 = this._buckets1 [num2]; num3 >= 0; num3 = this._entries1[num3].Next)
+                int hashCode = this._comparer.GetHashCode(key) & HASH_MASK;
+                int bucket = hashCode % this._arrayLength;
+                for (int entry = this._buckets1 [bucket]; entry >= 0; entry = this._entries1[entry].Next)
                 {
-                    if ((this._entries1[num3].HashCode == num) && this._comparer.Equals(this._entries1[num3].Key, key))
+                    if ((this._entries1[entry].HashCode == hashCode) && this._comparer.Equals(this._entries1[entry].Key, key))
                     {
                         // With add true (from Add) a duplicate throws. With add false (from the
                         // indexer) only the value is replaced and the stored key object is kept;
@@ -896,7 +896,7 @@ namespace _3S.ElreVia.Utilities
                         {
                             throw new ArgumentException(ExceptionMessages.Argument_AddingDuplicate);
                         }
-                        this._entries1[num3].Value = value;
+                        this._entries1[entry].Value = value;
                         this._version++;
                         return;
                     }
@@ -918,9 +918,9 @@ namespace _3S.ElreVia.Utilities
                     {
                         this.Resize();
                         // The modulus changed, so the bucket index must be recomputed. With the
-                        // old num2 the entry would sit in a chain that FindEntry never searches
+                        // old bucket the entry would sit in a chain that FindEntry never searches
                         // for this hash.
-                        num2 = num % this._arrayLength;
+                        bucket = hashCode % this._arrayLength;
                     }
                     index = this._count;
                     this._count++;
@@ -929,19 +929,19 @@ namespace _3S.ElreVia.Utilities
                 // layout is tested again instead of assuming the single-array case still holds.
                 if (this._buckets1 != null)
                 {
-                    this._entries1[index].HashCode = num;
-                    this._entries1[index].Next = this._buckets1[num2];
+                    this._entries1[index].HashCode = hashCode;
+                    this._entries1[index].Next = this._buckets1[bucket];
                     this._entries1[index].Key = key;
                     this._entries1[index].Value = value;
-                    this._buckets1[num2] = index;
+                    this._buckets1[bucket] = index;
                 }
                 else
                 {
-                    this._entries2[index >> CHUNK_SHIFT][index & CHUNK_MASK].HashCode = num;
-                    this._entries2[index >> CHUNK_SHIFT][index & CHUNK_MASK].Next = this._buckets2[num2 >> CHUNK_SHIFT][num2 & CHUNK_MASK];
+                    this._entries2[index >> CHUNK_SHIFT][index & CHUNK_MASK].HashCode = hashCode;
+                    this._entries2[index >> CHUNK_SHIFT][index & CHUNK_MASK].Next = this._buckets2[bucket >> CHUNK_SHIFT][bucket & CHUNK_MASK];
                     this._entries2[index >> CHUNK_SHIFT][index & CHUNK_MASK].Key = key;
                     this._entries2[index >> CHUNK_SHIFT][index & CHUNK_MASK].Value = value;
-                    this._buckets2[num2 >> CHUNK_SHIFT][num2 & CHUNK_MASK] = index;
+                    this._buckets2[bucket >> CHUNK_SHIFT][bucket & CHUNK_MASK] = index;
                 }
                 this._version++;
             }
@@ -949,13 +949,13 @@ namespace _3S.ElreVia.Utilities
             {
                 // Same steps as the single-array case on the chunked arrays; each flat index is
                 // split with >> 11 and & 2047 when accessed.
-                int num = this._comparer.GetHashCode(key) & HASH_MASK;
-                int num2 = num % this._arrayLength;
-                for (int num3 = this._buckets2[num2 >> CHUNK_SHIFT][num2 & CHUNK_MASK]; num3 >= 0; num3 = this._entries2[num3 >> CHUNK_SHIFT][num3 & CHUNK_MASK].Next)
+                int hashCode = this._comparer.GetHashCode(key) & HASH_MASK;
+                int bucket = hashCode % this._arrayLength;
+                for (int entry = this._buckets2[bucket >> CHUNK_SHIFT][bucket & CHUNK_MASK]; entry >= 0; entry = this._entries2[entry >> CHUNK_SHIFT][entry & CHUNK_MASK].Next)
                 {
-                    int prim1 = num3 >> CHUNK_SHIFT;
-                    int prim2 = num3 & CHUNK_MASK;
-                    if ((this._entries2[prim1][prim2].HashCode == num) && this._comparer.Equals(this._entries2[prim1][prim2].Key, key))
+                    int prim1 = entry >> CHUNK_SHIFT;
+                    int prim2 = entry & CHUNK_MASK;
+                    if ((this._entries2[prim1][prim2].HashCode == hashCode) && this._comparer.Equals(this._entries2[prim1][prim2].Key, key))
                     {
                         if (add)
                         {
@@ -978,16 +978,16 @@ namespace _3S.ElreVia.Utilities
                     if (this._count == this._arrayLength)
                     {
                         this.Resize();
-                        num2 = num % this._arrayLength;
+                        bucket = hashCode % this._arrayLength;
                     }
                     index = this._count;
                     this._count++;
                 }
-                this._entries2[index >> CHUNK_SHIFT][index & CHUNK_MASK].HashCode = num;
-                this._entries2[index >> CHUNK_SHIFT][index & CHUNK_MASK].Next = this._buckets2[num2 >> CHUNK_SHIFT][num2 & CHUNK_MASK];
+                this._entries2[index >> CHUNK_SHIFT][index & CHUNK_MASK].HashCode = hashCode;
+                this._entries2[index >> CHUNK_SHIFT][index & CHUNK_MASK].Next = this._buckets2[bucket >> CHUNK_SHIFT][bucket & CHUNK_MASK];
                 this._entries2[index >> CHUNK_SHIFT][index & CHUNK_MASK].Key = key;
                 this._entries2[index >> CHUNK_SHIFT][index & CHUNK_MASK].Value = value;
-                this._buckets2[num2 >> CHUNK_SHIFT][num2 & CHUNK_MASK] = index;
+                this._buckets2[bucket >> CHUNK_SHIFT][bucket & CHUNK_MASK] = index;
                 this._version++;
             }
         }
@@ -1060,23 +1060,23 @@ namespace _3S.ElreVia.Utilities
         /// </summary>
         private void Resize()
         {
-            int num;
+            int newSize;
             if (((double)_count) * 2 <= 2048)
             {
-                num = _count * 2;
+                newSize = _count * 2;
             }
             else
             {
                 // The long multiplication keeps _count * 130 from overflowing int once _count
                 // exceeds about 16.5 million.
-                num = (int)(((long)_count) * 130 / 100);
+                newSize = (int)(((long)_count) * 130 / 100);
             }
             // Only _count 0 needs this, since 0 * 2 = 0 would not grow; the request becomes 1.
-            if (num <= _count)
+            if (newSize <= _count)
             {
-                num++;
+                newSize++;
             }
-            int prim = HashHelpers.GetPrime(num);
+            int prim = HashHelpers.GetPrime(newSize);
             int n = (prim - 1) >> CHUNK_SHIFT;
             int chunkArraySize = n + 1;
 
@@ -1084,10 +1084,10 @@ namespace _3S.ElreVia.Utilities
             {
                 // The new buckets are filled completely before being assigned, so the old table
                 // stays intact if an allocation throws.
-                int[] num3 = new int[prim];
-                for (int i = 0; i < num3.Length; i++)
+                int[] buckets = new int[prim];
+                for (int i = 0; i < buckets.Length; i++)
                 {
-                    num3[i] = -1;
+                    buckets[i] = -1;
                 }
                 Entry[] entryArray = new Entry[prim];
                 // Array.Copy keeps every entry at its index; the copied Next values are stale and
@@ -1099,38 +1099,38 @@ namespace _3S.ElreVia.Utilities
                 // indices first.
                 for (int j = 0; j < this._count; j++)
                 {
-                    int num5 = entryArray[j].HashCode % prim;
-                    entryArray[j].Next = num3[num5];
-                    num3[num5] = j;
+                    int bucket = entryArray[j].HashCode % prim;
+                    entryArray[j].Next = buckets[bucket];
+                    buckets[bucket] = j;
                 }
                 // The other layout is nulled so every later layout test sees exactly one active
                 // pair.
-                this._buckets1 = num3;
+                this._buckets1 = buckets;
                 this._entries1 = entryArray;
                 this._buckets2 = null;
                 this._entries2 = null;
             }
             else
             {
-                int[][] numArrayARRAY = new int[chunkArraySize][];
+                int[][] chunkedBuckets = new int[chunkArraySize][];
                 for (int k = 0; k < chunkArraySize - 1; k++)
                 {
-                    numArrayARRAY[k] = new int[2048];
+                    chunkedBuckets[k] = new int[2048];
                 }
                 if (chunkArraySize > 0)
-                    numArrayARRAY[chunkArraySize - 1] = new int[((prim - 1) & CHUNK_MASK) + 1];
-                for (int index = 0; index < numArrayARRAY.Length; index++)
+                    chunkedBuckets[chunkArraySize - 1] = new int[((prim - 1) & CHUNK_MASK) + 1];
+                for (int index = 0; index < chunkedBuckets.Length; index++)
                 {
-                    for (int j = 0; j < numArrayARRAY[index].Length; j++)
-                        numArrayARRAY[index][j] = -1;
+                    for (int j = 0; j < chunkedBuckets[index].Length; j++)
+                        chunkedBuckets[index][j] = -1;
                 }
-                Entry[][] entryARRAYARRAY = new Entry[chunkArraySize][];
+                Entry[][] chunkedEntries = new Entry[chunkArraySize][];
                 for (int k = 0; k < chunkArraySize - 1; k++)
                 {
-                    entryARRAYARRAY[k] = new Entry[2048];
+                    chunkedEntries[k] = new Entry[2048];
                 }
                 if (chunkArraySize > 0)
-                    entryARRAYARRAY[chunkArraySize - 1] = new Entry[((prim - 1) & CHUNK_MASK) + 1];
+                    chunkedEntries[chunkArraySize - 1] = new Entry[((prim - 1) & CHUNK_MASK) + 1];
                 // The source is either the single array (on the first growth past 2048) or an
                 // earlier chunked table. Either way each entry keeps its flat index in the new
                 // chunks.
@@ -1138,27 +1138,27 @@ namespace _3S.ElreVia.Utilities
                 {
                     for (int k = 0; k < this._count; k++)
                     {
-                        entryARRAYARRAY[k >> CHUNK_SHIFT][k & CHUNK_MASK] = this._entries1[k];
+                        chunkedEntries[k >> CHUNK_SHIFT][k & CHUNK_MASK] = this._entries1[k];
                     }
                 }
                 else if (this._entries2 != null)
                 {
                     // JaggedArray.Copy receives the chunk shift and mask to copy the flat range 0
                     // to _count between chunk arrays of different sizes.
-                    JaggedArray.Copy<Entry>(this._entries2, 0, entryARRAYARRAY, 0, this._count, CHUNK_SHIFT, CHUNK_MASK);
+                    JaggedArray.Copy<Entry>(this._entries2, 0, chunkedEntries, 0, this._count, CHUNK_SHIFT, CHUNK_MASK);
                 }
                 // Rebuilds every chain for the new modulus, splitting both the entry index j and
-                // the bucket num8 into chunk and offset.
+                // the bucket into chunk and offset.
                 for (int j = 0; j < this._count; j++)
                 {
-                    int num8 = entryARRAYARRAY[j >> CHUNK_SHIFT][j & CHUNK_MASK].HashCode % prim;
-                    entryARRAYARRAY[j >> CHUNK_SHIFT][j & CHUNK_MASK].Next = numArrayARRAY[num8 >> CHUNK_SHIFT][num8 & CHUNK_MASK];
-                    numArrayARRAY[num8>>CHUNK_SHIFT][num8 & CHUNK_MASK] = j;
+                    int bucket = chunkedEntries[j >> CHUNK_SHIFT][j & CHUNK_MASK].HashCode % prim;
+                    chunkedEntries[j >> CHUNK_SHIFT][j & CHUNK_MASK].Next = chunkedBuckets[bucket >> CHUNK_SHIFT][bucket & CHUNK_MASK];
+                    chunkedBuckets[bucket>>CHUNK_SHIFT][bucket & CHUNK_MASK] = j;
                 }
                 this._buckets1 = null;
                 this._entries1 = null;
-                this._buckets2 = numArrayARRAY;
-                this._entries2 = entryARRAYARRAY;
+                this._buckets2 = chunkedBuckets;
+                this._entries2 = chunkedEntries;
             }
             // Set only after the new arrays are in place, so the modulus always matches the active
             // buckets.
