@@ -692,7 +692,7 @@ namespace _3S.ElreVia.Utilities
 				}
 				ulong	p2 = u [ j + n ] + t;
 				u [ j + n ] = ( uint ) ( p2 & 0xffffffff );
-				ulong	k2 = ( ulong ) p2 >> 32;
+				ulong	k2 = p2 >> 32;
 				t = ( k2 == 0ul ) ? 0ul : k2 - B;
 
 				// correction

@@ -750,7 +750,7 @@ namespace _3S.ElreVia.Utilities
                     for (int i = 0; i < this._count; i++)
                     {
                         if (this._entries1[i].HashCode >= 0)
-                            dictionaryEntries[index++] = new DictionaryEntry((object)this._entries1[i].Key, (object)this._entries1[i].Value);
+                            dictionaryEntries[index++] = new DictionaryEntry(this._entries1[i].Key, this._entries1[i].Value);
                     }
                 }
                 else
@@ -758,7 +758,7 @@ namespace _3S.ElreVia.Utilities
                     for (int i = 0; i < this._count; i++)
                     {
                         if (this._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].HashCode >= 0)
-                            dictionaryEntries[index++] = new DictionaryEntry((object)this._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].Key, (object)this._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].Value);
+                            dictionaryEntries[index++] = new DictionaryEntry(this._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].Key, this._entries2[i >> CHUNK_SHIFT][i & CHUNK_MASK].Value);
                     }
                 }
                 return;
