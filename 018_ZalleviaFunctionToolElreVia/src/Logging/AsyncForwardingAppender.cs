@@ -39,8 +39,6 @@ namespace Zallevia.FunctionTool.ElreVia.Logging
 
         protected override void Append(LoggingEvent loggingEvent)
         {
-            var threadName = loggingEvent.ThreadName;
-            var identity = loggingEvent.Identity;
             loggingEvent.Fix = FixFlags.Partial | FixFlags.UserName | FixFlags.Identity;
             _backgroundWorker.Add(loggingEvent);
         }

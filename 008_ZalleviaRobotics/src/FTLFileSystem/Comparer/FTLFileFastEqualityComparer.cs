@@ -25,8 +25,7 @@ namespace Zallevia.Robotics.FTLFileSystem.Comparer
         public int GetHashCode(FTLFile fileBase)
         {
             var file = fileBase;
-            int hCode = file.Path == null ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(file.Path);
-            return hCode;
+            return file.Path == null ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(file.Path);
         }
     }
 }

@@ -267,11 +267,8 @@ namespace Zallevia.Robotics.Robot.RobotObject
                 mainTaskGuid,
                 mainTaskObjectToModify =>
                 {
-                    if (mainTaskObjectToModify != null)
-                    {
-                        SetMainTaskDefaultValues(mainTaskObjectToModify);
-                    }
-                    return mainTaskObjectToModify?.MetaObject;
+                    SetMainTaskDefaultValues(mainTaskObjectToModify);
+                    return mainTaskObjectToModify.MetaObject;
                 }
             );
 
