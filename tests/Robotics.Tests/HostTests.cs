@@ -6,7 +6,10 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using _3S.ElreVia.Core.LanguageModel;
 using _3S.ElreVia.TaskConfig;
+using _3S.ElreVia.Controls.Controls;
+using _3S.ElreVia.Utilities;
 using Robotics.Example;
 using Xunit;
 using Zallevia.Robotics;
@@ -16,6 +19,7 @@ using Zallevia.Robotics.FTLSync;
 using Zallevia.Robotics.FTLSync.Model;
 using Zallevia.Robotics.FTLSync.Services;
 using Zallevia.Robotics.FTLValidation;
+using Zallevia.Robotics.Robot;
 using Zallevia.Robotics.Robot.ConfigurationTabs.BaseTab;
 using Zallevia.Robotics.Robot.ConfigurationTabs.LimitsTab;
 using Zallevia.Robotics.Robot.CustomizedCommands;
@@ -158,6 +162,43 @@ namespace Robotics.Tests
             Assert.Contains("VariablesCount : UDINT := 1;", varInfo);
             Assert.Contains("vip1 : __SYSTEM.VAR_INFO := __VARINFO(FTLGvl.p1);", varInfo);
             Assert.DoesNotContain("vid", varInfo);
+        }
+
+        [Fact]
+        public void TheEditorSelectsAtTheLineAndColumnOfAPosition()
+        {
+            var program = Ide.AddObject(new Guid("{E7C6D6B1-DA14-4981-A8B9-B802750A5F56}"), Ide.Find("Project1"), "Selected");
+            Ide.Get<FTLProgramObject>(program).Variables = "a : DINT;\nb : BOOL;";
+            var editor = (FTLProgramEditor)new FTLProgramEditorFactory().Create();
+            editor.SetObject(Ide.Project.Handle, program);
+            editor.Reload();
+
+            editor.Select(PositionHelper.CombinePosition(1, 4), 4);
+
+            Assert.Equal(14, ((RangeSelection)((SynEdControl)editor.Panes[0]).Selection[0]).Start);
+        }
+
+        private class Sequence : ISequenceStatement
+        {
+            public IStatement[] Statements { get; set; }
+            public void AcceptVisitor(IExprVisitor2 visitor) => visitor.visit(this);
+        }
+
+        private class Variable : IExpressionStatement, IVariableExpression
+        {
+            public IExpression Expression => this;
+            void IStatement.AcceptVisitor(IExprVisitor2 visitor) => visitor.visit((IExpressionStatement)this);
+            void IExpression.AcceptVisitor(IExprVisitor2 visitor) => visitor.visit((IVariableExpression)this);
+        }
+
+        [Fact]
+        public void DeclarationsBesideAStatementAreRead()
+        {
+            var visitor = new RobotVariableDeclarationVisitor();
+
+            visitor.visit(new Sequence { Statements = new IStatement[] { new Variable(), new DeclarationParser("p1 : CARTPOS;") } });
+
+            Assert.Equal(new[] { "p1" }, visitor.ValidVariableNames);
         }
 
         [Fact]

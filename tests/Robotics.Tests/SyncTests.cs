@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
@@ -93,6 +94,16 @@ namespace Robotics.Tests
         }
 
         [Fact]
+        public void RemovingTheOnlyLoadedProgramLeavesTheProjectUnloaded()
+        {
+            var project = Project("P", ("A", "Lin(p1)"));
+
+            project.RemoveProgram(project.FTLPrograms[0]);
+
+            Assert.False(project.IsContentDataInitialized);
+        }
+
+        [Fact]
         public void AFileMayLoseItsContent()
         {
             var file = new FTLFile("$PlcLogic$/R/ftl/P.tt/_globalvars.tid") { Content = Stream("a : DINT;") };
@@ -104,9 +115,12 @@ namespace Robotics.Tests
 
         private class PlcDirectory : FTLRemoteSyncFileRepository
         {
-            internal override Task<IEnumerable<string>> GetFtlFullFileNamesAsync(string ftlProjectDirectoryName)
+            internal Task Listed = Task.FromResult(0);
+
+            internal override async Task<IEnumerable<string>> GetFtlFullFileNamesAsync(string ftlProjectDirectoryName)
             {
-                return Task.FromResult(new[] { "FastMove.tip", "FastMove.tid", "Move.tip", "Move.tid" }.Select(f => ftlProjectDirectoryName + "/" + f));
+                await Listed;
+                return new[] { "FastMove.tip", "FastMove.tid", "Move.tip", "Move.tid" }.Select(f => ftlProjectDirectoryName + "/" + f);
             }
         }
 
@@ -116,6 +130,30 @@ namespace Robotics.Tests
             var project = await new PlcDirectory().LoadFtlProjectContentAsync("$PlcLogic$/R/ftl/P.tt", "R", false);
 
             Assert.Equal(new[] { "$PlcLogic$/R/ftl/P.tt/FastMove", "$PlcLogic$/R/ftl/P.tt/Move" }, project.FTLPrograms.Select(p => p.Name).OrderBy(n => n));
+        }
+
+        [Fact]
+        public async Task ACancelledReadOfThePlcIsReportedAsCancelled()
+        {
+            await Assert.ThrowsAnyAsync<OperationCanceledException>(() => new PlcDirectory().GatherFtlSyncDataAsync(false, new CancellationToken(true)));
+        }
+
+        [Fact]
+        public async Task AProgramUpdateWaitsWhileAProjectIsRead()
+        {
+            var directory = new PlcDirectory();
+            var project = await directory.LoadFtlProjectContentAsync("$PlcLogic$/R/ftl/P.tt", "R", false);
+            var listed = new TaskCompletionSource<bool>();
+            directory.Listed = listed.Task;
+
+            var projectUpdate = directory.UpdateFtlProjectContentAsync(project.Id);
+            var programUpdate = directory.UpdateFtlProgramContentAsync(Guid.NewGuid());
+            await Task.Delay(200);
+
+            Assert.False(programUpdate.IsCompleted);
+            listed.SetResult(true);
+            await projectUpdate;
+            Assert.False(await programUpdate);
         }
     }
 }

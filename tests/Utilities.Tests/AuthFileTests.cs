@@ -66,6 +66,18 @@ namespace Utilities.Tests
         }
 
         [Fact]
+        public void AReplacedFileTakesTheSignatureOfItsReplacement()
+        {
+            string source = Path.GetTempFileName(), destination = Path.GetTempFileName();
+            AuthFile.WriteAllText(destination, "old");
+            AuthFile.WriteAllText(source, "new");
+
+            AuthFile.Replace(source, destination, null);
+
+            Assert.Equal("new", AuthFile.ReadAllText(destination));
+        }
+
+        [Fact]
         public void SharedWriteAccessToASignedFileIsRefused()
         {
             string path = Path.GetTempFileName();

@@ -25,6 +25,13 @@ namespace Utilities.Tests
         }
 
         [Fact]
+        public void ShiftingANegativeIntegerKeepsItsSign()
+        {
+            Assert.Equal(new Int(-8), new Int(-2) << 2);
+            Assert.Equal(new Int(-2), new Int(-8) >> 2);
+        }
+
+        [Fact]
         public void KthElemKeepsTheElementsOfTheList()
         {
             var xs = new List<string> { "2a", "1a", "2b", "3a", "2c", "1b", "2d" };

@@ -96,10 +96,7 @@ internal class ParameterSet2(IParameterSet5 parameterSet) : ParameterSet(paramet
     {
         return ElreVia.Singleton.Invoke(() =>
         {
-            var parameterSection = data.Section is not null
-                ? InnerObject.GetTopLevelSections().OfType<IParameterSection3>()
-                    .FirstOrDefault(s => s.Id == data.Section.Value)
-                : null;
+            var parameterSection = GetSection(data.Section);
             var parameter =
                 InnerObject.AddParameter(data.Id, data.Name.Wrap(), data.Description.Wrap(), (AccessRight)data.OnlineAccess,
                     (AccessRight)data.OfflineAccess,

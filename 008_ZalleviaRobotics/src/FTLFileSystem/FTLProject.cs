@@ -82,8 +82,8 @@ namespace Zallevia.Robotics.FTLFileSystem
                 {
                     notifyPropertyChangedObservableItem.PropertyChanged += ProgramOnPropertyChanged;
                 }
-                IsContentDataInitialized = GetIsContentDataInitialized();
             }
+            IsContentDataInitialized = GetIsContentDataInitialized();
         }
 
         private void ProgramOnPropertyChanged(object sender, PropertyChangedEventArgs e)

@@ -518,17 +518,16 @@ namespace Zallevia.Robotics.FTLProgram
 		/// <param name="nLength">Length of the selection</param>
 		public void Select(long nPosition, int nLength)
 		{
-			// Only the column part of the split position is used to build the range; the line part
-			// is discarded, and the range goes to the pane that last had focus.
-			PositionHelper.SplitPosition(nPosition, out _, out short column);
-			var selection = new RangeSelection(column, nLength);
+			// The split position gives the line and the column in it; the range goes to the pane
+			// that last had focus.
+			PositionHelper.SplitPosition(nPosition, out long line, out short column);
 
 			try
 			{
 				if (_codeEditorActive)
-					CodeEditor?.SetSelection(selection);
+					CodeEditor?.SetSelection(new RangeSelection(CodeEditor.Buffer.GetLineStartOffset((int)line) + column, nLength));
 				else
-					VariablesEditor?.SetSelection(selection);
+					VariablesEditor?.SetSelection(new RangeSelection(VariablesEditor.Buffer.GetLineStartOffset((int)line) + column, nLength));
 			}
 			catch
 			{

@@ -47,7 +47,7 @@ namespace Zallevia.Robotics.Robot
 
         public void visit( IExpressionStatement expstat )
         {
-            expstat.AcceptVisitor( this );
+            expstat.Expression.AcceptVisitor( this );
         }
 
         public void visit( IAssignmentExpression assign )

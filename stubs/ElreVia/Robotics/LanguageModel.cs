@@ -88,7 +88,11 @@ namespace _3S.ElreVia.Core.LanguageModel
 		IVariableDeclarationStatement[] Declarations { get; }
 	}
 
-	public interface IExpressionStatement : IStatement { }
+	public interface IExpressionStatement : IStatement
+	{
+		IExpression Expression { get; }
+	}
+
 	public interface IAssignmentExpression : IExpression
 	{
 		IExpression LValue { get; }

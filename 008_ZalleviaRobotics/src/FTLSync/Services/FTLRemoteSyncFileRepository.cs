@@ -88,10 +88,9 @@ namespace Zallevia.Robotics.FTLSync.Services
 
         public async Task<IReadOnlyList<FTLProject>> GatherFtlSyncDataAsync(bool includeContent, CancellationToken ct = new CancellationToken())
         {
+            await _projectsLock.WaitAsync(ct).ConfigureAwait(false);
             try
             {
-                await _projectsLock.WaitAsync(ct).ConfigureAwait(false);
-
                 var ftlProgramsTask = await Task.Run(async () =>
 
                     {
@@ -125,9 +124,9 @@ namespace Zallevia.Robotics.FTLSync.Services
 
         public async Task<IReadOnlyList<FTLProject>> GatherFtlSyncDataAsync(IRobotObjectHandle robotObject, bool includeContent, CancellationToken ct = default(CancellationToken))
         {
+            await _projectsLock.WaitAsync(ct).ConfigureAwait(false);
             try
             {
-                await _projectsLock.WaitAsync(ct).ConfigureAwait(false);
                 var ftlProgramsTask =
                     await Task.Run(() => UpdateOrCreateFtlProjectsAsync(robotObject, includeContent, ct: ct), ct).ConfigureAwait(false);
 
@@ -141,10 +140,9 @@ namespace Zallevia.Robotics.FTLSync.Services
 
         public async Task<FTLProject> GatherFtlSyncDataAsync(IFTLProjectObject projectObject, bool includeContent, CancellationToken ct = default(CancellationToken))
         {
+            await _projectsLock.WaitAsync(ct).ConfigureAwait(false);
             try
             {
-                await _projectsLock.WaitAsync(ct).ConfigureAwait(false);
-
                 var ftlProject = await Task.Run(async () =>
                 {
                     var owningRobotObjHandle = APEnvironment.ObjectMgrUtilities.FindOwningObject(projectObject.MetaObject.ProjectHandle, projectObject.MetaObject.ObjectGuid, typeof(IRobotObjectHandle));
@@ -165,10 +163,9 @@ namespace Zallevia.Robotics.FTLSync.Services
         public async Task<FTLProject> GatherFtlSyncDataAsync(IFTLProjectVariablesObject projectVariablesObject, bool includeContent, CancellationToken ct = default(CancellationToken))
         {
             FTLProject ftlProjects = null;
+            await _projectsLock.WaitAsync(ct).ConfigureAwait(false);
             try
             {
-                await _projectsLock.WaitAsync(ct).ConfigureAwait(false);
-
                 await Task.Run(async () =>
                 {
                     var owningProjObject = APEnvironment.ObjectMgrUtilities.FindOwningObject(projectVariablesObject.MetaObject.ProjectHandle, projectVariablesObject.MetaObject.ObjectGuid, typeof(IFTLProjectObject));
@@ -192,10 +189,9 @@ namespace Zallevia.Robotics.FTLSync.Services
 
         public async Task<FTLProject> GatherFtlSyncDataAsync(IFTLProgramObject programObject, bool includeContent, CancellationToken ct = default(CancellationToken))
         {
+            await _projectsLock.WaitAsync(ct).ConfigureAwait(false);
             try
             {
-                await _projectsLock.WaitAsync(ct).ConfigureAwait(false);
-
                 var ftlProject = await Task.Run(async () =>
                 {
                     var owningProjObject = APEnvironment.ObjectMgrUtilities.FindOwningObject(programObject.MetaObject.ProjectHandle, programObject.MetaObject.ObjectGuid, typeof(IFTLProjectObject));
@@ -225,10 +221,9 @@ namespace Zallevia.Robotics.FTLSync.Services
                 return false;
             }
 
+            await _projectsLock.WaitAsync(ct).ConfigureAwait(false);
             try
             {
-                await _projectsLock.WaitAsync(ct).ConfigureAwait(false);
-
                 await Task.Run(async () =>
                 {
                     var ftlProject = GetFtlProject(ftlProjectId);
@@ -263,10 +258,9 @@ namespace Zallevia.Robotics.FTLSync.Services
                 return false;
             }
 
+            await _projectsLock.WaitAsync(ct).ConfigureAwait(false);
             try
             {
-                await _projectsLock.WaitAsync(ct).ConfigureAwait(false);
-
                 await Task.Run(async () =>
                 {
                     var ftlProject = GetFtlProjectByProjectVariables(ftlProjectVariablesId, ct);
@@ -309,10 +303,9 @@ namespace Zallevia.Robotics.FTLSync.Services
                 return false;
             }
 
+            await _projectsLock.WaitAsync(ct).ConfigureAwait(false);
             try
             {
-                await _programsLock.WaitAsync(ct).ConfigureAwait(false);
-
                 await Task.Run(async () =>
                 {
                     if (!_ftlProgramsCache.TryGetValue(ftlProgramId, out var ftlProgram))
@@ -324,7 +317,7 @@ namespace Zallevia.Robotics.FTLSync.Services
             }
             finally
             {
-                _programsLock.Release();
+                _projectsLock.Release();
             }
 
             return successful;

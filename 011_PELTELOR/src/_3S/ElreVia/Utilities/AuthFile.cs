@@ -400,6 +400,20 @@ namespace _3S.ElreVia.Utilities
                                    String destinationBackupFileName)
         {
             File.Replace(sourceFileName, destinationFileName, destinationBackupFileName);
+            if (AuthFileStream.ActionCreateSignatureFile != null)
+            {
+                try
+                {
+                    String stFromSignatureFile = AuthFile.GetSignatureFileName(sourceFileName);
+                    if (File.Exists(stFromSignatureFile))
+                    {
+                        String stToSignatureFile = AuthFile.GetSignatureFileName(destinationFileName);
+                        File.Copy(stFromSignatureFile, stToSignatureFile, true);
+                        File.Delete(stFromSignatureFile);
+                    }
+                }
+                catch { }
+            }
         }
 
         public static AuthFileStream Create(String stPath)

@@ -701,14 +701,14 @@ namespace _3S.ElreVia.Utilities
     /// </summary>
     public static Int operator <<(Int i, Int32 k)
     {
-      return new Int(Abs(i) << k);
+      return new Int(Sign(i), Abs(i) << k);
     }
     /// <summary>
     /// Возвращает результат битового сдвига числа определенное кол-во раз на 1 вправо.
     /// </summary>
     public static Int operator >>(Int i, Int32 k)
     {
-      return new Int(Abs(i) >> k);
+      return new Int(Sign(i), Abs(i) >> k);
     }
 
     /// <summary>
