@@ -33,7 +33,6 @@ namespace Zallevia.Robotics.FTLSync.Services
         internal IDictionary<Guid, FTLFile> _ftlProjectVariablesCache;
 
         private readonly SemaphoreSlim _projectsLock = new SemaphoreSlim(1,1);
-        private readonly SemaphoreSlim _programsLock = new SemaphoreSlim(1,1);
 
         public FTLRemoteSyncFileRepository()
         {
@@ -61,12 +60,10 @@ namespace Zallevia.Robotics.FTLSync.Services
                 _projectsLock.Wait();
                 _ftlProjectsCache.Clear();
                 _ftlProjectVariablesCache.Clear();
-                _programsLock.Wait();
                 _ftlProgramsCache.Clear();
             }
             finally
             {
-                _programsLock.Release();
                 _projectsLock.Release();
             }
         }
