@@ -521,13 +521,13 @@ namespace Zallevia.Robotics.FTLProgram
 			// The split position gives the line and the column in it; the range goes to the pane
 			// that last had focus.
 			PositionHelper.SplitPosition(nPosition, out long line, out short column);
+			SynEdControl ed = VariablesEditor;
+			if (_codeEditorActive)
+				ed = CodeEditor;
 
 			try
 			{
-				if (_codeEditorActive)
-					CodeEditor?.SetSelection(new RangeSelection(CodeEditor.Buffer.GetLineStartOffset((int)line) + column, nLength));
-				else
-					VariablesEditor?.SetSelection(new RangeSelection(VariablesEditor.Buffer.GetLineStartOffset((int)line) + column, nLength));
+				ed?.SetSelection(new RangeSelection(ed.Buffer.GetLineStartOffset((int)line) + column, nLength));
 			}
 			catch
 			{
